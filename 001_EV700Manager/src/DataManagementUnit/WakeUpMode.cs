@@ -1,0 +1,94 @@
+using System;
+
+namespace EV700Manager.DataManagementUnit
+{
+    public class WakeUpMode
+    {
+        private byte controlMode;
+        private WakeUpTarget[] target;
+
+        public WakeUpMode()
+        {
+            Initialize();
+        }
+
+        public void Initialize()
+        {
+            controlMode = 0;
+            // Builds a new array, so arrays read earlier from Target no longer track this object.
+            target = new WakeUpTarget[5];
+            for (int count = 0; count < 5; count++)
+            {
+                target[count] = new WakeUpTarget();
+            }
+        }
+
+        public byte ControlMode
+        {
+            get { return this.controlMode; }
+            set { this.controlMode = value; }
+        }
+
+        public WakeUpTarget[] Target
+        {
+            get { return target; }
+            set { target = value; }
+        }
+
+        /// <summary>
+        /// Copies values from dist into this object, not the other way. Both Target arrays need at
+        /// least five non-null entries, or indexing throws.
+        /// </summary>
+        public void Clone(WakeUpMode dist)
+        {
+            ControlMode = dist.ControlMode;
+
+            for (int count = 0; count < 5; count++)
+            {
+                Target[count].Clone(dist.Target[count]);
+            }
+        }
+
+    }
+
+    public class WakeUpTarget
+    {
+        private byte type;
+        private byte action;
+
+        public WakeUpTarget()
+        {
+            Initialize();
+        }
+
+        public void Initialize()
+        {
+            Type = 0;
+            Action = 0;
+        }
+
+        public byte Type
+        {
+            get { return type; }
+            set { type = value; }
+        }
+
+        public byte Action
+        {
+            get { return action; }
+            set { action = value; }
+        }
+
+        /// <summary>
+        /// Copies dist's values into this entry.
+        /// </summary>
+        public void Clone(WakeUpTarget dist)
+        {
+            Type = dist.Type;
+            Action = dist.Action;
+        }
+
+    }
+
+
+}
