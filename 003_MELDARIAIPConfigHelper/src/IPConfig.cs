@@ -90,6 +90,15 @@ namespace MELDARIA.IPConfigHelper
         // local port
         // assigned automatically
 
+        /// <summary>
+        /// Destination of every request: the setting MELDARIA_IPCONFIG_TARGET (an environment
+        /// variable) where it is set, else the limited broadcast 255.255.255.255.
+        /// </summary>
+        private static IPAddress TargetAddress
+        {
+            get { return IPAddress.Parse(Environment.GetEnvironmentVariable("MELDARIA_IPCONFIG_TARGET") ?? "255.255.255.255"); }
+        }
+
 
         /* Timeout */
         private static readonly int g_nTimeout1 = 5000;     // 5s
@@ -138,9 +147,9 @@ namespace MELDARIA.IPConfigHelper
                 ipCfg.m_dlgResultSearch = dlgResultCallback;
 
                 byte[] aryTxBuff = CreateQueryPacket(ipNIC);
-                // Limited broadcast. The socket is bound to ipNIC, which fixes the local address
-                // the packet is sent from.
-                byte[] aryDstAddr = { 255, 255, 255, 255 };
+                // Limited broadcast unless the setting names another target. The socket is bound
+                // to ipNIC, which fixes the local address the packet is sent from.
+                byte[] aryDstAddr = TargetAddress.GetAddressBytes();
                 IPEndPoint ipEpTarget = new IPEndPoint(new IPAddress(aryDstAddr), g_nTargetPortNo);
 
                 // Started before SendTo. A write or control reply nulls m_thTimeout in OnReceive,
@@ -179,7 +188,7 @@ namespace MELDARIA.IPConfigHelper
                 ipCfg.m_dlgResultWrite = dlgResultCallback;
 
                 byte[] aryTxBuff = CreateWritePacket(cfg);
-                byte[] aryDstAddr = { 255, 255, 255, 255 };
+                byte[] aryDstAddr = TargetAddress.GetAddressBytes();
                 IPEndPoint ipEpTarget = new IPEndPoint(new IPAddress(aryDstAddr), g_nTargetPortNo);
 
                 ipCfg.m_thTimeout.Start(1, g_nTimeout1);
@@ -213,7 +222,7 @@ namespace MELDARIA.IPConfigHelper
                 ipCfg.m_dlgResultCtrl = dlgResultCallback;
 
                 byte[] aryTxBuff = CreateCtrlPacket(ipNIC, ctrl);
-                byte[] aryDstAddr = { 255, 255, 255, 255 };
+                byte[] aryDstAddr = TargetAddress.GetAddressBytes();
                 IPEndPoint ipEpTarget = new IPEndPoint(new IPAddress(aryDstAddr), g_nTargetPortNo);
 
                 ipCfg.m_thTimeout.Start(1, g_nTimeout1);

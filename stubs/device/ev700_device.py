@@ -1,0 +1,272 @@
+#!/usr/bin/python3
+"""Stand-in for the networked voice-announcement device (the hardware is not here).
+
+A plain replacement that lets the program's own code run end to end on this machine:
+- UDP IP-configuration port (35286): answers search (0x90), write (0xA0) and control (0xB0)
+  requests with the packet layouts of 003_MELDARIAIPConfigHelper;
+- TCP control port: CRLF command lines (CCS, CFV, CPN, ...) and the firmware-update frames
+  'U' + command + hex data, answered 'D' + command + 'A' + hex data;
+- FTP: handed on to pyftpdlib (Debian's python3-pyftpdlib) with the user and password given,
+  over the folder that holds the device's files; anonymous users may write to data/ only
+  (the firmware upload);
+- web port: RightItemFrame_DevSet.html (Basic login with the same user), which names the control port.
+It binds 127.0.0.1 by default and never sends to any other address than a requester's.
+Run: /usr/bin/python3 stubs/device/ev700_device.py --root DIR [--cmd-port 60007 ...]; --help lists all.
+"""
+import argparse
+import base64
+import http.server
+import logging
+import os
+import socket
+import socketserver
+import struct
+import sys
+import threading
+import time
+import warnings
+
+IDENTIFIER = 0x9F38A581
+PACKET_VERSION = 0x0100
+CMD_SEARCH, CMD_WRITE, CMD_CTRL = 0x90, 0xA0, 0xB0
+
+# Firmware-update commands, shared with MELDARIA.FirmUpdate.FirmUpdateCommand.
+FW_QUERY_ALIVE, FW_QUERY_UPDATE_MODE, FW_NOTIFY_SEND_DATA, FW_QUERY_CHECK_STATUS, FW_QUERY_WRITE_STATUS = 1, 2, 3, 4, 5
+
+
+def magic_number(local_address, data):
+    """Checksum of IPConfig.CalcMagicNumber: seeded by the requester's adapter address."""
+    src = socket.inet_aton(local_address) + data
+    total = sum(src[0:4])
+    for b in src:
+        total = ((total * 11035) + b) & 0xFFFF
+    return total
+
+
+def name_field(text):
+    raw = text.encode('utf-8')[:31]
+    return raw + b'\0' * (32 - len(raw))
+
+
+class Device:
+    """The device's state, shared by all its ports."""
+
+    def __init__(self, args):
+        self.args = args
+        self.lock = threading.Lock()
+        self.mac = bytes(int(x, 16) for x in args.mac.split(':'))
+        self.ip, self.mask, self.gateway = args.ip, args.mask, args.gateway
+        self.dhcp = 1
+        self.web_port = args.web_port
+        self.name, self.system_name = args.name, args.system_name
+        self.test_mode = False
+        self.version = args.version
+        self.down_until = 0.0          # while rebooting, the control port refuses connections
+        self.check_polls = 0
+
+    # ---- UDP IP configuration ----
+    def handle_udp(self, data, sender):
+        if len(data) < 9 or struct.unpack('>I', data[0:4])[0] != IDENTIFIER:
+            return None
+        if struct.unpack('>H', data[-2:])[0] != magic_number(sender[0], data[:-2]):
+            return None
+        cmd = data[6]
+        with self.lock:
+            if cmd == CMD_SEARCH and len(data) == 9:
+                return self.header(0x91) + self.search_body()
+            if cmd == CMD_WRITE and len(data) == 102 and data[7:13] == self.mac:
+                self.dhcp = data[13]
+                self.ip = socket.inet_ntoa(data[14:18])
+                self.mask = socket.inet_ntoa(data[18:22])
+                self.gateway = socket.inet_ntoa(data[22:26])
+                self.web_port = struct.unpack('>H', data[34:36])[0]
+                self.name = data[36:68].split(b'\0')[0].decode('utf-8', 'replace')
+                self.system_name = data[68:100].split(b'\0')[0].decode('utf-8', 'replace')
+                return self.header(0xA1) + b'\x00' + self.mac
+            if cmd == CMD_CTRL and len(data) == 16 and data[8:14] == self.mac:
+                command = data[7]
+                if command in (1, 2):
+                    self.test_mode = (command == 1)
+                return self.header(0xB1) + bytes([command, 0x00]) + self.mac
+        return None
+
+    def header(self, cmd):
+        return struct.pack('>IHB', IDENTIFIER, PACKET_VERSION, cmd)
+
+    def search_body(self):
+        body = bytes([0]) + self.mac + bytes([self.dhcp])
+        body += socket.inet_aton(self.ip) + socket.inet_aton(self.mask) + socket.inet_aton(self.gateway)
+        body += bytes([0]) + socket.inet_aton('0.0.0.0') + socket.inet_aton('0.0.0.0')
+        body += struct.pack('>H', self.web_port)
+        body += name_field(self.args.model) + name_field(self.name) + name_field(self.system_name)
+        return body
+
+    # ---- control port ----
+    def handle_line(self, line):
+        """Returns (reply, reboot): the reply line without CRLF, or None for no reply."""
+        if line.startswith('U'):
+            return self.handle_firmware(line)
+        code = line[:3]
+        with self.lock:
+            if code == 'CCS':
+                return 'ACCS', False
+            if code == 'CFV':
+                return 'RFV ' + self.version, False
+            if code == 'CPN':
+                return 'RPN 0000,%04X,%04X' % (self.args.ftp_port, self.args.ftp_data_port), False
+        return 'A' + line, False
+
+    def handle_firmware(self, line):
+        command = int(line[1:3], 16)
+        firmware = os.path.join(self.args.root, 'data', 'firmware.bin')
+        data = ''
+        if command == FW_QUERY_UPDATE_MODE:
+            data = '00'
+        elif command == FW_NOTIFY_SEND_DATA:
+            self.check_polls = 0
+        elif command == FW_QUERY_CHECK_STATUS:
+            # Still checking at the first poll, then checked if the image arrived, else a check error.
+            self.check_polls += 1
+            data = '00' if self.check_polls == 1 else ('01' if os.path.isfile(firmware) else '02')
+        elif command == FW_QUERY_WRITE_STATUS:
+            data = '01'
+        elif command != FW_QUERY_ALIVE:
+            return None, False
+        reply = 'D%02XA%s' % (command, data)
+        if command == FW_QUERY_WRITE_STATUS and self.args.reboot_seconds >= 0:
+            return reply, True
+        return reply, False
+
+
+def serve_udp(device, host):
+    sock = socket.socket(socket.AF_INET, socket.SOCK_DGRAM)
+    sock.setsockopt(socket.SOL_SOCKET, socket.SO_REUSEADDR, 1)
+    sock.bind((host, device.args.udp_port))
+
+    def loop():
+        while True:
+            data, sender = sock.recvfrom(2048)
+            reply = device.handle_udp(data, sender)
+            if reply is not None:
+                sock.sendto(reply, sender)
+    return loop
+
+
+def serve_control(device, host):
+    server = socket.socket(socket.AF_INET, socket.SOCK_STREAM)
+    server.setsockopt(socket.SOL_SOCKET, socket.SO_REUSEADDR, 1)
+    server.bind((host, device.args.cmd_port))
+    server.listen(8)
+
+    def loop():
+        while True:
+            conn, _ = server.accept()
+            if time.time() < device.down_until:
+                conn.close()
+                continue
+            threading.Thread(target=control_session, args=(device, conn), daemon=True).start()
+    return loop
+
+
+def control_session(device, conn):
+    buffer = b''
+    with conn:
+        while True:
+            try:
+                chunk = conn.recv(4096)
+            except OSError:
+                return
+            if not chunk:
+                return
+            buffer += chunk
+            while b'\r\n' in buffer:
+                raw, buffer = buffer.split(b'\r\n', 1)
+                reply, reboot = device.handle_line(raw.decode('ascii', 'replace'))
+                if reply is not None:
+                    conn.sendall(reply.encode('ascii') + b'\r\n')
+                if reboot:
+                    # The device restarts: it drops the link and answers again after a while.
+                    device.down_until = time.time() + device.args.reboot_seconds
+                    time.sleep(0.2)
+                    return
+
+
+def serve_ftp(device, host):
+    from pyftpdlib.authorizers import DummyAuthorizer
+    from pyftpdlib.handlers import FTPHandler
+    from pyftpdlib.servers import FTPServer
+    args = device.args
+    os.makedirs(os.path.join(args.root, 'data'), exist_ok=True)
+    logging.basicConfig(level=logging.WARNING)
+    warnings.simplefilter('ignore', RuntimeWarning)
+    authorizer = DummyAuthorizer()
+    authorizer.add_user(args.user, args.password, args.root, perm='elradfmwMT')
+    authorizer.add_anonymous(args.root, perm='elr')
+    authorizer.override_perm('anonymous', os.path.join(args.root, 'data'), perm='elradfmw', recursive=True)
+    handler = type('Handler', (FTPHandler,), {})
+    handler.authorizer = authorizer
+    handler.passive_ports = range(args.ftp_data_port, args.ftp_data_port + 20)
+    return FTPServer((host, args.ftp_port), handler).serve_forever
+
+
+def serve_web(device, host):
+    class Page(http.server.BaseHTTPRequestHandler):
+        def do_GET(self):
+            login = 'Basic ' + base64.b64encode(('%s:%s' % (device.args.user, device.args.password)).encode()).decode()
+            if self.headers.get('Authorization') != login:
+                self.send_response(401)
+                self.send_header('WWW-Authenticate', 'Basic realm="device"')
+                self.end_headers()
+                return
+            if self.path.strip('/') != 'RightItemFrame_DevSet.html':
+                self.send_error(404)
+                return
+            body = ('<html><body><form><input type="text" name="DeviceCtrlTx" value="%d"></form></body></html>'
+                    % device.args.cmd_port).encode('utf-8')
+            self.send_response(200)
+            self.send_header('Content-Type', 'text/html')
+            self.send_header('Content-Length', str(len(body)))
+            self.end_headers()
+            self.wfile.write(body)
+
+        def log_message(self, *args):
+            pass
+
+    socketserver.ThreadingTCPServer.allow_reuse_address = True
+    return socketserver.ThreadingTCPServer((host, device.args.web_port), Page).serve_forever
+
+
+def main(argv=None):
+    parser = argparse.ArgumentParser(description='Device stand-in on this machine.')
+    parser.add_argument('--host', default='127.0.0.1', help='address every port binds to')
+    parser.add_argument('--root', required=True, help="folder that holds the device's files (FTP root)")
+    parser.add_argument('--udp-port', type=int, default=35286)
+    parser.add_argument('--cmd-port', type=int, default=60007)
+    parser.add_argument('--ftp-port', type=int, default=60021)
+    parser.add_argument('--ftp-data-port', type=int, default=60030, help='first of 20 passive data ports')
+    parser.add_argument('--web-port', type=int, default=60080)
+    parser.add_argument('--user', default='admin')
+    parser.add_argument('--password', default='admin')
+    parser.add_argument('--version', default='1.04.00', help='firmware version CFV answers')
+    parser.add_argument('--reboot-seconds', type=float, default=2.0, help='silence after a firmware write; -1: never reboots')
+    parser.add_argument('--ip', default='127.0.0.1', help='address the search reply reports')
+    parser.add_argument('--mask', default='255.0.0.0')
+    parser.add_argument('--gateway', default='0.0.0.0')
+    parser.add_argument('--mac', default='00:11:22:33:44:55')
+    parser.add_argument('--model', default='EV-700')
+    parser.add_argument('--name', default='EV700')
+    parser.add_argument('--system-name', default='SYSTEM')
+    args = parser.parse_args(argv)
+    device = Device(args)
+    for loop in [serve(device, args.host) for serve in (serve_udp, serve_control, serve_ftp, serve_web)]:
+        threading.Thread(target=loop, daemon=True).start()
+    print('device stand-in ready', flush=True)
+    try:
+        while True:
+            time.sleep(3600)
+    except KeyboardInterrupt:
+        pass
+
+
+if __name__ == '__main__':
+    sys.exit(main())

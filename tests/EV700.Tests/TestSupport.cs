@@ -1,0 +1,85 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Threading;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace EV700.Tests
+{
+    /// <summary>Runs the calling thread's dispatcher (as the program's GUI thread does) until done or the time is up.</summary>
+    public static class Pump
+    {
+        public static bool Until(Func<bool> done, int nTimeoutMs)
+        {
+            DispatcherFrame frame = new DispatcherFrame();
+            Stopwatch sw = Stopwatch.StartNew();
+            DispatcherTimer timer = new DispatcherTimer(TimeSpan.FromMilliseconds(20), DispatcherPriority.Background,
+                (s, e) => { if (done() || sw.ElapsedMilliseconds > nTimeoutMs) { frame.Continue = false; } }, Dispatcher.CurrentDispatcher);
+            timer.Start();
+            Dispatcher.PushFrame(frame);
+            timer.Stop();
+            return done();
+        }
+    }
+
+    /// <summary>
+    /// The device stand-in of stubs/device on 127.0.0.1, one for all tests (its UDP port is fixed).
+    /// Also points the IP-configuration requests at 127.0.0.1, so that nothing is broadcast.
+    /// </summary>
+    public sealed class DeviceStandIn : IDisposable
+    {
+        private static DeviceStandIn g_instance;
+        private readonly Process m_process;
+
+        public int CmdPort { get; } = FreePort();
+        public int FtpPort { get; } = FreePort();
+        public int WebPort { get; } = FreePort();
+        public string Root { get; } = Path.Combine(Path.GetTempPath(), "ev700-device-" + Guid.NewGuid().ToString("N"));
+        public const string User = "admin", Password = "secret";
+
+        public static DeviceStandIn Instance
+        {
+            get { return g_instance ?? (g_instance = new DeviceStandIn()); }
+        }
+
+        private DeviceStandIn()
+        {
+            Environment.SetEnvironmentVariable("MELDARIA_IPCONFIG_TARGET", "127.0.0.1");
+            Directory.CreateDirectory(Root);
+            string sScript = Path.Combine(RepoRoot(), "stubs", "device", "ev700_device.py");
+            ProcessStartInfo psi = new ProcessStartInfo("/usr/bin/python3",
+                string.Format("\"{0}\" --root \"{1}\" --cmd-port {2} --ftp-port {3} --ftp-data-port {4} --web-port {5} --user {6} --password {7} --reboot-seconds 1",
+                    sScript, Root, CmdPort, FtpPort, FreePort(), WebPort, User, Password))
+            { UseShellExecute = false, RedirectStandardOutput = true };
+            m_process = Process.Start(psi);
+            string sLine = m_process.StandardOutput.ReadLine();
+            if (sLine == null || !sLine.Contains("ready")) { throw new InvalidOperationException("device stand-in did not start"); }
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => Dispose();
+        }
+
+        public static string RepoRoot()
+        {
+            string sDir = Path.GetDirectoryName(typeof(DeviceStandIn).Assembly.Location);
+            while (!Directory.Exists(Path.Combine(sDir, "stubs", "device"))) { sDir = Path.GetDirectoryName(sDir); }
+            return sDir;
+        }
+
+        private static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int nPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return nPort;
+        }
+
+        public void Dispose()
+        {
+            try { if (!m_process.HasExited) { m_process.Kill(); } } catch (Exception) { }
+        }
+    }
+}
