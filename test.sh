@@ -3,7 +3,7 @@
 # installs the Debian packages it needs first.
 set -euo pipefail
 cd "$(dirname "$0")"
-./install-packages.sh
+./setup.sh
 dotnet build EV700.slnx -c Release -nologo -v quiet
 export MELDARIA_IPCONFIG_TARGET=127.0.0.1 MONO_IOMAP=all
 runner="$(dotnet nuget locals global-packages --list | sed 's/^[^:]*: *//')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using EV700Manager.Common;
 using EV700Manager.DataManagementUnit;
-using WPFHelper;
 
 namespace EV700Manager
 {

@@ -8,7 +8,6 @@ using EV700Manager.DataManagementUnit;
 using EV700Manager.Language;
 using EV700Manager.Main;
 using EV700Manager.UI;
-using IPConfig;
 using Microsoft.Win32;
 
 namespace EV700Manager

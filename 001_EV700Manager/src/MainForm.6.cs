@@ -7,7 +7,6 @@ using EV700Manager.Common;
 using EV700Manager.UI;
 using EV700Manager.Main;
 using EV700Manager.Language;
-using EV700Manager.Debug;
 using EV700Manager.FileManagementUnit;
 using EV700Manager.DataManagementUnit;
 using System.IO;

@@ -16,7 +16,6 @@ using Timer = System.Windows.Forms.Timer;
 using System.Drawing.Imaging;
 using System.ComponentModel;
 using System.Windows.Threading;
-using EV700Manager.LogFileDefine;
 using System.Text;
 
 namespace EV700Manager

@@ -26,6 +26,32 @@ namespace EV700.Tests
         }
     }
 
+    /// <summary>Temporary folders and the program's data files for the tests of 001.</summary>
+    public static class ProgramFiles
+    {
+        /// <summary>A new empty folder under the temp folder.</summary>
+        public static string NewFolder()
+        {
+            string sDir = Path.Combine(Path.GetTempPath(), "ev700-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(sDir);
+            return sDir;
+        }
+
+        /// <summary>
+        /// Installs the data files that ship with the program (001_EV700Manager/data) in its
+        /// PROGRAM_DATA folder, which under the test runner is named after the runner.
+        /// </summary>
+        public static void InstallData()
+        {
+            string sTarget = EV700Manager.Common.Identification.PROGRAM_DATA;
+            Directory.CreateDirectory(sTarget);
+            foreach (string sFile in Directory.GetFiles(Path.Combine(DeviceStandIn.RepoRoot(), "001_EV700Manager", "data")))
+            {
+                File.Copy(sFile, Path.Combine(sTarget, Path.GetFileName(sFile)), true);
+            }
+        }
+    }
+
     /// <summary>
     /// The device stand-in of stubs/device on 127.0.0.1, one for all tests (its UDP port is fixed).
     /// Also points the IP-configuration requests at 127.0.0.1, so that nothing is broadcast.

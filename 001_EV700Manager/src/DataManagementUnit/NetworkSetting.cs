@@ -7,6 +7,9 @@ namespace EV700Manager.DataManagementUnit
     /// </summary>
     public class NetworkSetting
     {
+        // Number of octets of an IPv4 address
+        public const int IP_ADDRESS_LENGTH = 4;
+
         //==========================================
         //〔クラス概要〕
         //・ネットワーク設定の情報を保持するクラス。

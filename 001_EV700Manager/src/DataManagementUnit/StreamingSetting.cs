@@ -6,6 +6,14 @@ namespace EV700Manager.DataManagementUnit
     /// </summary>
     public class StreamingSetting
     {
+        // Number of output destinations (OutputUnicast)
+        public const int OUT_DEFINE_NUM = 32;
+
+        // OutputUnicast.Type: unused, a device by its address, a device by its multicast group
+        public const long OUT_TYPE_NONE = -1;
+        public const long OUT_TYPE_DEV_IP = 0;
+        public const long OUT_TYPE_DEV_MULTICAST = 1;
+
         //==========================================
         //〔クラス概要〕
         //==========================================

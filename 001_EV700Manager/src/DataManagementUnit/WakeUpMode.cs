@@ -4,6 +4,31 @@ namespace EV700Manager.DataManagementUnit
 {
     public class WakeUpMode
     {
+        // Control device (ControlMode)
+        public const byte CONTROL_DEVICE_NX = 0;
+        public const byte CONTROL_DEVICE_EV = 1;
+
+        // Index of Target
+        public const int TARGET_PLAY = 0;
+        public const int TARGET_RECORD = 1;
+        public const int TARGET_STOP = 2;
+        public const int TARGET_EMG_PLAY = 3;
+        public const int TARGET_EMG_STOP = 4;
+
+        // WakeUpTarget.Type: the start targets are set by busy on or contact off, the stop
+        // targets by hand; the defaults (0) are valid for every target.
+        public const byte TYPE_BUSY_ON = 0;
+        public const byte TYPE_CONT_OFF = 1;
+        public const byte TYPE_MANUAL = 0;
+
+        // WakeUpTarget.Action: start, restart or resume for the start targets, stop or pause for
+        // the stop targets.
+        public const byte ACTION_START = 0;
+        public const byte ACTION_RESTART = 1;
+        public const byte ACTION_RESUTART = 2;
+        public const byte ACTION_STOP = 0;
+        public const byte ACTION_PAUSE = 1;
+
         private byte controlMode;
         private WakeUpTarget[] target;
 

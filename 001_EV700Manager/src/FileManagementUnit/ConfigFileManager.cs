@@ -1446,6 +1446,9 @@ namespace EV700Manager.FileManagementUnit
                 root.AppendChild(createEle);
                 createEle = null;
 
+                //-----Streaming_setting
+                AppendStreamAddress(doc, root, SettingBuf.StreamingSetting);
+
                 //-----Wake_up_mode
                 root.AppendChild(doc.CreateSignificantWhitespace("\r\n\t"));
                 createEle = doc.CreateElement("ACTIVATION");
@@ -2176,6 +2179,213 @@ namespace EV700Manager.FileManagementUnit
         }
 
         /// <summary>
+        /// Appends STREAM_ADDRESS, the streaming settings, to the root; written by WriteSetting and
+        /// WriteSettingTemp alike, and only while streaming is enabled.
+        /// </summary>
+        private static void AppendStreamAddress(XmlDocument doc, XmlElement root, DataManagementUnit.StreamingSetting streamingSetting)
+        {
+            string wData = "";
+            long temp = 0;
+            IPAddress ip = null;
+            XmlElement createEle = null;
+            XmlElement createEle2 = null;
+            XmlElement createEle3 = null;
+            byte target;
+            byte booMet;
+            // Streaming elements are written only when streaming is enabled. Without them,
+            // ReadSetting treats streaming as off.
+            if (streamingSetting.StreamingEnable)
+            {
+                createEle = doc.CreateElement("STREAM_ADDRESS");
+
+                createEle2 = doc.CreateElement("FS");
+                byte bufByte = streamingSetting.BroadcastSpec;
+                // Any unknown index is written as the first choice ("32", "NX100", "UNICAST"),
+                // so the output always reads back without error.
+                switch (bufByte)
+                {
+                    case 1:
+                        createEle2.InnerText = "16";
+                        break;
+
+                    case 0:
+                    default:
+                        createEle2.InnerText = "32";
+                        break;
+                }
+                createEle.AppendChild(createEle2);
+
+                createEle2 = doc.CreateElement("PACKET_SIZE");
+                bufByte = streamingSetting.PacketSize;
+                switch (bufByte)
+                {
+                    case 5:
+                        createEle2.InnerText = "1024";
+                        break;
+                    case 4:
+                        createEle2.InnerText = "512";
+                        break;
+                    case 3:
+                        createEle2.InnerText = "256";
+                        break;
+                    case 2:
+                        createEle2.InnerText = "128";
+                        break;
+                    case 1:
+                        createEle2.InnerText = "64";
+                        break;
+
+                    case 0:
+                    default:
+                        createEle2.InnerText = "32";
+                        break;
+                }
+                createEle.AppendChild(createEle2);
+
+                createEle2 = doc.CreateElement("MODEL");
+                target = streamingSetting.Target;
+                bufByte = target;
+                switch (bufByte)
+                {
+                    case 1:
+                        createEle2.InnerText = "NX220";
+                        break;
+
+                    case 0:
+                    default:
+                        createEle2.InnerText = "NX100";
+                        break;
+                }
+                createEle.AppendChild(createEle2);
+
+                createEle2 = doc.CreateElement("METHOD");
+                booMet = streamingSetting.BroadcasMethod;
+                bufByte = booMet;
+                switch (bufByte)
+                {
+                    case 1:
+                        createEle2.InnerText = "MULTICAST";
+                        break;
+
+                    case 0:
+                    default:
+                        createEle2.InnerText = "UNICAST";
+                        break;
+                }
+                createEle.AppendChild(createEle2);
+
+                // The UDP block matches what ReadSetting requires: control address and port
+                // only for NX220 multicast, sound address and port for any multicast.
+                if (booMet == 1)
+                {
+                    createEle2 = doc.CreateElement("UDP");
+                    if (target == 1)
+                    {
+                        createEle3 = doc.CreateElement("CONTROL_ADDRESS");
+                        ip = streamingSetting.OutputCtrlMulticast.IpAddress;
+                        // If conversion fails, the child is left out. Because ReadSetting
+                        // requires it in this mode, that file would not load.
+                        if (ConvertHexStrFromIpStr(ip, ref wData) == 0)
+                        {
+                            createEle3.InnerText = wData;
+                            createEle2.AppendChild(createEle3);
+                        }
+
+                        createEle3 = doc.CreateElement("CONTROL_PORT");
+                        temp = streamingSetting.OutputCtrlMulticast.Port;
+                        createEle3.InnerText = temp.ToString("D");
+                        createEle2.AppendChild(createEle3);
+                    }
+
+                    createEle3 = doc.CreateElement("SOUND_ADDRESS");
+                    ip = streamingSetting.OutputSoundMulticast.IpAddress;
+                    if (ConvertHexStrFromIpStr(ip, ref wData) == 0)
+                    {
+                        createEle3.InnerText = wData;
+                        createEle2.AppendChild(createEle3);
+                    }
+
+                    createEle3 = doc.CreateElement("SOUND_PORT");
+                    temp = streamingSetting.OutputSoundMulticast.Port;
+                    createEle3.InnerText = temp.ToString("D");
+                    createEle2.AppendChild(createEle3);
+
+                    createEle.AppendChild(createEle2);
+                }
+
+                // Entry i - 1 is written with NO = i, so attributes run 1 to OUT_DEFINE_NUM.
+                // ReadSetting accepts only 1 to 32.
+                for (int i = 1; i <= DataManagementUnit.StreamingSetting.OUT_DEFINE_NUM; i++)
+                {
+                    // Entries of type NONE are skipped entirely.
+                    if (streamingSetting.OutputUnicast[i - 1].Type != DataManagementUnit.StreamingSetting.OUT_TYPE_NONE)
+                    {
+                        createEle2 = doc.CreateElement("DEVICE");
+
+                        wData = i.ToString("D");
+                        createEle2.SetAttribute("NO", wData);
+
+                        // This is the same split as ReadSetting: an address for unicast or
+                        // NX100, a group for NX220 multicast. It tests target == 0, so a model
+                        // index other than 0 or 1 goes the group way.
+                        if ((target == 0) || (booMet == 0))
+                        {
+                            createEle3 = doc.CreateElement("ADDRESS");
+                            ip = streamingSetting.OutputUnicast[i - 1].IpAddress;
+                            if (ConvertHexStrFromIpStr(ip, ref wData) == 0)
+                            {
+                                createEle3.InnerText = wData;
+                                createEle2.AppendChild(createEle3);
+                            }
+                            else
+                            {
+                                // The continue skips the rest of this entry before it is
+                                // appended, so a device whose address cannot be converted is
+                                // left out of the file.
+                                continue;
+                            }
+                        }
+                        else
+                        {
+                            createEle3 = doc.CreateElement("GROUP");
+                            temp = streamingSetting.OutputUnicast[i - 1].GroupNo;
+                            // Group 0 is outside the 1 to 3232 range ReadSetting accepts, so
+                            // such a device is left out rather than written.
+                            if (temp == 0)
+                            {
+                                continue;
+                            }
+                            createEle3.InnerText = temp.ToString("D");
+                            createEle2.AppendChild(createEle3);
+                        }
+
+                        if ((target == 0) || (booMet == 0))
+                        {
+                            createEle3 = doc.CreateElement("CONTROL_PORT");
+                            temp = streamingSetting.OutputUnicast[i - 1].CtrlPort;
+                            createEle3.InnerText = temp.ToString("D");
+                            createEle2.AppendChild(createEle3);
+                        }
+
+                        // Per-device sound ports exist only in unicast, which matches the
+                        // reader.
+                        if (booMet == 0)
+                        {
+                            createEle3 = doc.CreateElement("SOUND_PORT");
+                            temp = streamingSetting.OutputUnicast[i - 1].SoundPort;
+                            createEle3.InnerText = temp.ToString("D");
+                            createEle2.AppendChild(createEle3);
+                        }
+
+                        createEle.AppendChild(createEle2);
+                    }
+                }
+
+                root.AppendChild(createEle);
+            }
+        }
+
+        /// <summary>
         /// TargetConfigTemp型バッファ出力メソッド(出力先xmlファイルフォーマット)
         /// </summary>
         /// <param name="filePath">出力先xmlファイルパス</param>
@@ -2382,199 +2592,7 @@ namespace EV700Manager.FileManagementUnit
                 createEle = null;
 
                 //-----Streaming_setting
-                byte target;
-                byte booMet;
-                // Streaming elements are written only when streaming is enabled. Without them,
-                // ReadSetting treats streaming as off.
-                if (SettingBuf.StreamingSetting.StreamingEnable)
-                {
-                    createEle = doc.CreateElement("STREAM_ADDRESS");
-
-                    createEle2 = doc.CreateElement("FS");
-                    byte bufByte = SettingBuf.StreamingSetting.BroadcastSpec;
-                    // Any unknown index is written as the first choice ("32", "NX100", "UNICAST"),
-                    // so the output always reads back without error.
-                    switch (bufByte)
-                    {
-                        case 1:
-                            createEle2.InnerText = "16";
-                            break;
-
-                        case 0:
-                        default:
-                            createEle2.InnerText = "32";
-                            break;
-                    }
-                    createEle.AppendChild(createEle2);
-
-                    createEle2 = doc.CreateElement("PACKET_SIZE");
-                    bufByte = SettingBuf.StreamingSetting.PacketSize;
-                    switch (bufByte)
-                    {
-                        case 5:
-                            createEle2.InnerText = "1024";
-                            break;
-                        case 4:
-                            createEle2.InnerText = "512";
-                            break;
-                        case 3:
-                            createEle2.InnerText = "256";
-                            break;
-                        case 2:
-                            createEle2.InnerText = "128";
-                            break;
-                        case 1:
-                            createEle2.InnerText = "64";
-                            break;
-
-                        case 0:
-                        default:
-                            createEle2.InnerText = "32";
-                            break;
-                    }
-                    createEle.AppendChild(createEle2);
-
-                    createEle2 = doc.CreateElement("MODEL");
-                    target = SettingBuf.StreamingSetting.Target;
-                    bufByte = target;
-                    switch (bufByte)
-                    {
-                        case 1:
-                            createEle2.InnerText = "NX220";
-                            break;
-
-                        case 0:
-                        default:
-                            createEle2.InnerText = "NX100";
-                            break;
-                    }
-                    createEle.AppendChild(createEle2);
-
-                    createEle2 = doc.CreateElement("METHOD");
-                    booMet = SettingBuf.StreamingSetting.BroadcasMethod;
-                    bufByte = booMet;
-                    switch (bufByte)
-                    {
-                        case 1:
-                            createEle2.InnerText = "MULTICAST";
-                            break;
-
-                        case 0:
-                        default:
-                            createEle2.InnerText = "UNICAST";
-                            break;
-                    }
-                    createEle.AppendChild(createEle2);
-
-                    // The UDP block matches what ReadSetting requires: control address and port
-                    // only for NX220 multicast, sound address and port for any multicast.
-                    if (booMet == 1)
-                    {
-                        createEle2 = doc.CreateElement("UDP");
-                        if (target == 1)
-                        {
-                            createEle3 = doc.CreateElement("CONTROL_ADDRESS");
-                            ip = SettingBuf.StreamingSetting.OutputCtrlMulticast.IpAddress;
-                            // If conversion fails, the child is left out. Because ReadSetting
-                            // requires it in this mode, that file would not load.
-                            if (ConvertHexStrFromIpStr(ip, ref wData) == 0)
-                            {
-                                createEle3.InnerText = wData;
-                                createEle2.AppendChild(createEle3);
-                            }
-
-                            createEle3 = doc.CreateElement("CONTROL_PORT");
-                            temp = SettingBuf.StreamingSetting.OutputCtrlMulticast.Port;
-                            createEle3.InnerText = temp.ToString("D");
-                            createEle2.AppendChild(createEle3);
-                        }
-
-                        createEle3 = doc.CreateElement("SOUND_ADDRESS");
-                        ip = SettingBuf.StreamingSetting.OutputSoundMulticast.IpAddress;
-                        if (ConvertHexStrFromIpStr(ip, ref wData) == 0)
-                        {
-                            createEle3.InnerText = wData;
-                            createEle2.AppendChild(createEle3);
-                        }
-
-                        createEle3 = doc.CreateElement("SOUND_PORT");
-                        temp = SettingBuf.StreamingSetting.OutputSoundMulticast.Port;
-                        createEle3.InnerText = temp.ToString("D");
-                        createEle2.AppendChild(createEle3);
-
-                        createEle.AppendChild(createEle2);
-                    }
-
-                    // Entry i - 1 is written with NO = i, so attributes run 1 to OUT_DEFINE_NUM.
-                    // ReadSetting accepts only 1 to 32.
-                    for (int i = 1; i <= DataManagementUnit.StreamingSetting.OUT_DEFINE_NUM; i++)
-                    {
-                        // Entries of type NONE are skipped entirely.
-                        if (SettingBuf.StreamingSetting.OutputUnicast[i - 1].Type != DataManagementUnit.StreamingSetting.OUT_TYPE_NONE)
-                        {
-                            createEle2 = doc.CreateElement("DEVICE");
-
-                            wData = i.ToString("D");
-                            createEle2.SetAttribute("NO", wData);
-
-                            // This is the same split as ReadSetting: an address for unicast or
-                            // NX100, a group for NX220 multicast. It tests target == 0, so a model
-                            // index other than 0 or 1 goes the group way.
-                            if ((target == 0) || (booMet == 0))
-                            {
-                                createEle3 = doc.CreateElement("ADDRESS");
-                                ip = SettingBuf.StreamingSetting.OutputUnicast[i - 1].IpAddress;
-                                if (ConvertHexStrFromIpStr(ip, ref wData) == 0)
-                                {
-                                    createEle3.InnerText = wData;
-                                    createEle2.AppendChild(createEle3);
-                                }
-                                else
-                                {
-                                    // The continue skips the rest of this entry before it is
-                                    // appended, so a device whose address cannot be converted is
-                                    // left out of the file.
-                                    continue;
-                                }
-                            }
-                            else
-                            {
-                                createEle3 = doc.CreateElement("GROUP");
-                                temp = SettingBuf.StreamingSetting.OutputUnicast[i - 1].GroupNo;
-                                // Group 0 is outside the 1 to 3232 range ReadSetting accepts, so
-                                // such a device is left out rather than written.
-                                if (temp == 0)
-                                {
-                                    continue;
-                                }
-                                createEle3.InnerText = temp.ToString("D");
-                                createEle2.AppendChild(createEle3);
-                            }
-
-                            if ((target == 0) || (booMet == 0))
-                            {
-                                createEle3 = doc.CreateElement("CONTROL_PORT");
-                                temp = SettingBuf.StreamingSetting.OutputUnicast[i - 1].CtrlPort;
-                                createEle3.InnerText = temp.ToString("D");
-                                createEle2.AppendChild(createEle3);
-                            }
-
-                            // Per-device sound ports exist only in unicast, which matches the
-                            // reader.
-                            if (booMet == 0)
-                            {
-                                createEle3 = doc.CreateElement("SOUND_PORT");
-                                temp = SettingBuf.StreamingSetting.OutputUnicast[i - 1].SoundPort;
-                                createEle3.InnerText = temp.ToString("D");
-                                createEle2.AppendChild(createEle3);
-                            }
-
-                            createEle.AppendChild(createEle2);
-                        }
-                    }
-
-                    root.AppendChild(createEle);
-                }
+                AppendStreamAddress(doc, root, SettingBuf.StreamingSetting);
 
                 //-----Wake_up_mode
                 createEle = doc.CreateElement("ACTIVATION");

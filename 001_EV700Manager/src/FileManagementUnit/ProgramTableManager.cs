@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 using EV700Manager.DataManagementUnit;
-using WPFHelper;
 
 namespace EV700Manager.FileManagementUnit
 {

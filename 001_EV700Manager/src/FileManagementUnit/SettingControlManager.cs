@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Net;
 using EV700Manager.DataManagementUnit;
 using System.Linq;
-using IpConfig;
 using EV700Manager.Common;
 using System.Windows.Threading;
 

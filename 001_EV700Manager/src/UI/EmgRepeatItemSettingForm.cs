@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using EV700Manager.Common;
-using EV700Manager.Common.Mediator;
 using EV700Manager.DataManagementUnit;
 using EV700Manager.FileManagementUnit;
 using EV700Manager.Language;

@@ -5,10 +5,8 @@ using System.Windows.Forms;
 using EV700Manager.Common;
 using EV700Manager.DataManagementUnit;
 using EV700Manager.FileManagementUnit;
-using EV700Manager.PacketConversionUnit;
 using EV700Manager.Properties;
 using EV700Manager.Language;
-using EV700Manager.UI.Dialog;
 //
 // 動作監視フォーム
 //
@@ -60,7 +58,7 @@ namespace EV700Manager.UI
 			if (ret)
 			{
 				// 動作履歴一覧出力完了ダイアログ
-				using (Dialog.Confirm1Dialog dlgCnf1 = new Dialog.Confirm1Dialog
+				using (Confirm1Dialog dlgCnf1 = new Confirm1Dialog
 					(Resource.MSG_00142, Resource.INF_00332, string.Empty, null))
 				{
 					dlgCnf1.ShowDialog();
@@ -68,7 +66,7 @@ namespace EV700Manager.UI
 			}
 			else
 			{
-				using (Dialog.Confirm1Dialog dlgCnf1 = new Dialog.Confirm1Dialog
+				using (Confirm1Dialog dlgCnf1 = new Confirm1Dialog
 					(Resource.MSG_00143, Resource.INF_00332, string.Empty, null))
 				{
 					dlgCnf1.ShowDialog();

@@ -8,19 +8,12 @@ using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
 using EV700Manager.Common;
-using EV700Manager.CommunicationUnit.TcpClient;
 using EV700Manager.DataManagementUnit;
-using EV700Manager.UtilityUnit;
 using EV700Manager.Main;
-using EV700Manager.Mvc;
-using EV700Manager.Logic;
 using EV700Manager.Properties;
 using EV700Manager.CommunicationUnit;
 using EV700Manager.Language;
-using EV700Manager.Report;
 using System.IO;
-using EV700Manager.Rule;
-using EV700Manager.Common.Define;
 
 namespace EV700Manager.UI
 {

@@ -8,7 +8,6 @@ using EV700Manager.DataManagementUnit;
 using EV700Manager.FileManagementUnit;
 using EV700Manager.Language;
 using EV700Manager.Properties;
-using EV700Manager.UI.Unit;
 
 namespace EV700Manager.UI;
 

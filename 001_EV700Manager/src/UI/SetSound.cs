@@ -3,14 +3,12 @@ using EV700Manager.DataManagementUnit;
 using EV700Manager.FileManagementUnit;
 using EV700Manager.Language;
 using EV700Manager.Properties;
-using EV700Manager.UI.BaseCtrl;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using WPFHelper;
 
 namespace EV700Manager.UI
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using EV700Manager.Util;
 using EV700Manager.Language;
 using EV700Manager.Common;
 using EV700Manager.UI;

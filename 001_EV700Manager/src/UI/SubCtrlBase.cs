@@ -4,9 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using EV700Manager.Common;
 using EV700Manager.DataManagementUnit;
-using EV700Manager.Util;
 using EV700Manager.Language;
-using EV700Manager.CommandManagementUnit;
 
 namespace EV700Manager.UI
 {
