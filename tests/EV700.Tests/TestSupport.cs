@@ -37,12 +37,37 @@ namespace EV700.Tests
             return sDir;
         }
 
+        /// <summary>Writes a PCM WAV file: 16-bit samples of silence lasting the given milliseconds.</summary>
+        public static string Wave(string sPath, int nRate, short nChannels = 1, int nMilliseconds = 100)
+        {
+            int nDataSize = nRate * nMilliseconds / 1000 * 2 * nChannels;
+            using (BinaryWriter bw = new BinaryWriter(File.Create(sPath)))
+            {
+                bw.Write(System.Text.Encoding.ASCII.GetBytes("RIFF"));
+                bw.Write(36 + nDataSize);
+                bw.Write(System.Text.Encoding.ASCII.GetBytes("WAVEfmt "));
+                bw.Write(16);
+                bw.Write((short)1);
+                bw.Write(nChannels);
+                bw.Write(nRate);
+                bw.Write(nRate * 2 * nChannels);
+                bw.Write((short)(2 * nChannels));
+                bw.Write((short)16);
+                bw.Write(System.Text.Encoding.ASCII.GetBytes("data"));
+                bw.Write(nDataSize);
+                bw.Write(new byte[nDataSize]);
+            }
+            return sPath;
+        }
+
         /// <summary>
         /// Installs the data files that ship with the program (001_EV700Manager/data) in its
-        /// PROGRAM_DATA folder, which under the test runner is named after the runner.
+        /// PROGRAM_DATA folder, which under the test runner is named after the runner, and makes
+        /// its USER_APPDATA folder, as the program's start-up dialog does.
         /// </summary>
         public static void InstallData()
         {
+            Directory.CreateDirectory(EV700Manager.Common.Identification.USER_APPDATA);
             string sTarget = EV700Manager.Common.Identification.PROGRAM_DATA;
             Directory.CreateDirectory(sTarget);
             foreach (string sFile in Directory.GetFiles(Path.Combine(DeviceStandIn.RepoRoot(), "001_EV700Manager", "data")))

@@ -331,9 +331,9 @@ namespace EV700Manager.FileManagementUnit
                 for (int i = 0; i < 8; i++)
                 {
 
-                    // The most significant bit comes first: for 0xA5, index 0 is true, index 1
-                    // false, and index 7 true.
-                    if (((iBuf >> (7 - i)) & 0x01) == 1)
+                    // The least significant bit comes first, as Write stores it: for 0x05, index
+                    // 0 and index 2 are true.
+                    if (((iBuf >> i) & 0x01) == 1)
                     {
                         // Bits above the lowest 8 are ignored; if parsing fails, the array is left
                         // untouched and -1 is returned.

@@ -71,11 +71,10 @@ namespace EV700Manager.FileManagementUnit{
                     {
                         projectConfig.EvPrg[fileNo] = programTable;
 
-                        // Steps are walked through slot i, not fileNo, so this relies on the file
-                        // at position i reporting the same number.
-                        for (int j = 0; j < projectConfig.EvPrg[i].EvPrgStep.Length; j++)
+                        // Steps are walked through slot fileNo, where the table was just stored.
+                        for (int j = 0; j < projectConfig.EvPrg[fileNo].EvPrgStep.Length; j++)
                         {
-                            wordNumber = projectConfig.EvPrg[i].EvPrgStep[j].CNum;
+                            wordNumber = projectConfig.EvPrg[fileNo].EvPrgStep[j].CNum;
                             // A negative CNum marks a step with no word; only steps naming a
                             // recorded word mark that word as used.
                             if (wordNumber >= 0)
