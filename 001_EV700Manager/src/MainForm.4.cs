@@ -145,7 +145,7 @@ namespace EV700Manager
                             //既にデバイスと接続していた場合、ネットワーク設定を書きこみ、保存までおこないます
                             if (MainController.Instance.Connected)
                             {
-                                var networkConfig = WindowsManager.Instance.GetWindow(WINDOW_ID.NETWORKSETTING) as NetworkSetting;
+                                var networkConfig = WindowsManager.Instance.GetWindow(WINDOW_ID.NETWORKSETTING) as UI.NetworkSetting;
                                 if (networkConfig != null && !networkConfig.IsSameParameter(TargetList.instance.TargetInfo))
                                 {
                                     if (MessageBox.Show(this, Resource.MSG_00170, Resource.INF_00108, MessageBoxButtons.YesNo) == DialogResult.Yes)

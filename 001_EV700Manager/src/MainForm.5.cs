@@ -130,7 +130,7 @@ namespace EV700Manager
                     using (ConnectingDlg)
                     {
                         //開いてるネットワーク設定の情報を渡す
-                        NetworkSetting setting = WindowsManager.Instance.GetWindow(WINDOW_ID.NETWORKSETTING) as NetworkSetting;
+                        UI.NetworkSetting setting = WindowsManager.Instance.GetWindow(WINDOW_ID.NETWORKSETTING) as UI.NetworkSetting;
                         TargetInfo inf = new TargetInfo();
                         // IPAddress.Parse and int.Parse throw FormatException on blank or
                         // malformed input; the catch below logs it and the connect silently does
@@ -309,7 +309,7 @@ namespace EV700Manager
                 if (context["MODE"].Equals("NORMAL") && isOpenedDeviceSetting())            // ﾒﾝﾃﾅﾝｽﾓｰﾄﾞ中以外
                 {
                     //開いてるネットワーク設定の情報
-                    NetworkSetting setting = WindowsManager.Instance.GetWindow(WINDOW_ID.NETWORKSETTING) as NetworkSetting;
+                    UI.NetworkSetting setting = WindowsManager.Instance.GetWindow(WINDOW_ID.NETWORKSETTING) as UI.NetworkSetting;
                     if (setting != null && !setting.IsSameParameter(inf))
                     {
                         // The stored settings are overwritten with the unit's values only when the
@@ -834,7 +834,7 @@ namespace EV700Manager
                 }
                 else
                 {
-                    if (e.Sts == CommunicationUnit.Defines.ConnectSts.Online)
+                    if (e.Sts == SocketEventArgs.State.Connect)
                     {
                         lblOffLineDisp(true);
                         // On coming online the timer work runs once, then the timer is stopped.

@@ -170,8 +170,8 @@ namespace EV700Manager
                 {
                     this.context.Remove("editNetwork");
                 }
-                this.context["editNetwork"] = new NetworkSetting();
-                ((NetworkSetting)this.context["editNetwork"]).Clone(TargetConfig.Instance.NetworkSetting);
+                this.context["editNetwork"] = new DataManagementUnit.NetworkSetting();
+                ((DataManagementUnit.NetworkSetting)this.context["editNetwork"]).Clone(TargetConfig.Instance.NetworkSetting);
 
                 // ストリーミングの初期化
                 if (this.context.Contains("editStreaming") == true)
@@ -287,7 +287,7 @@ namespace EV700Manager
                 case DialogResult.No:
                     ((BroadcastSetting)this.context["editBroadcast"]).Clone(DataManagementUnit.TargetConfig.Instance.BroadcastSetting);
                     ((SystemSetting)this.context["editSystem"]).Clone(DataManagementUnit.TargetConfig.Instance.SystemSetting);
-                    ((NetworkSetting)this.context["editNetwork"]).Clone(TargetConfig.Instance.NetworkSetting);
+                    ((DataManagementUnit.NetworkSetting)this.context["editNetwork"]).Clone(TargetConfig.Instance.NetworkSetting);
                     ((StreamingSetting)this.context["editStreaming"]).Clone(DataManagementUnit.TargetConfig.Instance.StreamingSetting);
                     ((WakeUpMode)this.context["editWakeUp"]).Clone(TargetConfig.Instance.WakeUpMode);
                     ((ControlOut)this.context["editControl"]).Clone(TargetConfig.Instance.ControlOut);
@@ -984,7 +984,7 @@ namespace EV700Manager
 
                 // EndInvoke returning normally does not mean success; the controller's state is
                 // the only failure signal besides an exception.
-                if (MainController.Instance.MainProcState == MainController.ProcState.FtpFailed)
+                if (MainController.Instance.procState == MainController.ProcState.FtpFailed)
                 {
                     this.ShowFtpTransferCompleteMsg(false);
                 }

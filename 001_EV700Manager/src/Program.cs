@@ -80,7 +80,7 @@ namespace EV700Manager
                     Main.FormSplash splash = new Main.FormSplash();
                     splash.Show();
                     splash.Refresh();
-                    splash.ProgressMsg = mode;
+                    splash.ProgressMsg = msgInf;
                     Application.DoEvents();
 
                     //スプラッシュ表示時間調整
@@ -91,6 +91,7 @@ namespace EV700Manager
                     splash.Dispose();
 
                     //スプラッシュ完了後にメインフォーム表示
+                    EV700Manager.Main.DispatcherPump.Start();
                     _MainForm = new MainForm();
                     Application.Run(_MainForm);
                     

@@ -194,6 +194,71 @@ namespace EV700Manager.Common
 
 		public const int RECEIVE_COMMAND_TIMEOUT = 25000;
 
+        // A command's reply: accepted
+        public const int EXEC = 1;
+        // Title of a dialog that is only acknowledged: the program's name
+        public const string DIALOG_OK = "";
+        // No program requested (program numbers run 0 to 255)
+        public const int RECEIVE_TIMEOUT = 300;
+        // TargetStatus.OperateMode of the emergency mode
+        public const int MODE_EMERGENCY = 3;
+        // TargetStatus.Status: card backup running, emergency start sound playing
+        public const int STATUS_SD_BACKUP = 0x30;
+        public const int STATUS_EMG_START_SOUND = 0x10;
+        // Commands whose replies the operation screen waits for
+        public const string SEND_EMG_PLAY = "EMP";
+        public const string SEND_EMG_STOP = "EMS";
+        // Wait state of the operation screen: emergency sound being replaced
+        public const int STATE_SOUND2 = 2;
+        // TargetStatus.WavStatusshift before the device takes the new sound
+        public const int COMPOSE_VERIFICATION = 1;
+        // Column of the phrase grid that holds the file name
+        public const int MESSAGE_FILE_NAME = 1;
+        // History: the tab of the operation screen, its display name, the CSV menu, its log types
+        public const int TAB_HISTORY = 2;
+        public const string HISTORY = "HISTORY";
+        public const string CSV_MENU = "CSV";
+        public const string HISTORY_FILENAME = FILE_LOG;
+        public const string LOG_ACTION = "A";
+        public const string LOG_EVENT = "V";
+        public const string LOG_ERROR = "E";
+        public const int HISTORY_NO_WIDTH = 100;
+        public const int HISTORY_DATE_WIDTH = 180;
+        public const int HISTORY_TYPE_WIDTH = 100;
+        public const int HISTORY_CODE_WIDTH = 80;
+        public const int HISTORY_COMMENT_WIDTH = 729;
+        public const int HISTORY_COMMENT_SCROLL_WIDTH = 712;
+        // IPv4 address text of the streaming screen: leading zeros of an octet are dropped
+        public const string IP_DEFAULT_TEXT = "0.0.0.0";
+        public const string IP_EDIT_REGULAR = @"\b0+(\d)";
+        public const string IP_EDIT_FORMAT = "$1";
+        public const char IP_SPLIT_DOT = '.';
+        public const int IP_ELEMENT_NUM = 4;
+        // OutputUnicast.Type: a device by address, a device by group
+        public const long CTRL_TYPE_COMMON = 0;
+        public const long CTRL_TYPE_GROUP = 1;
+        // Streaming screen: target model, method, which addresses apply, cycle, grid columns
+        public const int ROOT_SPEC_TARGET_750 = 0;
+        public const int ROOT_SPEC_TARGET_770 = 1;
+        public const int ROOT_SPEC_METHOD_UNICAST = 0;
+        public const int ROOT_SPEC_METHOD_MULTI_CAST = 1;
+        public const int ROOT_SPEC_ROOT_ALL = 0;
+        public const int ROOT_SPEC_ROOT_VOICE = 1;
+        public const int ROOT_SPEC_ROOT_NONE_SETTING = 2;
+        public const int ROOT_SPEC_CYCLE_MIN = 0;
+        public const int ROOT_SPEC_CYCLE_MAX = 1;
+        public const int ROOT_SPEC_INT_ADDRESS = 0;
+        public const int ROOT_SPEC_INT_CONTROL = 1;
+        public const int ROOT_SPEC_INT_VOICE = 2;
+        public const int ROOT_SPEC_GROUP_ADDRESS = 0;
+
+        // Streaming output of a program to one destination
+        public enum Streaming
+        {
+            OFF = 0,
+            ON = 1,
+        }
+
         /// <summary>
         /// These are static fields, not readonly, so any code can reassign them and change colours
         /// across the app.

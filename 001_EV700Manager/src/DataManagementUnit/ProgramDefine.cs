@@ -43,3 +43,30 @@ namespace EV700Manager.DataManagementUnit
         Integer,
     }
 }
+
+namespace EV700Manager.DataManagementUnit
+{
+    /// <summary>Play method of the emergency program: free, written as REPEAT ("P").</summary>
+    public enum PlayMethodKbn
+    {
+        FREE = (int)EnumPlayMethod.REPEAT,
+    }
+
+    /// <summary>TargetStatus card backup states; NONE: nothing running.</summary>
+    public static class BackupStatusKind
+    {
+        public const int NONE = -1;
+    }
+
+    /// <summary>TargetStatus card compare states; NONE: nothing running.</summary>
+    public static class BackupCompKind
+    {
+        public const int NONE = -1;
+    }
+
+    /// <summary>TargetStatus card delete states; NONE: nothing running.</summary>
+    public static class CardDeleteKind
+    {
+        public const int NONE = -1;
+    }
+}

@@ -1018,7 +1018,7 @@ namespace EV700Manager.UI
         /// </summary>
         /// <param name="sender">イベント発生オブジェクト</param>
         /// <param name="e">イベント引数</param>
-        private void btnDownloadHistory_Click(object sender, EventArgs e)
+        internal void btnDownloadHistory_Click(object sender, EventArgs e)
         {
             // The download needs a live device connection. When offline, a message is shown and no
             // file dialog opens.

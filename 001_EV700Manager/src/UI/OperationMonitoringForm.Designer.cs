@@ -15,7 +15,7 @@ namespace EV700Manager.UI
             this.EquipmentOperationForm = new System.Windows.Forms.TabPage();
             this.pbStatusError = new System.Windows.Forms.PictureBox();
             this.dgvStep = new System.Windows.Forms.DataGridView();
-            this.btnRemRecording = new EV700Manager.ButtonEx();
+            this.btnRemRecording = new EV700Manager.UI.ButtonEx();
             this.lblRemInfo = new System.Windows.Forms.Label();
             this.lblRem = new System.Windows.Forms.Label();
             this.lblbtnEmergencyPlay = new System.Windows.Forms.Label();
@@ -30,7 +30,7 @@ namespace EV700Manager.UI
             this.lblTime = new System.Windows.Forms.Label();
             this.lblEquipmentTime = new System.Windows.Forms.Label();
             this.btnEmgDelet = new System.Windows.Forms.Button();
-            this.btnEmgBroadcast = new EV700Manager.ButtonEx();
+            this.btnEmgBroadcast = new EV700Manager.UI.ButtonEx();
             this.btnRemStopBroadcasting = new System.Windows.Forms.Button();
             this.btnEmgRecording = new System.Windows.Forms.Button();
             this.btnDelete = new System.Windows.Forms.Button();
@@ -41,7 +41,7 @@ namespace EV700Manager.UI
             this.rdoNaturalStop = new System.Windows.Forms.RadioButton();
             this.gbBroadcasting = new System.Windows.Forms.GroupBox();
             this.chePriorityBroadcast = new System.Windows.Forms.CheckBox();
-            this.btnPgBroadcast = new EV700Manager.ButtonEx();
+            this.btnPgBroadcast = new EV700Manager.UI.ButtonEx();
             this.pnlPhrase = new System.Windows.Forms.Panel();
             this.btnPhraseRecording = new System.Windows.Forms.Button();
             this.lblInfoPhrase = new System.Windows.Forms.Label();

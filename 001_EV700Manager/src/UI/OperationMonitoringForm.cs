@@ -40,20 +40,6 @@ namespace EV700Manager.UI
             OFF
         }
 
-        /// <summary>
-        /// 録音停止エラー時/608機器からのアナウンス終了時、
-        /// 音声データ受信して録音状態の管理フラグ
-        /// </summary>
-        enum RecKind
-        {
-            NONE,
-            PHRASE_REC,
-            BROADCAST_REC,
-            PAGING_REC,
-            REMOTE_PAGING_REC,
-            EMG_REC,
-        }
-
         private ConfirmDialog confirmDlg;
 
         /// <summary>
@@ -84,7 +70,7 @@ namespace EV700Manager.UI
         MainController mainController = MainController.Instance;
         System.Timers.Timer dateTimeTimer = new System.Timers.Timer();
         bool isStopAll = false;
-        RecKind recKind = RecKind.NONE;
+        RecKind recKind = RecKind.NOT_REC;
         
         /// <summary>
         /// Starting value of the broadcast request number; no code in this file changes it.

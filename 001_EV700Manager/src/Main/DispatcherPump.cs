@@ -1,0 +1,32 @@
+using System;
+using System.Windows.Threading;
+
+namespace EV700Manager.Main
+{
+    /// <summary>
+    /// Under Mono the Windows Forms message loop does not run the WPF Dispatcher of its thread, so
+    /// the callbacks that the network parts post to it (Dispatcher.BeginInvoke, DispatcherTimer)
+    /// would never run. A Windows Forms timer on the GUI thread runs what is queued every 20 ms.
+    /// On .NET Framework the message loop does this itself and nothing is started.
+    /// </summary>
+    internal static class DispatcherPump
+    {
+        private static System.Windows.Forms.Timer timer;
+
+        public static void Start()
+        {
+            if (timer != null || Type.GetType("Mono.Runtime") == null)
+            {
+                return;
+            }
+            timer = new System.Windows.Forms.Timer { Interval = 20 };
+            timer.Tick += (sender, e) =>
+            {
+                DispatcherFrame frame = new DispatcherFrame();
+                Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() => frame.Continue = false));
+                Dispatcher.PushFrame(frame);
+            };
+            timer.Start();
+        }
+    }
+}
