@@ -4,12 +4,15 @@
 #   Mono), Xvfb and xauth (windows without a display), pyftpdlib (the FTP server of the device
 #   stand-in in stubs/);
 # - installs the program's data files (001_EV700Manager/data) in its PROGRAM_DATA folder, which
-#   is /usr/share/MELDARIA/EV700Manager under Mono.
+#   is /usr/share/MELDARIA/EV700Manager under Mono;
+# - gives this machine a network card on the loopback range, ev700nic with 127.0.0.2/8 (a veth
+#   pair from iproute2), for the device search: the program searches from an Ethernet card, and
+#   the device stand-in answers on 127.0.0.1, in the same network. Nothing leaves the machine.
 set -euo pipefail
 cd "$(dirname "$0")"
 sudo=""; [ "$(id -u)" = 0 ] || sudo=sudo
 need=()
-for p in mono-devel libgdiplus xvfb xauth python3-pyftpdlib; do
+for p in mono-devel libgdiplus xvfb xauth python3-pyftpdlib iproute2; do
   dpkg -s "$p" >/dev/null 2>&1 || need+=("$p")
 done
 if [ ${#need[@]} -gt 0 ]; then
@@ -17,3 +20,9 @@ if [ ${#need[@]} -gt 0 ]; then
   DEBIAN_FRONTEND=noninteractive $sudo apt-get install -y -q "${need[@]}"
 fi
 $sudo install -D -m 644 -t /usr/share/MELDARIA/EV700Manager 001_EV700Manager/data/*.xml
+if ! ip -4 addr show dev ev700nic 2>/dev/null | grep -q 127.0.0.2/8; then
+  $sudo ip link add ev700nic type veth peer name ev700peer
+  $sudo ip addr add 127.0.0.2/8 dev ev700nic
+  $sudo ip link set ev700peer up
+  $sudo ip link set ev700nic up
+fi

@@ -63,6 +63,9 @@ class Device:
         self.version = args.version
         self.down_until = 0.0          # while rebooting, the control port refuses connections
         self.check_polls = 0
+        self.mode, self.status, self.program = 0, 0x00, None
+        self.errors = []
+        self.clock_offset = 0.0
 
     # ---- UDP IP configuration ----
     def handle_udp(self, data, sender):
@@ -106,15 +109,80 @@ class Device:
         """Returns (reply, reboot): the reply line without CRLF, or None for no reply."""
         if line.startswith('U'):
             return self.handle_firmware(line)
-        code = line[:3]
         with self.lock:
-            if code == 'CCS':
-                return 'ACCS', False
-            if code == 'CFV':
-                return 'RFV ' + self.version, False
-            if code == 'CPN':
-                return 'RPN 0000,%04X,%04X' % (self.args.ftp_port, self.args.ftp_data_port), False
-        return 'A' + line, False
+            return self.handle_command(line), False
+
+    def handle_command(self, line):
+        """A command of the control channel: "A" + command accepts it, "N" + command + ",Exx" refuses it."""
+        args = line.split(',')
+        code = args[0]
+        if code == 'CCS' or code == 'CCQ':
+            return 'A' + line
+        if code == 'CFV':
+            return 'RFV ' + self.version
+        if code == 'CPN':
+            return 'RPN 0000,%04X,%04X' % (self.args.ftp_port, self.args.ftp_data_port)
+        if code == 'CUS':
+            return self.unit_status()
+        if code == 'CES':
+            return 'RES' + ''.join(',' + e for e in self.errors)
+        if code == 'CRC':
+            return 'RRC ' + time.strftime('%Y/%m/%d %H:%M:%S', time.localtime(time.time() + self.clock_offset))
+        if code == 'SRC' and len(args) == 7:
+            try:
+                wanted = time.mktime(time.strptime(''.join(args[1:]), '%Y%m%d%H%M%S'))
+            except ValueError:
+                return 'N%s,E30' % line
+            self.clock_offset = wanted - time.time()
+            return 'A' + line
+        if code in ('IPP', 'IIP') and len(args) == 2 and args[1].isdigit():
+            program = int(args[1])
+            if not os.path.isfile(os.path.join(self.args.root, 'EVPRG', 'EVPRG%03d.xml' % program)):
+                return 'N%s,E10' % line
+            self.status, self.program = 0x01, program
+            return 'A' + line
+        if code == 'ISP':
+            self.status, self.program = 0x00, None
+            return 'A' + line
+        if code == 'IMS':
+            self.mode = 2
+            return 'A' + line
+        if code == 'IMQ':
+            self.mode = 0
+            return 'A' + line
+        if code == 'EMP':
+            self.mode, self.status = 3, 0x10
+            return 'A' + line
+        if code == 'EMS':
+            self.mode, self.status = 0, 0x00
+            return 'A' + line
+        if code in ('EMR', 'IRW'):
+            self.status = 0x04
+            return 'A' + line
+        if code == 'ISR':
+            self.status = 0x00
+            return 'A' + line
+        if line == 'REM,R':
+            self.status = 0x11
+            return 'A' + line
+        if line == 'REM,P':
+            self.status = 0x12
+            return 'A' + line
+        if code in ('IDW', 'EMD', 'IBC', 'IFD', 'IFC', 'ICA', 'RESET'):
+            if code == 'IBC':
+                self.errors = []
+            return 'A' + line
+        return 'N%s,E01' % line
+
+    def unit_status(self):
+        """RUS: cards, inputs, line outputs, streams, mode, status, backup, priorities, -, control outputs, program."""
+        if self.mode == 2:
+            program = '__COM'
+        elif self.program is not None:
+            program = 'PP%03d' % self.program
+        else:
+            program = '00000'
+        return 'RUS,01,0,3,00000000,%d,%02X,000,123,0,00,%s' % (self.mode, self.status, program)
 
     def handle_firmware(self, line):
         command = int(line[1:3], 16)
@@ -195,6 +263,25 @@ def serve_ftp(device, host):
     from pyftpdlib.authorizers import DummyAuthorizer
     from pyftpdlib.handlers import FTPHandler
     from pyftpdlib.servers import FTPServer
+    from pyftpdlib.filesystems import AbstractedFS
+
+    class DeviceFS(AbstractedFS):
+        """Lists a folder as the device does: Unix style, one space between the fields."""
+
+        def format_list(self, basedir, listing, ignore_err=True):
+            for name in listing:
+                path = os.path.join(basedir, name)
+                try:
+                    st = os.stat(path)
+                except OSError:
+                    if ignore_err:
+                        continue
+                    raise
+                kind = 'd' if os.path.isdir(path) else '-'
+                when = time.strftime('%b %d %H:%M', time.localtime(st.st_mtime))
+                line = '%srwxr-xr-x 1 device device %d %s %s\r\n' % (kind, st.st_size, when, name)
+                yield line.encode('utf8', self.cmd_channel.unicode_errors)
+
     args = device.args
     os.makedirs(os.path.join(args.root, 'data'), exist_ok=True)
     logging.basicConfig(level=logging.WARNING)
@@ -205,6 +292,7 @@ def serve_ftp(device, host):
     authorizer.override_perm('anonymous', os.path.join(args.root, 'data'), perm='elradfmw', recursive=True)
     handler = type('Handler', (FTPHandler,), {})
     handler.authorizer = authorizer
+    handler.abstracted_fs = DeviceFS
     handler.passive_ports = range(args.ftp_data_port, args.ftp_data_port + 20)
     return FTPServer((host, args.ftp_port), handler).serve_forever
 

@@ -10,7 +10,8 @@ namespace EV700.Tests
     public class IPConfigTests
     {
         private readonly DeviceStandIn m_device = DeviceStandIn.Instance;
-        private readonly IPAddress m_nic = IPConfig.EnumLocalAddress().First();
+        /// <summary>The card that setup.sh gives the machine on the loopback range (127.0.0.2/8).</summary>
+        private readonly IPAddress m_nic = IPConfig.EnumLocalAddress().First(a => a.GetAddressBytes()[0] == 127);
 
         private List<TOAIPCFG> Search()
         {

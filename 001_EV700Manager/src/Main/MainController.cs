@@ -90,6 +90,7 @@ namespace EV700Manager.Main
         public void SocketConnect(TargetInfo info)
         {
             target = info;
+            datEvent.Reset();
             tcp = new TcpCommunication { IpAddress = info.IpAddress.ToString(), PortNo = info.ControlPort };
             tcp.ConnectEventHandler += (s, e) => RaiseSocketStatus(SocketEventArgs.State.Connect);
             tcp.CloseEventHandler += OnClose;
