@@ -319,8 +319,6 @@ namespace EV700Manager
             // 
             // MainForm
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Size = new System.Drawing.Size(WindowSizeX, WindowSizeY);
             this.Controls.Add(this.pnlBase);
             this.Controls.Add(this.pnlBaseSimple);

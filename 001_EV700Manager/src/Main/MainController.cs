@@ -44,7 +44,8 @@ namespace EV700Manager.Main
         // 0: connecting or online, 1: going offline on purpose
         private static int offlineState = 1;
 
-        public DispMode dispMode = DispMode.Setting;
+        /// <summary>The screen shown; the simple mode's screens from the start when the program runs in it.</summary>
+        public DispMode dispMode = "EASY".Equals(DataBanker.GetInstance()["MODE"]) ? DispMode.SimpleSetting : DispMode.Setting;
         public ProcState procState = ProcState.Idle;
         public TransferResult Gfilepath;
 

@@ -1,0 +1,115 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using EV700Manager;
+using EV700Manager.Common;
+using Xunit;
+
+namespace EV700.Tests
+{
+    /// <summary>001: the program starts through Program.Main, shows its main window and ends.</summary>
+    public class ProgramStartTests
+    {
+        /// <summary>
+        /// Runs Program.Main on a GUI thread of its own until its main window shows, does the action
+        /// there, and waits for the program to end.
+        /// </summary>
+        private static void Run(string[] args, Action<MainForm> act)
+        {
+            ProgramFiles.InstallData();
+            // A program runs in one mode, and the controller starts in the screens of that mode;
+            // this process may have run the other one already.
+            EV700Manager.Main.MainController.Instance.dispMode = args.Length > 0 ? EV700Manager.Main.MainController.DispMode.SimpleSetting : EV700Manager.Main.MainController.DispMode.Setting;
+            // The start-up notice was switched off, as its "do not show again" box does.
+            string config = Path.Combine(Identification.USER_APPDATA, "config");
+            Directory.CreateDirectory(config);
+            File.WriteAllText(Path.Combine(config, "initconfig.xml"), "<INITCONFIG><STARTPOPUP>true</STARTPOPUP></INITCONFIG>");
+            Exception error = null;
+            Thread gui = new Thread(() =>
+            {
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    MainForm form = Application.OpenForms.OfType<MainForm>().FirstOrDefault();
+                    if (form == null || !form.Visible)
+                    {
+                        return;
+                    }
+                    timer.Stop();
+                    try { act(form); }
+                    catch (Exception ex) { error = ex; form.Close(); }
+                };
+                timer.Start();
+                typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args });
+            });
+            gui.SetApartmentState(ApartmentState.STA);
+            gui.Start();
+            Assert.True(gui.Join(60000), "the program did not end");
+            if (error != null)
+            {
+                throw new Exception("in the main window", error);
+            }
+        }
+
+        /// <summary>Answers the next file dialog with the path, as a user types it and presses Save.</summary>
+        private static void AnswerFileDialog(string path)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().FullName.Contains("CommonDialog"));
+                if (dialog == null)
+                {
+                    return;
+                }
+                timer.Stop();
+                ComboBox name = dialog.Controls.OfType<ComboBox>().First(c => c.Text == Path.GetFileName(path));
+                name.Text = path;
+                dialog.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+            };
+            timer.Start();
+        }
+
+        private static Control Find(Form form, string sName)
+        {
+            return form.Controls.Find(sName, true).Single();
+        }
+
+        [Fact]
+        public void NormalModeShowsTheSettingScreensAndExitRemovesTheTempFolder()
+        {
+            string temp = Path.Combine(Path.GetTempPath(), Application.ProductName);
+            Run(new string[0], form =>
+            {
+                Assert.Equal(MainForm.WindowSizeX, form.Width);
+                Assert.Equal(4, form.MainMenuStrip.Items.Count);
+                Assert.True(Find(form, "btnSetting").Visible && Find(form, "btnOperationMonitoring").Visible && Find(form, "btnMaintenance").Visible);
+                Assert.False(Find(form, "pnlBaseSimple").Visible);
+                ToolStripMenuItem file = (ToolStripMenuItem)form.MainMenuStrip.Items[0];
+                string folder = ProgramFiles.NewFolder();
+                AnswerFileDialog(Path.Combine(folder, "EV700.cfg"));
+                ((ToolStripMenuItem)file.DropDownItems[0]).DropDownItems[0].PerformClick();
+                Assert.True(File.Exists(Path.Combine(folder, "EV700.cfg")));
+                Assert.True(Find(form, "BroadcastingSystem").Visible);
+                Assert.NotNull(Program.CreateTempDirectory());
+                file.DropDownItems[file.DropDownItems.Count - 1].PerformClick();
+            });
+            Assert.False(Directory.Exists(temp));
+        }
+
+        [Fact]
+        public void SimpleModeShowsTheSimpleScreens()
+        {
+            Run(new[] { EV700Manager.Language.Resource.TYPE_MODE }, form =>
+            {
+                Assert.True(Find(form, "pnlBaseSimple").Visible);
+                Assert.True(Find(form, "btn1").Visible && Find(form, "btn5").Visible);
+                Assert.True(Find(form, "SettingSimply").Visible);
+                form.Close();
+            });
+        }
+    }
+}
