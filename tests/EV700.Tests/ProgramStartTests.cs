@@ -48,6 +48,10 @@ namespace EV700.Tests
             gui.SetApartmentState(ApartmentState.STA);
             gui.Start();
             Assert.True(gui.Join(60000), "the program did not end");
+            // The program's process would end here; the tests that follow get a controller that
+            // no closed window listens to.
+            EV700Manager.Main.MainController.Instance = new EV700Manager.Main.MainController();
+            typeof(Program).GetField("_MainForm", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             if (error != null)
             {
                 throw new Exception("in the main window", error);
