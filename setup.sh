@@ -12,7 +12,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 sudo=""; [ "$(id -u)" = 0 ] || sudo=sudo
 need=()
-for p in mono-devel libgdiplus xvfb xauth python3-pyftpdlib iproute2; do
+for p in mono-devel libgdiplus xvfb xauth python3-pyftpdlib iproute2 gcc; do
   dpkg -s "$p" >/dev/null 2>&1 || need+=("$p")
 done
 if [ ${#need[@]} -gt 0 ]; then

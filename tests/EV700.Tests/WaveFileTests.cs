@@ -23,6 +23,11 @@ namespace EV700.Tests
             Assert.True(wave.IsNormalWaveFormat());
             Assert.True(EvFileManager.ValidateFormat(good));
             Assert.Equal(1500, (int)EvFileManager.GetEVFIleInfo(good).TotalMilliseconds);
+            // Audition, as the play buttons do it.
+            EvFileManager.Play(good);
+            Assert.Equal(0, EvFileManager.mciSendString("stop good.wav", null, 0, System.IntPtr.Zero));
+            EvFileManager.Stop();
+            Assert.NotEqual(0, EvFileManager.mciSendString("play good.wav", null, 0, System.IntPtr.Zero));
 
             string cd = ProgramFiles.Wave(Path.Combine(m_dir, "cd.wav"), 44100);
             Assert.False(EvFileManager.ValidateFormat(cd));
