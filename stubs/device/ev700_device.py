@@ -9,12 +9,11 @@ A plain replacement that lets the program's own code run end to end on this mach
 - FTP: handed on to pyftpdlib (Debian's python3-pyftpdlib) with the user and password given,
   over the folder that holds the device's files; anonymous users may write to data/ only
   (the firmware upload);
-- web port: RightItemFrame_DevSet.html (Basic login with the same user), which names the control port.
+- web port: RightItemFrame_DevSet.html, which names the control port.
 It binds 127.0.0.1 by default and never sends to any other address than a requester's.
 Run: /usr/bin/python3 stubs/device/ev700_device.py --root DIR [--cmd-port 60007 ...]; --help lists all.
 """
 import argparse
-import base64
 import http.server
 import logging
 import os
@@ -186,6 +185,8 @@ class Device:
 
     def handle_firmware(self, line):
         command = int(line[1:3], 16)
+        if command == self.args.mute_command:
+            return None, False
         firmware = os.path.join(self.args.root, 'data', 'firmware.bin')
         data = ''
         if command == FW_QUERY_UPDATE_MODE:
@@ -198,6 +199,7 @@ class Device:
             data = '00' if self.check_polls == 1 else ('01' if os.path.isfile(firmware) else '02')
         elif command == FW_QUERY_WRITE_STATUS:
             data = '01'
+            self.version = self.args.update_version
         elif command != FW_QUERY_ALIVE:
             return None, False
         reply = 'D%02XA%s' % (command, data)
@@ -207,6 +209,8 @@ class Device:
 
 
 def serve_udp(device, host):
+    if device.args.udp_port == 0:
+        return lambda: None
     sock = socket.socket(socket.AF_INET, socket.SOCK_DGRAM)
     sock.setsockopt(socket.SOL_SOCKET, socket.SO_REUSEADDR, 1)
     sock.bind((host, device.args.udp_port))
@@ -300,12 +304,6 @@ def serve_ftp(device, host):
 def serve_web(device, host):
     class Page(http.server.BaseHTTPRequestHandler):
         def do_GET(self):
-            login = 'Basic ' + base64.b64encode(('%s:%s' % (device.args.user, device.args.password)).encode()).decode()
-            if self.headers.get('Authorization') != login:
-                self.send_response(401)
-                self.send_header('WWW-Authenticate', 'Basic realm="device"')
-                self.end_headers()
-                return
             if self.path.strip('/') != 'RightItemFrame_DevSet.html':
                 self.send_error(404)
                 return
@@ -328,7 +326,7 @@ def main(argv=None):
     parser = argparse.ArgumentParser(description='Device stand-in on this machine.')
     parser.add_argument('--host', default='127.0.0.1', help='address every port binds to')
     parser.add_argument('--root', required=True, help="folder that holds the device's files (FTP root)")
-    parser.add_argument('--udp-port', type=int, default=35286)
+    parser.add_argument('--udp-port', type=int, default=35286, help='0: no IP-configuration port')
     parser.add_argument('--cmd-port', type=int, default=60007)
     parser.add_argument('--ftp-port', type=int, default=21, help='the program connects to 21 unless its settings say otherwise; binding it needs root')
     parser.add_argument('--ftp-data-port', type=int, default=60020, help='first of 20 passive data ports')
@@ -336,6 +334,8 @@ def main(argv=None):
     parser.add_argument('--user', default='admin')
     parser.add_argument('--password', default='admin')
     parser.add_argument('--version', default='1.04.00', help='firmware version CFV answers')
+    parser.add_argument('--update-version', default='1.04.00', help='firmware version after a firmware write')
+    parser.add_argument('--mute-command', type=int, default=0, help='firmware-update command left unanswered (a device that stops answering)')
     parser.add_argument('--reboot-seconds', type=float, default=2.0, help='silence after a firmware write; -1: never reboots')
     parser.add_argument('--ip', default='127.0.0.1', help='address the search reply reports')
     parser.add_argument('--mask', default='255.0.0.0')

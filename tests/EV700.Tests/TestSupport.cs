@@ -97,14 +97,20 @@ namespace EV700.Tests
             get { return g_instance ?? (g_instance = new DeviceStandIn()); }
         }
 
-        private DeviceStandIn()
+        /// <summary>Another stand-in, without the IP-configuration port (its UDP port is the first one's).</summary>
+        public static DeviceStandIn Another(string sArgs)
+        {
+            return new DeviceStandIn("--udp-port 0 " + sArgs);
+        }
+
+        private DeviceStandIn(string sArgs = "")
         {
             Environment.SetEnvironmentVariable("MELDARIA_IPCONFIG_TARGET", "127.0.0.1");
             Directory.CreateDirectory(Root);
             string sScript = Path.Combine(RepoRoot(), "stubs", "device", "ev700_device.py");
             ProcessStartInfo psi = new ProcessStartInfo("/usr/bin/python3",
-                string.Format("\"{0}\" --root \"{1}\" --cmd-port {2} --ftp-port {3} --ftp-data-port {4} --web-port {5} --user {6} --password {7} --reboot-seconds 1",
-                    sScript, Root, CmdPort, FtpPort, FreePort(), WebPort, User, Password))
+                string.Format("\"{0}\" --root \"{1}\" --cmd-port {2} --ftp-port {3} --ftp-data-port {4} --web-port {5} --user {6} --password {7} --reboot-seconds 1 {8}",
+                    sScript, Root, CmdPort, FtpPort, FreePort(), WebPort, User, Password, sArgs))
             { UseShellExecute = false, RedirectStandardOutput = true };
             m_process = Process.Start(psi);
             string sLine = m_process.StandardOutput.ReadLine();
