@@ -77,7 +77,30 @@ namespace EV700.Tests
             timer.Start();
         }
 
-        private static Control Find(Form form, string sName)
+        /// <summary>Answers the next message box of the program (a Confirm1Dialog) with its button.</summary>
+        private static void AnswerMessage()
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.OfType<EV700Manager.UI.Confirm1Dialog>().FirstOrDefault();
+                if (dialog != null)
+                {
+                    timer.Stop();
+                    ((Button)Find(dialog, "btnOK")).PerformClick();
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>Selects the item of a menu list and clicks it.</summary>
+        private static void Choose(ListBox list, int index)
+        {
+            list.SelectedIndex = index;
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
+        }
+
+        private static Control Find(Control form, string sName)
         {
             return form.Controls.Find(sName, true).Single();
         }
@@ -102,6 +125,53 @@ namespace EV700.Tests
                 file.DropDownItems[file.DropDownItems.Count - 1].PerformClick();
             });
             Assert.False(Directory.Exists(temp));
+        }
+
+        [Fact]
+        public void TheSettingProjectAndOperationScreensOpenAndMaintenanceNeedsTheDevice()
+        {
+            Run(new string[0], form =>
+            {
+                ToolStripMenuItem newMenu = (ToolStripMenuItem)((ToolStripMenuItem)form.MainMenuStrip.Items[0]).DropDownItems[0];
+                AnswerFileDialog(Path.Combine(ProgramFiles.NewFolder(), "EV700.cfg"));
+                newMenu.DropDownItems[0].PerformClick();
+                ListBox equip = (ListBox)Find(form, "listEquipMenu");
+                string[] screens = { "BroadcastingSystem", "NetworkSetting", "ControlSettingForm" };
+                for (int i = 0; i < screens.Length; i++)
+                {
+                    Choose(equip, i);
+                    Assert.True(Find(form, screens[i]).Visible, screens[i]);
+                }
+
+                // The network screen refuses an address out of range, with its message.
+                Control network = Find(form, "NetworkSetting");
+                TextBox address = (TextBox)Find(network, "txtIPAddress");
+                address.Text = "300.1.1.1";
+                AnswerMessage();
+                Assert.False(((EV700Manager.UI.NetworkSetting)network).DispDataSave(true, true));
+                address.Text = "192.168.14.1";
+                Assert.True(((EV700Manager.UI.NetworkSetting)network).DispDataSave(true, true));
+
+                AnswerFileDialog(Path.Combine(ProgramFiles.NewFolder(), "EV700T"));
+                newMenu.DropDownItems[2].PerformClick();
+                ListBox project = (ListBox)Find(form, "listProjectMenu");
+                string[] projectScreens = { "ListingForm", "SetSound", "ProgramForm" };
+                for (int i = 0; i < projectScreens.Length; i++)
+                {
+                    Choose(project, i);
+                    Assert.True(Find(form, projectScreens[i]).Visible, projectScreens[i]);
+                }
+
+                ((Button)Find(form, "btnOperationMonitoring")).PerformClick();
+                Assert.True(Find(form, "OperationMonitoringForm").Visible);
+                // Maintenance needs the device: offline it is refused with its message.
+                AnswerMessage();
+                ((Button)Find(form, "btnMaintenance")).PerformClick();
+                Assert.False(Find(form, "MaintenanceForm").Visible);
+                ((Button)Find(form, "btnSetting")).PerformClick();
+                Assert.True(Find(form, "SettingFileTab").Visible);
+                form.Close();
+            });
         }
 
         [Fact]
