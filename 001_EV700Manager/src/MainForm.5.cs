@@ -837,9 +837,9 @@ namespace EV700Manager
                     if (e.Sts == SocketEventArgs.State.Connect)
                     {
                         lblOffLineDisp(true);
-                        // On coming online the timer work runs once, then the timer is stopped.
+                        // On coming online the timer work runs once at once, then the timer polls.
                         timer_Tick();
-                        ((MainForm)Program.MainForm).SetTimerEnabled(false);
+                        ((MainForm)Program.MainForm).SetTimerEnabled(true);
                         TargetStatus.Instance.StateWatchs = false;
                         SetMenuEnable();
                     }

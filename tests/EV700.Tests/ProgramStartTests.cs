@@ -64,15 +64,16 @@ namespace EV700.Tests
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().FullName.Contains("CommonDialog"));
-                if (dialog == null)
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().FullName.Contains("CommonDialog") && f.Visible);
+                ComboBox name = dialog?.Controls.OfType<ComboBox>().FirstOrDefault(c => c.Text == Path.GetFileName(path));
+                Button save = dialog?.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Save");
+                if (name == null || save == null)
                 {
                     return;
                 }
                 timer.Stop();
-                ComboBox name = dialog.Controls.OfType<ComboBox>().First(c => c.Text == Path.GetFileName(path));
                 name.Text = path;
-                dialog.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                save.PerformClick();
             };
             timer.Start();
         }
@@ -91,6 +92,35 @@ namespace EV700.Tests
                 }
             };
             timer.Start();
+        }
+
+        /// <summary>Answers the next login dialog with the user and password.</summary>
+        private static void AnswerLogin(string user, string password)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.OfType<EV700Manager.UI.ConnectionAuthenticationForm>().FirstOrDefault();
+                if (dialog != null)
+                {
+                    timer.Stop();
+                    Find(dialog, "txtUserName").Text = user;
+                    Find(dialog, "txtPassword").Text = password;
+                    ((Button)Find(dialog, "btnOK")).PerformClick();
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>Runs the window's messages until the condition holds or 20 s pass.</summary>
+        private static bool WaitFor(Func<bool> done)
+        {
+            for (int i = 0; i < 400 && !done(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            return done();
         }
 
         /// <summary>Selects the item of a menu list and clicks it.</summary>
@@ -170,6 +200,47 @@ namespace EV700.Tests
                 Assert.False(Find(form, "MaintenanceForm").Visible);
                 ((Button)Find(form, "btnSetting")).PerformClick();
                 Assert.True(Find(form, "SettingFileTab").Visible);
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void ConnectChecksTheVersionLogsInPollsTheStatusAndOfflineCloses()
+        {
+            DeviceStandIn device = DeviceStandIn.Instance;
+            Run(new string[0], form =>
+            {
+                EV700Manager.DataManagementUnit.TargetList.instance.TargetInfo = new EV700Manager.DataManagementUnit.TargetInfo
+                {
+                    IpAddress = System.Net.IPAddress.Loopback,
+                    ControlPort = device.CmdPort,
+                    FtpControlPort = device.FtpPort,
+                    HttpPort = device.WebPort,
+                };
+                AnswerLogin(DeviceStandIn.User, DeviceStandIn.Password);
+                // The program asks to confirm the change of mode: answered OK.
+                System.Windows.Forms.Timer confirm = new System.Windows.Forms.Timer { Interval = 200 };
+                confirm.Tick += (s, e) =>
+                {
+                    foreach (EV700Manager.UI.ConfirmDialog dialog in Application.OpenForms.OfType<EV700Manager.UI.ConfirmDialog>().ToList())
+                    {
+                        Button ok = (Button)Find(dialog, "btnOK");
+                        if (ok.Visible)
+                        {
+                            ok.PerformClick();
+                        }
+                    }
+                };
+                confirm.Start();
+                ToolStripMenuItem connection = (ToolStripMenuItem)form.MainMenuStrip.Items[2];
+                connection.DropDownItems[0].PerformClick();
+                Assert.True(WaitFor(() => EV700Manager.Main.MainController.Instance.Connected));
+                EV700Manager.DataManagementUnit.TargetStatus.Instance.Status = -1;
+                Assert.True(WaitFor(() => EV700Manager.DataManagementUnit.TargetStatus.Instance.Status == 0));
+                Assert.Equal("1.04.00", EV700Manager.DataManagementUnit.TargetStatus.Instance.FirmwareVersion);
+                connection.DropDownItems[1].PerformClick();
+                Assert.False(EV700Manager.Main.MainController.Instance.Connected);
+                confirm.Stop();
                 form.Close();
             });
         }

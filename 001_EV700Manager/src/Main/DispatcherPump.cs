@@ -11,6 +11,8 @@ namespace EV700Manager.Main
     /// </summary>
     internal static class DispatcherPump
     {
+        // One pump for each GUI thread that starts one (the program has one).
+        [ThreadStatic]
         private static System.Windows.Forms.Timer timer;
 
         public static void Start()

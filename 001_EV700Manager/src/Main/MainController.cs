@@ -93,16 +93,16 @@ namespace EV700Manager.Main
             target = info;
             datEvent.Reset();
             tcp = new TcpCommunication { IpAddress = info.IpAddress.ToString(), PortNo = info.ControlPort };
-            tcp.ConnectEventHandler += (s, e) => RaiseSocketStatus(SocketEventArgs.State.Connect);
+            ManualResetEvent ready = new ManualResetEvent(false);
+            tcp.ConnectEventHandler += (s, e) => { ready.Set(); RaiseSocketStatus(SocketEventArgs.State.Connect); };
             tcp.CloseEventHandler += OnClose;
             tcp.ReceiveEventHandler += OnReceive;
             tcp.SendTimeOutEventHandler += OnSendTimeOut;
-            IAsyncResult ar = tcp.StartSock();
-            if (ar != null)
-            {
-                ar.AsyncWaitHandle.WaitOne();
-            }
-            if (Connected)
+            // The connect itself is done when StartSock returns; the channel is ready for commands
+            // once its connect event comes, from another thread, whose listeners may wait for this
+            // (the GUI) thread.
+            tcp.StartSock();
+            if (Connected && ready.WaitOne(ReplyTimeout))
             {
                 SendSync(CommunicationManager.CONTROL_START);
                 SendCommand(CommunicationManager.CONFIRM_FIRM_VER);
