@@ -112,6 +112,52 @@ namespace EV700.Tests
             timer.Start();
         }
 
+        /// <summary>
+        /// Answers the program's windows as a user would, every 200 ms until the program ends: a
+        /// confirmation with OK, a Yes/No message box with Yes, an OK message box with OK, the login
+        /// with the stand-in's user; the detection dialog connects to the first connectable device.
+        /// </summary>
+        private static void AnswerAsUser()
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    Button ok = form.Controls.Find("btnOK", true).OfType<Button>().FirstOrDefault();
+                    if (form is EV700Manager.UI.ConnectionAuthenticationForm)
+                    {
+                        Find(form, "txtUserName").Text = DeviceStandIn.User;
+                        Find(form, "txtPassword").Text = DeviceStandIn.Password;
+                        form.BeginInvoke(new Action(ok.PerformClick));
+                    }
+                    else if (form is EV700Manager.UI.ConfirmDialog && ok.Visible)
+                    {
+                        form.BeginInvoke(new Action(ok.PerformClick));
+                    }
+                    else if (form.GetType().Name == "MessageBoxForm")
+                    {
+                        Button answer = form.Controls.OfType<Button>().First(b => b.Text == "Yes" || b.Text == "OK");
+                        form.BeginInvoke(new Action(answer.PerformClick));
+                    }
+                    else if (form is EV700Manager.NetworkConfig.IPSettingCtrl)
+                    {
+                        ListBox connectable = (ListBox)Find(form, "lstConnectable");
+                        Button connect = (Button)Find(form, "btnConnect");
+                        if (connectable.Items.Count > 0 && connectable.SelectedIndex < 0)
+                        {
+                            connectable.SelectedIndex = 0;
+                        }
+                        if (connect.Visible && connect.Enabled)
+                        {
+                            connect.PerformClick();
+                        }
+                    }
+                }
+            };
+            timer.Start();
+        }
+
         /// <summary>Runs the window's messages until the condition holds or 20 s pass.</summary>
         private static bool WaitFor(Func<bool> done)
         {
@@ -241,6 +287,24 @@ namespace EV700.Tests
                 connection.DropDownItems[1].PerformClick();
                 Assert.False(EV700Manager.Main.MainController.Instance.Connected);
                 confirm.Stop();
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void DetectFindsTheDeviceAndConnects()
+        {
+            DeviceStandIn device = DeviceStandIn.Instance;
+            EV700Manager.NetworkConfig.SelectLocalIPDlg.SetLocalIPAddress("127.0.0.2");
+            Run(new string[0], form =>
+            {
+                AnswerAsUser();
+                ToolStripMenuItem connection = (ToolStripMenuItem)form.MainMenuStrip.Items[2];
+                connection.DropDownItems[3].PerformClick();
+                Assert.True(WaitFor(() => EV700Manager.Main.MainController.Instance.Connected));
+                Assert.Equal(device.CmdPort, EV700Manager.DataManagementUnit.TargetList.instance.TargetInfo.ControlPort);
+                Assert.Equal(device.FtpPort, EV700Manager.DataManagementUnit.TargetList.instance.TargetInfo.FtpControlPort);
+                connection.DropDownItems[1].PerformClick();
                 form.Close();
             });
         }
