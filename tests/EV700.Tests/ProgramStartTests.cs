@@ -47,7 +47,7 @@ namespace EV700.Tests
             });
             gui.SetApartmentState(ApartmentState.STA);
             gui.Start();
-            Assert.True(gui.Join(60000), "the program did not end");
+            Assert.True(gui.Join(90000), "the program did not end");
             // The program's process would end here; the tests that follow get a controller that
             // no closed window listens to.
             EV700Manager.Main.MainController.Instance = new EV700Manager.Main.MainController();
@@ -115,10 +115,12 @@ namespace EV700.Tests
         /// <summary>
         /// Answers the program's windows as a user would, every 200 ms until the program ends: a
         /// confirmation with OK, a Yes/No message box with Yes, an OK message box with OK, the login
-        /// with the stand-in's user; the detection dialog connects to the first connectable device.
+        /// with the stand-in's user; the detection dialog connects to the first connectable device,
+        /// the version-up dialog starts the update.
         /// </summary>
         private static void AnswerAsUser()
         {
+            bool updating = false;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
@@ -144,6 +146,7 @@ namespace EV700.Tests
                     {
                         ListBox connectable = (ListBox)Find(form, "lstConnectable");
                         Button connect = (Button)Find(form, "btnConnect");
+                        Button update = (Button)Find(form, "btnUpdate");
                         if (connectable.Items.Count > 0 && connectable.SelectedIndex < 0)
                         {
                             connectable.SelectedIndex = 0;
@@ -152,16 +155,21 @@ namespace EV700.Tests
                         {
                             connect.PerformClick();
                         }
+                        if (update.Visible && update.Enabled && !updating)
+                        {
+                            updating = true;
+                            form.BeginInvoke(new Action(update.PerformClick));
+                        }
                     }
                 }
             };
             timer.Start();
         }
 
-        /// <summary>Runs the window's messages until the condition holds or 20 s pass.</summary>
-        private static bool WaitFor(Func<bool> done)
+        /// <summary>Runs the window's messages until the condition holds or the seconds pass.</summary>
+        private static bool WaitFor(Func<bool> done, int seconds = 20)
         {
-            for (int i = 0; i < 400 && !done(); i++)
+            for (int i = 0; i < seconds * 20 && !done(); i++)
             {
                 Application.DoEvents();
                 Thread.Sleep(50);
@@ -307,6 +315,31 @@ namespace EV700.Tests
                 connection.DropDownItems[1].PerformClick();
                 form.Close();
             });
+        }
+
+        [Fact]
+        public void AnOlderFirmwareIsUpdatedBeforeConnecting()
+        {
+            using (DeviceStandIn device = DeviceStandIn.Another("--version 1.03.00 --update-version 1.04.00"))
+            {
+                Run(new string[0], form =>
+                {
+                    EV700Manager.DataManagementUnit.TargetList.instance.TargetInfo = new EV700Manager.DataManagementUnit.TargetInfo
+                    {
+                        IpAddress = System.Net.IPAddress.Loopback,
+                        ControlPort = device.CmdPort,
+                        FtpControlPort = device.FtpPort,
+                        HttpPort = device.WebPort,
+                    };
+                    AnswerAsUser();
+                    ToolStripMenuItem connection = (ToolStripMenuItem)form.MainMenuStrip.Items[2];
+                    connection.DropDownItems[0].PerformClick();
+                    Assert.True(WaitFor(() => EV700Manager.Main.MainController.Instance.Connected, 60));
+                    Assert.Equal(0x01040000u, EV700Manager.DataManagementUnit.TargetList.instance.TargetInfo.FirmVersion);
+                    connection.DropDownItems[1].PerformClick();
+                    form.Close();
+                });
+            }
         }
 
         [Fact]

@@ -22,13 +22,22 @@ namespace EV700Manager.Main
                 return;
             }
             timer = new System.Windows.Forms.Timer { Interval = 20 };
-            timer.Tick += (sender, e) =>
+            timer.Tick += Pump;
+            timer.Start();
+        }
+
+        private static void Pump(object sender, EventArgs e)
+        {
+            // Mono fires no tick of a timer whose tick is still running, so a dialog that a queued
+            // callback shows modally gets a timer of its own that pumps while it is open.
+            using (System.Windows.Forms.Timer nested = new System.Windows.Forms.Timer { Interval = 20 })
             {
+                nested.Tick += Pump;
+                nested.Start();
                 DispatcherFrame frame = new DispatcherFrame();
                 Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() => frame.Continue = false));
                 Dispatcher.PushFrame(frame);
-            };
-            timer.Start();
+            }
         }
     }
 }
