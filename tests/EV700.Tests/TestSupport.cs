@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -125,13 +126,25 @@ namespace EV700.Tests
             return sDir;
         }
 
+        // Ports below the system's range for outgoing connections (32768 and up), so that no
+        // connection of the program takes one before the stand-in binds it; each is given once.
+        private static readonly HashSet<int> g_ports = new HashSet<int>();
+        private static readonly Random g_random = new Random();
+
         private static int FreePort()
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int nPort = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return nPort;
+            while (true)
+            {
+                int nPort = g_random.Next(20000, 32768);
+                try
+                {
+                    TcpListener listener = new TcpListener(IPAddress.Loopback, nPort);
+                    listener.Start();
+                    listener.Stop();
+                }
+                catch (SocketException) { continue; }
+                if (g_ports.Add(nPort)) { return nPort; }
+            }
         }
 
         public void Dispose()
