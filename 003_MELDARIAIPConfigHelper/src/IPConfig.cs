@@ -149,8 +149,7 @@ namespace MELDARIA.IPConfigHelper
                 byte[] aryTxBuff = CreateQueryPacket(ipNIC);
                 // Limited broadcast unless the setting names another target. The socket is bound
                 // to ipNIC, which fixes the local address the packet is sent from.
-                byte[] aryDstAddr = TargetAddress.GetAddressBytes();
-                IPEndPoint ipEpTarget = new IPEndPoint(new IPAddress(aryDstAddr), g_nTargetPortNo);
+                IPEndPoint ipEpTarget = new IPEndPoint(TargetAddress, g_nTargetPortNo);
 
                 // Started before SendTo. A write or control reply nulls m_thTimeout in OnReceive,
                 // so a Start placed after a fast reply would throw and add a null callback after
@@ -188,8 +187,7 @@ namespace MELDARIA.IPConfigHelper
                 ipCfg.m_dlgResultWrite = dlgResultCallback;
 
                 byte[] aryTxBuff = CreateWritePacket(cfg);
-                byte[] aryDstAddr = TargetAddress.GetAddressBytes();
-                IPEndPoint ipEpTarget = new IPEndPoint(new IPAddress(aryDstAddr), g_nTargetPortNo);
+                IPEndPoint ipEpTarget = new IPEndPoint(TargetAddress, g_nTargetPortNo);
 
                 ipCfg.m_thTimeout.Start(1, g_nTimeout1);
                 ipCfg.m_sock.SendTo(aryTxBuff, ipEpTarget);
@@ -222,8 +220,7 @@ namespace MELDARIA.IPConfigHelper
                 ipCfg.m_dlgResultCtrl = dlgResultCallback;
 
                 byte[] aryTxBuff = CreateCtrlPacket(ipNIC, ctrl);
-                byte[] aryDstAddr = TargetAddress.GetAddressBytes();
-                IPEndPoint ipEpTarget = new IPEndPoint(new IPAddress(aryDstAddr), g_nTargetPortNo);
+                IPEndPoint ipEpTarget = new IPEndPoint(TargetAddress, g_nTargetPortNo);
 
                 ipCfg.m_thTimeout.Start(1, g_nTimeout1);
                 ipCfg.m_sock.SendTo(aryTxBuff, ipEpTarget);
