@@ -94,22 +94,16 @@ namespace EV700.Tests
             timer.Start();
         }
 
-        /// <summary>Answers the next login dialog with the user and password.</summary>
-        private static void AnswerLogin(string user, string password)
+        /// <summary>Makes the stand-in the device that Connection > Connect connects to.</summary>
+        private static void ConnectTo(DeviceStandIn device)
         {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            EV700Manager.DataManagementUnit.TargetList.instance.TargetInfo = new EV700Manager.DataManagementUnit.TargetInfo
             {
-                Form dialog = Application.OpenForms.OfType<EV700Manager.UI.ConnectionAuthenticationForm>().FirstOrDefault();
-                if (dialog != null)
-                {
-                    timer.Stop();
-                    Find(dialog, "txtUserName").Text = user;
-                    Find(dialog, "txtPassword").Text = password;
-                    ((Button)Find(dialog, "btnOK")).PerformClick();
-                }
+                IpAddress = System.Net.IPAddress.Loopback,
+                ControlPort = device.CmdPort,
+                FtpControlPort = device.FtpPort,
+                HttpPort = device.WebPort,
             };
-            timer.Start();
         }
 
         /// <summary>
@@ -264,28 +258,9 @@ namespace EV700.Tests
             DeviceStandIn device = DeviceStandIn.Instance;
             Run(new string[0], form =>
             {
-                EV700Manager.DataManagementUnit.TargetList.instance.TargetInfo = new EV700Manager.DataManagementUnit.TargetInfo
-                {
-                    IpAddress = System.Net.IPAddress.Loopback,
-                    ControlPort = device.CmdPort,
-                    FtpControlPort = device.FtpPort,
-                    HttpPort = device.WebPort,
-                };
-                AnswerLogin(DeviceStandIn.User, DeviceStandIn.Password);
-                // The program asks to confirm the change of mode: answered OK.
-                System.Windows.Forms.Timer confirm = new System.Windows.Forms.Timer { Interval = 200 };
-                confirm.Tick += (s, e) =>
-                {
-                    foreach (EV700Manager.UI.ConfirmDialog dialog in Application.OpenForms.OfType<EV700Manager.UI.ConfirmDialog>().ToList())
-                    {
-                        Button ok = (Button)Find(dialog, "btnOK");
-                        if (ok.Visible)
-                        {
-                            ok.PerformClick();
-                        }
-                    }
-                };
-                confirm.Start();
+                ConnectTo(device);
+                // The login and the confirmation of the change of mode are answered.
+                AnswerAsUser();
                 ToolStripMenuItem connection = (ToolStripMenuItem)form.MainMenuStrip.Items[2];
                 connection.DropDownItems[0].PerformClick();
                 Assert.True(WaitFor(() => EV700Manager.Main.MainController.Instance.Connected));
@@ -294,7 +269,6 @@ namespace EV700.Tests
                 Assert.Equal("1.04.00", EV700Manager.DataManagementUnit.TargetStatus.Instance.FirmwareVersion);
                 connection.DropDownItems[1].PerformClick();
                 Assert.False(EV700Manager.Main.MainController.Instance.Connected);
-                confirm.Stop();
                 form.Close();
             });
         }
@@ -324,13 +298,7 @@ namespace EV700.Tests
             {
                 Run(new string[0], form =>
                 {
-                    EV700Manager.DataManagementUnit.TargetList.instance.TargetInfo = new EV700Manager.DataManagementUnit.TargetInfo
-                    {
-                        IpAddress = System.Net.IPAddress.Loopback,
-                        ControlPort = device.CmdPort,
-                        FtpControlPort = device.FtpPort,
-                        HttpPort = device.WebPort,
-                    };
+                    ConnectTo(device);
                     AnswerAsUser();
                     ToolStripMenuItem connection = (ToolStripMenuItem)form.MainMenuStrip.Items[2];
                     connection.DropDownItems[0].PerformClick();
