@@ -58,7 +58,7 @@ namespace EV700.Tests
             }
         }
 
-        /// <summary>Answers the next file dialog with the path, as a user types it and presses Save.</summary>
+        /// <summary>Answers the next file dialog with the path, as a user types it and presses Save or Open.</summary>
         private static void AnswerFileDialog(string path)
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
@@ -66,7 +66,7 @@ namespace EV700.Tests
             {
                 Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().FullName.Contains("CommonDialog") && f.Visible);
                 ComboBox name = dialog?.Controls.OfType<ComboBox>().FirstOrDefault(c => c.Text == Path.GetFileName(path));
-                Button save = dialog?.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Save");
+                Button save = dialog?.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Save" || b.Text == "Open");
                 if (name == null || save == null)
                 {
                     return;
@@ -78,9 +78,10 @@ namespace EV700.Tests
             timer.Start();
         }
 
-        /// <summary>Answers the next message box of the program (a Confirm1Dialog) with its button.</summary>
-        private static void AnswerMessage()
+        /// <summary>Answers the next message box of the program (a Confirm1Dialog) with its button; the list gets its text.</summary>
+        private static System.Collections.Generic.List<string> AnswerMessage()
         {
+            var seen = new System.Collections.Generic.List<string>();
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
@@ -88,10 +89,12 @@ namespace EV700.Tests
                 if (dialog != null)
                 {
                     timer.Stop();
+                    seen.Add(Find(dialog, "lblMessage").Text);
                     ((Button)Find(dialog, "btnOK")).PerformClick();
                 }
             };
             timer.Start();
+            return seen;
         }
 
         /// <summary>Makes the stand-in the device that Connection > Connect connects to.</summary>
@@ -110,10 +113,11 @@ namespace EV700.Tests
         /// Answers the program's windows as a user would, every 200 ms until the program ends: a
         /// confirmation with OK, a Yes/No message box with Yes, an OK message box with OK, the login
         /// with the stand-in's user; the detection dialog connects to the first connectable device,
-        /// the version-up dialog starts the update.
+        /// the version-up dialog starts the update. The list gets the text of each confirmation answered.
         /// </summary>
-        private static void AnswerAsUser()
+        private static System.Collections.Generic.List<string> AnswerAsUser()
         {
+            var seen = new System.Collections.Generic.List<string>();
             bool updating = false;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += (s, e) =>
@@ -127,8 +131,10 @@ namespace EV700.Tests
                         Find(form, "txtPassword").Text = DeviceStandIn.Password;
                         form.BeginInvoke(new Action(ok.PerformClick));
                     }
-                    else if (form is EV700Manager.UI.ConfirmDialog && ok.Visible)
+                    else if (form is EV700Manager.UI.ConfirmDialog && ok.Visible && form.Tag == null)
                     {
+                        form.Tag = seen;
+                        seen.Add(Find(form, "lblMessage").Text);
                         form.BeginInvoke(new Action(ok.PerformClick));
                     }
                     else if (form.GetType().Name == "MessageBoxForm")
@@ -158,6 +164,7 @@ namespace EV700.Tests
                 }
             };
             timer.Start();
+            return seen;
         }
 
         /// <summary>Runs the window's messages until the condition holds or the seconds pass.</summary>
@@ -203,6 +210,87 @@ namespace EV700.Tests
                 file.DropDownItems[file.DropDownItems.Count - 1].PerformClick();
             });
             Assert.False(Directory.Exists(temp));
+        }
+
+        [Fact]
+        public void DeviceSettingsAreSavedOpenedAndWrittenAsCsvAndHelpShowsTheVersion()
+        {
+            Run(new string[0], form =>
+            {
+                // The save of the edit and the messages are answered.
+                var answered = AnswerAsUser();
+                ToolStripMenuItem file = (ToolStripMenuItem)form.MainMenuStrip.Items[0];
+                string first = ProgramFiles.NewFolder(), second = ProgramFiles.NewFolder();
+                AnswerFileDialog(Path.Combine(first, "EV700.cfg"));
+                ((ToolStripMenuItem)file.DropDownItems[0]).DropDownItems[0].PerformClick();
+                Choose((ListBox)Find(form, "listEquipMenu"), 1);
+                TextBox address = (TextBox)Find(Find(form, "NetworkSetting"), "txtIPAddress");
+                address.Text = "192.168.14.21";
+                file.DropDownItems[3].PerformClick();
+                address.Text = "192.168.14.22";
+                AnswerFileDialog(Path.Combine(second, "EV700.cfg"));
+                file.DropDownItems[4].PerformClick();
+                Assert.Contains("C0A80E16", File.ReadAllText(Path.Combine(second, "EV700.cfg")));
+
+                AnswerFileDialog(Path.Combine(first, "EV700.cfg"));
+                ((ToolStripMenuItem)file.DropDownItems[1]).DropDownItems[0].PerformClick();
+                Assert.Equal("192.168.14.21", address.Text);
+
+                string csv = Path.Combine(first, MainForm.settingFileCSVDefaultFileName);
+                AnswerFileDialog(csv);
+                ((ToolStripMenuItem)file.DropDownItems[5]).DropDownItems[0].PerformClick();
+                Assert.Equal(EV700Manager.Language.Resource.MSG_00142, answered.Last());
+                Assert.Contains("192.168.14.21", File.ReadAllText(csv));
+
+                ((ToolStripMenuItem)form.MainMenuStrip.Items[3]).DropDownItems[0].PerformClick();
+                Assert.Contains("Version " + Application.ProductVersion, answered.Last());
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void AProgramIsCopiedAndPastedAndTheProjectSavedAsAndOpened()
+        {
+            Run(new string[0], form =>
+            {
+                AnswerAsUser();
+                ToolStripMenuItem file = (ToolStripMenuItem)form.MainMenuStrip.Items[0];
+                ToolStripMenuItem edit = (ToolStripMenuItem)form.MainMenuStrip.Items[1];
+                AnswerFileDialog(Path.Combine(ProgramFiles.NewFolder(), "EV700T"));
+                ((ToolStripMenuItem)file.DropDownItems[0]).DropDownItems[2].PerformClick();
+                Choose((ListBox)Find(form, "listProjectMenu"), 2);
+                DataGridView programs = (DataGridView)Find(Find(form, "ProgramForm"), "dgvProgram");
+                Control editor = Find(Find(form, "ProgramForm"), "EditProgramForm");
+                TextBox name = (TextBox)Find(editor, "txtPgName");
+                Button register = (Button)Find(editor, "btnSave");
+                programs.Rows[0].Selected = true;
+                name.Text = "Morning";
+                register.PerformClick();
+                edit.ShowDropDown();
+                Assert.True(edit.DropDownItems[0].Enabled);
+                edit.DropDownItems[0].PerformClick();
+
+                programs.Rows[1].Selected = true;
+                Assert.Equal(string.Empty, name.Text);
+                edit.ShowDropDown();
+                Assert.True(edit.DropDownItems[1].Enabled);
+                edit.DropDownItems[1].PerformClick();
+                Assert.Equal("Morning", name.Text);
+                register.PerformClick();
+
+                string copy = ProgramFiles.NewFolder();
+                AnswerFileDialog(Path.Combine(copy, "EV700T"));
+                file.DropDownItems[4].PerformClick();
+                AnswerFileDialog(Path.Combine(ProgramFiles.NewFolder(), "EV700T"));
+                ((ToolStripMenuItem)file.DropDownItems[0]).DropDownItems[2].PerformClick();
+                Choose((ListBox)Find(form, "listProjectMenu"), 2);
+                Assert.Equal(string.Empty, programs.Rows[1].Cells[2].Value);
+                AnswerFileDialog(Path.Combine(copy, "EV700T"));
+                ((ToolStripMenuItem)file.DropDownItems[1]).DropDownItems[2].PerformClick();
+                Choose((ListBox)Find(form, "listProjectMenu"), 2);
+                Assert.Equal("Morning", programs.Rows[1].Cells[2].Value);
+                form.Close();
+            });
         }
 
         [Fact]

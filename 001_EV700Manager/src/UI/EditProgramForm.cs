@@ -3627,7 +3627,7 @@ namespace EV700Manager.UI
             {
                 // The clipboard is checked for data stored under the EvPrg type's full name, the
                 // same format key that Copy uses.
-                object data = Clipboard.GetDataObject().GetData(typeof(EvPrg).FullName);
+                object data = Clipboard.GetDataObject()?.GetData(typeof(EvPrg).FullName);
                 return (data is EvPrg);
             }
         }
@@ -3646,7 +3646,7 @@ namespace EV700Manager.UI
 
         public override void Paste()
         {
-            object data = Clipboard.GetDataObject().GetData(typeof(EvPrg).FullName);
+            object data = Clipboard.GetDataObject()?.GetData(typeof(EvPrg).FullName);
             EvPrg ce = data as EvPrg;
             if (ce != null)
             {

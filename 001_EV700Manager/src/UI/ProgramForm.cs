@@ -244,7 +244,7 @@ public partial class ProgramForm : SubCtrlBase
 
         // The clipboard holds a program only when the data stored under EvPrg's full type name is
         // an EvPrg object.
-        object clipObj = dataObj.GetData(typeof(EvPrg).FullName);
+        object clipObj = dataObj?.GetData(typeof(EvPrg).FullName);
 
         return clipObj is EvPrg
             ? true
