@@ -355,6 +355,9 @@ namespace EV700.Tests
                 EV700Manager.DataManagementUnit.TargetStatus.Instance.Status = -1;
                 Assert.True(WaitFor(() => EV700Manager.DataManagementUnit.TargetStatus.Instance.Status == 0));
                 Assert.Equal("1.04.00", EV700Manager.DataManagementUnit.TargetStatus.Instance.FirmwareVersion);
+                // Online, the maintenance screen opens.
+                ((Button)Find(form, "btnMaintenance")).PerformClick();
+                Assert.True(Find(form, "MaintenanceForm").Visible);
                 connection.DropDownItems[1].PerformClick();
                 Assert.False(EV700Manager.Main.MainController.Instance.Connected);
                 form.Close();
