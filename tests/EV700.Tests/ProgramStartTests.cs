@@ -185,6 +185,14 @@ namespace EV700.Tests
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
         }
 
+        /// <summary>Clicks the cell of a grid, as a user does with the mouse.</summary>
+        private static void ClickCell(DataGridView grid, int row, int column)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            grid.Rows[row].Selected = true;
+            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
+        }
+
         private static Control Find(Control form, string sName)
         {
             return form.Controls.Find(sName, true).Single();
@@ -244,6 +252,48 @@ namespace EV700.Tests
 
                 ((ToolStripMenuItem)form.MainMenuStrip.Items[3]).DropDownItems[0].PerformClick();
                 Assert.Contains("Version " + Application.ProductVersion, answered.Last());
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void ThePriorityOrderAndTheControlOutputsAreSavedAndOpened()
+        {
+            Run(new string[0], form =>
+            {
+                AnswerAsUser();
+                ToolStripMenuItem file = (ToolStripMenuItem)form.MainMenuStrip.Items[0];
+                string folder = ProgramFiles.NewFolder();
+                AnswerFileDialog(Path.Combine(folder, "EV700.cfg"));
+                ((ToolStripMenuItem)file.DropDownItems[0]).DropDownItems[0].PerformClick();
+                ListBox equip = (ListBox)Find(form, "listEquipMenu");
+                Choose(equip, 0);
+                DataGridView priority = (DataGridView)Find(form, "dgvPriority");
+                object last = priority.Rows[2].Cells[3].Value;
+                ClickCell(priority, 2, 3);
+                ((Button)Find(form, "btnTop")).PerformClick();
+                Assert.Equal(last, priority.Rows[1].Cells[3].Value);
+
+                Choose(equip, 2);
+                DataGridView outputs = (DataGridView)Find(form, "dgvControlOut");
+                outputs.Rows[0].Cells[2].Value = true;
+                // A trigger type other than 0 or 1 is refused with its message.
+                DataGridView activation = (DataGridView)Find(form, "dgvActivation");
+                activation.Rows[0].Cells[1].Value = "5";
+                Assert.False(((EV700Manager.UI.SubCtrlBase)Find(form, "ControlSettingForm")).DispDataSave(true, true));
+                activation.Rows[0].Cells[1].Value = "1";
+                file.DropDownItems[3].PerformClick();
+
+                AnswerFileDialog(Path.Combine(ProgramFiles.NewFolder(), "EV700.cfg"));
+                ((ToolStripMenuItem)file.DropDownItems[0]).DropDownItems[0].PerformClick();
+                Choose(equip, 2);
+                Assert.False((bool)outputs.Rows[0].Cells[2].Value);
+                AnswerFileDialog(Path.Combine(folder, "EV700.cfg"));
+                ((ToolStripMenuItem)file.DropDownItems[1]).DropDownItems[0].PerformClick();
+                Assert.True((bool)outputs.Rows[0].Cells[2].Value);
+                Assert.Equal("1", activation.Rows[0].Cells[1].Value.ToString());
+                Choose(equip, 0);
+                Assert.Equal(last, priority.Rows[1].Cells[3].Value);
                 form.Close();
             });
         }
