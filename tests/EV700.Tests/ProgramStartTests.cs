@@ -65,7 +65,8 @@ namespace EV700.Tests
             timer.Tick += (s, e) =>
             {
                 Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().FullName.Contains("CommonDialog") && f.Visible);
-                ComboBox name = dialog?.Controls.OfType<ComboBox>().FirstOrDefault(c => c.Text == Path.GetFileName(path));
+                Label label = dialog?.Controls.OfType<Label>().FirstOrDefault(l => l.Text == "File name:");
+                ComboBox name = label == null ? null : dialog.Controls.OfType<ComboBox>().FirstOrDefault(c => Math.Abs(c.Top - label.Top) < 10);
                 Button save = dialog?.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Save" || b.Text == "Open");
                 if (name == null || save == null)
                 {
@@ -294,6 +295,78 @@ namespace EV700.Tests
                 Assert.Equal("1", activation.Rows[0].Cells[1].Value.ToString());
                 Choose(equip, 0);
                 Assert.Equal(last, priority.Rows[1].Cells[3].Value);
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void AProjectIsListedGetsASoundAndItsProgramsAndOpensAgain()
+        {
+            Run(new string[0], form =>
+            {
+                AnswerAsUser();
+                ToolStripMenuItem file = (ToolStripMenuItem)form.MainMenuStrip.Items[0];
+                string folder = ProgramFiles.NewFolder();
+                AnswerFileDialog(Path.Combine(folder, "EV700T"));
+                ((ToolStripMenuItem)file.DropDownItems[0]).DropDownItems[2].PerformClick();
+                ListBox project = (ListBox)Find(form, "listProjectMenu");
+                Choose(project, 0);
+                Find(form, "txtPropertyName").Text = "Station";
+                Find(form, "txtAuthor").Text = "Operator";
+                Find(form, "rtxtDescription").Text = "Platform 1";
+                ((RadioButton)Find(form, "rdoFortyFour")).Checked = true;
+                ((Button)Find(form, "btnSavelisting")).PerformClick();
+                Assert.Contains("Station", File.ReadAllText(Path.Combine(folder, "EV700T")));
+
+                // A WAV at the project's rate goes into the first slot, plays, stops and is registered.
+                Choose(project, 1);
+                string wave = ProgramFiles.Wave(Path.Combine(ProgramFiles.NewFolder(), "chime.wav"), 44100, nMilliseconds: 3000);
+                DataGridView words = (DataGridView)Find(form, "dgvList");
+                ClickCell(words, 0, 2);
+                AnswerFileDialog(wave);
+                ((Button)Find(form, "btnReference")).PerformClick();
+                ((Button)Find(form, "btnSet")).PerformClick();
+                Assert.Equal("chime.wav", words.Rows[0].Cells[2].Value);
+                ClickCell(words, 0, 0);
+                Assert.True((bool)words.Rows[0].Cells[5].Value);
+                ClickCell(words, 0, 0);
+                Assert.False((bool)words.Rows[0].Cells[5].Value);
+                ((Button)Find(form, "btnRegistration")).PerformClick();
+                Assert.True(Directory.GetFiles(folder, "chime.wav", SearchOption.AllDirectories).Any());
+
+                // A program plays the sound as a chime; the emergency and the repeated program get names.
+                Choose(project, 2);
+                Control programs = Find(form, "ProgramForm");
+                Control editor = Find(programs, "EditProgramForm");
+                ((DataGridView)Find(programs, "dgvProgram")).Rows[0].Selected = true;
+                Find(editor, "txtPgName").Text = "Arrival";
+                ComboBox method = (ComboBox)Find(editor, "cmbPlaySystem");
+                method.SelectedIndex = 3;
+                typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(method, new object[] { EventArgs.Empty });
+                ClickCell((DataGridView)Find(editor, "dgvSoundlist"), 0, 1);
+                ((Button)Find(editor, "btnSave")).PerformClick();
+                ((Button)Find(programs, "btnEmergencyPlay")).PerformClick();
+                Control emergency = Find(programs, "EmgPlayItemSettingForm");
+                Find(emergency, "txtPgName").Text = "Evacuation";
+                ((Button)Find(emergency, "btnSave")).PerformClick();
+                ((Button)Find(programs, "btnRem")).PerformClick();
+                Control repeated = Find(programs, "EmgRepeatItemSettingForm");
+                Find(repeated, "txtPgName").Text = "Reminder";
+                ((Button)Find(repeated, "btnSave")).PerformClick();
+                Assert.Contains("Evacuation", File.ReadAllText(Path.Combine(folder, "EVEMG", "EVPRG_EMG.xml")));
+                Assert.Contains("Reminder", File.ReadAllText(Path.Combine(folder, "EVEMG", "EVPRG_REM.xml")));
+
+                AnswerFileDialog(Path.Combine(ProgramFiles.NewFolder(), "EV700T"));
+                ((ToolStripMenuItem)file.DropDownItems[0]).DropDownItems[2].PerformClick();
+                AnswerFileDialog(Path.Combine(folder, "EV700T"));
+                ((ToolStripMenuItem)file.DropDownItems[1]).DropDownItems[2].PerformClick();
+                Choose(project, 0);
+                Assert.Equal("Station", Find(form, "txtPropertyName").Text);
+                Assert.True(((RadioButton)Find(form, "rdoFortyFour")).Checked);
+                Choose(project, 1);
+                Assert.Equal("chime.wav", words.Rows[0].Cells[2].Value);
+                Choose(project, 2);
+                Assert.Equal("Arrival", ((DataGridView)Find(programs, "dgvProgram")).Rows[0].Cells[2].Value);
                 form.Close();
             });
         }
