@@ -136,7 +136,7 @@ class Device:
             return 'A' + line
         if code in ('IPP', 'IIP') and len(args) == 2 and args[1].isdigit():
             program = int(args[1])
-            if not os.path.isfile(os.path.join(self.args.root, 'EVPRG', 'EVPRG%03d.xml' % program)):
+            if not os.path.isfile(os.path.join(self.args.root, 'EVPRG', 'EVPRG%03d.xml' % (program - 1))):
                 return 'N%s,E10' % line
             self.status, self.program = 0x01, program
             return 'A' + line

@@ -95,7 +95,7 @@ namespace EV700.Tests
         public void CommandsChangeTheDeviceStateThatPollingReads()
         {
             Directory.CreateDirectory(Path.Combine(m_device.Root, "EVPRG"));
-            File.WriteAllText(Path.Combine(m_device.Root, "EVPRG", "EVPRG001.xml"), "<EVPRGTBL/>");
+            File.WriteAllText(Path.Combine(m_device.Root, "EVPRG", "EVPRG000.xml"), "<EVPRGTBL/>");
             Connect();
 
             // Without the main window the status is read into TargetStatus but its menu refresh fails,

@@ -168,6 +168,22 @@ namespace EV700.Tests
             return seen;
         }
 
+        /// <summary>Does the action on the next window of the type once it shows, as a user would.</summary>
+        private static void WhenShown<T>(Action<T> act) where T : Form
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form != null)
+                {
+                    timer.Stop();
+                    act(form);
+                }
+            };
+            timer.Start();
+        }
+
         /// <summary>Runs the window's messages until the condition holds or the seconds pass.</summary>
         private static bool WaitFor(Func<bool> done, int seconds = 20)
         {
@@ -483,6 +499,52 @@ namespace EV700.Tests
                 Assert.True(Find(form, "MaintenanceForm").Visible);
                 connection.DropDownItems[1].PerformClick();
                 Assert.False(EV700Manager.Main.MainController.Instance.Connected);
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void OnlineAProgramIsBroadcastAndStoppedTheClockSetAndTheHistoryWrittenAsCsv()
+        {
+            DeviceStandIn device = DeviceStandIn.Instance;
+            Directory.CreateDirectory(Path.Combine(device.Root, "LOG"));
+            Directory.CreateDirectory(Path.Combine(device.Root, "EVPRG"));
+            File.WriteAllText(Path.Combine(device.Root, "EVPRG", "EVPRG000.xml"), "<EVPRGTBL/>");
+            File.WriteAllText(Path.Combine(device.Root, "LOG", "EV700.log"),
+                "<EVLOGTBL><CODE VALUE=\"A17\"><NO>0000000001</NO><DATE>20261212</DATE><TIME>101530</TIME><OPTIONCODE1>7</OPTIONCODE1></CODE></EVLOGTBL>");
+            Run(new string[0], form =>
+            {
+                ConnectTo(device);
+                AnswerAsUser();
+                ToolStripMenuItem connection = (ToolStripMenuItem)form.MainMenuStrip.Items[2];
+                connection.DropDownItems[0].PerformClick();
+                Assert.True(WaitFor(() => EV700Manager.Main.MainController.Instance.Connected));
+                ((Button)Find(form, "btnOperationMonitoring")).PerformClick();
+                Control operation = Find(form, "OperationMonitoringForm");
+                EV700Manager.UI.ButtonEx broadcast = (EV700Manager.UI.ButtonEx)Find(operation, "btnPgBroadcast");
+                broadcast.PerformClick();
+                Assert.True(WaitFor(() => broadcast.IsPlaying));
+                broadcast.PerformClick();
+                Assert.True(WaitFor(() => !broadcast.IsPlaying));
+
+                WhenShown<EV700Manager.UI.TimeSettingForm>(clock =>
+                {
+                    ((NumericUpDown)Find(clock, "UdYear")).Value = 2030;
+                    ((Button)Find(clock, "btnSetting")).PerformClick();
+                });
+                ((Button)Find(operation, "btnTimeSetting")).PerformClick();
+                Assert.StartsWith("2030/", Find(operation, "lblTime").Text);
+
+                ((TabControl)Find(operation, "tabOperationMonitoringForm")).SelectedIndex = 2;
+                string folder = ProgramFiles.NewFolder();
+                AnswerFileDialog(Path.Combine(folder, "EV700.log"));
+                ((Button)Find(operation, "btnDownloadHistory")).PerformClick();
+                Assert.True(WaitFor(() => ((DataGridView)Find(operation, "dgvHistory")).Rows.Count > 0));
+                AnswerFileDialog(Path.Combine(folder, "EV700log.csv"));
+                Assert.True(WaitFor(() => Find(operation, "btnHistoryOutputCSV").Enabled));
+                ((Button)Find(operation, "btnHistoryOutputCSV")).PerformClick();
+                Assert.Contains("A17", File.ReadAllText(Path.Combine(folder, "EV700log.csv")));
+                connection.DropDownItems[1].PerformClick();
                 form.Close();
             });
         }
