@@ -587,6 +587,50 @@ namespace EV700.Tests
         }
 
         [Fact]
+        public void SimpleModeOpensAProjectSavesARenamedProgramAndPlaysItOnTheDevice()
+        {
+            DeviceStandIn device = DeviceStandIn.Instance;
+            Directory.CreateDirectory(Path.Combine(device.Root, "EVPRG"));
+            File.WriteAllText(Path.Combine(device.Root, "EVPRG", "EVPRG000.xml"), "<EVPRGTBL/>");
+            ProgramFiles.InstallData();
+            string folder = ProgramFiles.NewFolder();
+            EV700Manager.DataManagementUnit.ProjectConfig.Instance.Initialize();
+            EV700Manager.DataManagementUnit.ProjectConfig.Instance.EvPrg[0].FileStatus = 1;
+            EV700Manager.DataManagementUnit.ProjectConfig.Instance.EvPrg[0].ProgamName = "Arrival";
+            Assert.True(EV700Manager.FileManagementUnit.ProjectFileControlManager.WriteFile(folder + "/"));
+            Run(new[] { EV700Manager.Language.Resource.TYPE_MODE }, form =>
+            {
+                AnswerAsUser();
+                ToolStripMenuItem file = (ToolStripMenuItem)form.MainMenuStrip.Items[0];
+                AnswerFileDialog(Path.Combine(folder, "EV700T"));
+                ((ToolStripMenuItem)file.DropDownItems[0]).DropDownItems[0].PerformClick();
+                DataGridView names = (DataGridView)Find(Find(form, "SettingSimply"), "dataGridView2");
+                Assert.Equal("Arrival", names.Rows[0].Cells[1].Value);
+                names.Rows[0].Cells[1].Value = "Departure";
+                string copy = ProgramFiles.NewFolder();
+                AnswerFileDialog(Path.Combine(copy, "EV700T"));
+                file.DropDownItems[3].PerformClick();
+                Assert.Contains("Departure", File.ReadAllText(Path.Combine(copy, "EVPRG", "EVPRG000.xml")));
+
+                ConnectTo(device);
+                ToolStripMenuItem connection = (ToolStripMenuItem)form.MainMenuStrip.Items[1];
+                connection.DropDownItems[0].PerformClick();
+                Assert.True(WaitFor(() => EV700Manager.Main.MainController.Instance.Connected));
+                ((Button)Find(form, "btnSimpleMonitor")).PerformClick();
+                Control operation = Find(form, "OperationSimply");
+                ((DataGridView)Find(operation, "dgvProgram")).Rows[0].Selected = true;
+                EV700Manager.UI.ButtonEx play = (EV700Manager.UI.ButtonEx)Find(operation, "btnPlay");
+                play.PerformClick();
+                Assert.True(WaitFor(() => play.IsPlaying));
+                play.PerformClick();
+                Assert.True(WaitFor(() => !play.IsPlaying));
+                connection.DropDownItems[1].PerformClick();
+                Assert.True(WaitFor(() => Find(operation, "lblStatusDisplay").BackColor == EV700Manager.Common.Identification.COLOR_MODE_NOT_CONNECTED));
+                form.Close();
+            });
+        }
+
+        [Fact]
         public void SimpleModeShowsTheSimpleScreens()
         {
             Run(new[] { EV700Manager.Language.Resource.TYPE_MODE }, form =>

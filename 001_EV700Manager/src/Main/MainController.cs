@@ -70,6 +70,20 @@ namespace EV700Manager.Main
         private readonly ManualResetEvent moniEvent = new ManualResetEvent(false);
 
         /// <summary>
+        /// The events of the replies, raised in order on a thread of their own, so that a listener
+        /// that waits for the GUI thread (Invoke) does not hold up the reading of the reply that a
+        /// command sent from the GUI thread waits for.
+        /// </summary>
+        private readonly System.Collections.Concurrent.BlockingCollection<Action> replyEvents = StartEventThread();
+
+        private static System.Collections.Concurrent.BlockingCollection<Action> StartEventThread()
+        {
+            var queue = new System.Collections.Concurrent.BlockingCollection<Action>();
+            new Thread(() => { foreach (Action raise in queue.GetConsumingEnumerable()) raise(); }) { IsBackground = true }.Start();
+            return queue;
+        }
+
+        /// <summary>
         /// Receive timeout of a command (ms). The channel itself gives up after 25 s; a caller that
         /// waits gives up a little later.
         /// </summary>
@@ -125,7 +139,9 @@ namespace EV700Manager.Main
 
         private void OnClose(object sender, SockComEventArgs e)
         {
-            if (sender != tcp)
+            // The channel reports its close more than once (StopSock, then its reader's end):
+            // the first one closes the connection.
+            if (Interlocked.CompareExchange(ref tcp, null, (TcpCommunication)sender) != sender)
             {
                 return;
             }
@@ -172,7 +188,7 @@ namespace EV700Manager.Main
             {
                 pending.Enqueue(p);
             }
-            tcp.AddCommand(command);
+            tcp?.AddCommand(command);
             return p;
         }
 
@@ -192,21 +208,22 @@ namespace EV700Manager.Main
             {
                 p = (pending.Count > 0) ? pending.Dequeue() : null;
             }
-            try
+            string command = p != null ? p.Command : string.Empty;
+            replyEvents.Add(() =>
             {
-                Dispatch(p != null ? p.Command : string.Empty, line);
-            }
-            catch (Exception ex)
-            {
-                MELDARIA.WPFHelper.LoggingHelper.ErrorLog(ex);
-            }
-            finally
-            {
-                if (p != null)
+                try
                 {
-                    p.Reply = line;
-                    p.Done.Set();
+                    Dispatch(command, line);
                 }
+                catch (Exception ex)
+                {
+                    MELDARIA.WPFHelper.LoggingHelper.ErrorLog(ex);
+                }
+            });
+            if (p != null)
+            {
+                p.Reply = line;
+                p.Done.Set();
             }
         }
 
