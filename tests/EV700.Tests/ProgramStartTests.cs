@@ -504,7 +504,7 @@ namespace EV700.Tests
         }
 
         [Fact]
-        public void OnlineAProgramIsBroadcastAndStoppedTheClockSetAndTheHistoryWrittenAsCsv()
+        public void OnlineAProgramIsBroadcastTheClockSetTheDeviceCheckedAndTheHistoryWrittenAsCsv()
         {
             DeviceStandIn device = DeviceStandIn.Instance;
             Directory.CreateDirectory(Path.Combine(device.Root, "LOG"));
@@ -515,7 +515,7 @@ namespace EV700.Tests
             Run(new string[0], form =>
             {
                 ConnectTo(device);
-                AnswerAsUser();
+                var answered = AnswerAsUser();
                 ToolStripMenuItem connection = (ToolStripMenuItem)form.MainMenuStrip.Items[2];
                 connection.DropDownItems[0].PerformClick();
                 Assert.True(WaitFor(() => EV700Manager.Main.MainController.Instance.Connected));
@@ -534,6 +534,11 @@ namespace EV700.Tests
                 });
                 ((Button)Find(operation, "btnTimeSetting")).PerformClick();
                 Assert.StartsWith("2030/", Find(operation, "lblTime").Text);
+
+                // The monitoring tab has the device check itself.
+                ((TabControl)Find(operation, "tabOperationMonitoringForm")).SelectedIndex = 1;
+                ((Button)Find(operation, "btnFaultDetection")).PerformClick();
+                Assert.Equal(EV700Manager.Language.Resource.MSG_00090, answered.Last());
 
                 ((TabControl)Find(operation, "tabOperationMonitoringForm")).SelectedIndex = 2;
                 string folder = ProgramFiles.NewFolder();
