@@ -79,23 +79,10 @@ namespace EV700.Tests
             timer.Start();
         }
 
-        /// <summary>Answers the next message box of the program (a Confirm1Dialog) with its button; the list gets its text.</summary>
-        private static System.Collections.Generic.List<string> AnswerMessage()
+        /// <summary>Answers the next message box of the program (a Confirm1Dialog) with its button.</summary>
+        private static void AnswerMessage()
         {
-            var seen = new System.Collections.Generic.List<string>();
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                Form dialog = Application.OpenForms.OfType<EV700Manager.UI.Confirm1Dialog>().FirstOrDefault();
-                if (dialog != null)
-                {
-                    timer.Stop();
-                    seen.Add(Find(dialog, "lblMessage").Text);
-                    ((Button)Find(dialog, "btnOK")).PerformClick();
-                }
-            };
-            timer.Start();
-            return seen;
+            WhenShown<EV700Manager.UI.Confirm1Dialog>(dialog => ((Button)Find(dialog, "btnOK")).PerformClick());
         }
 
         /// <summary>Makes the stand-in the device that Connection > Connect connects to.</summary>
