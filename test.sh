@@ -6,7 +6,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 ./setup.sh
 dotnet build EV700.slnx -c Release -nologo -v quiet
-export MELDARIA_IPCONFIG_TARGET=127.0.0.1 MONO_IOMAP=all
+export MELDARIA_IPCONFIG_TARGET=192.168.170.101 MONO_IOMAP=all
 runner="$(dotnet nuget locals global-packages --list | sed 's/^[^:]*: *//')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 log=/tmp/ev700-tests.log
 : > "$log"

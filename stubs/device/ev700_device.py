@@ -149,23 +149,23 @@ class Device:
         if code == 'IMQ':
             self.mode = 0
             return 'A' + line
+        # The operation screen reads an emergency broadcast as mode 1, status 0x10; the remote
+        # message as mode 1, status 0x11 while it is recorded and 0x12 while it is broadcast; a
+        # word recording as status 0x04 and the emergency recording as 0x30.
         if code == 'EMP':
-            self.mode, self.status = 3, 0x10
+            self.mode, self.status = 1, 0x10
             return 'A' + line
         if code == 'EMS':
             self.mode, self.status = 0, 0x00
             return 'A' + line
         if code in ('EMR', 'IRW'):
-            self.status = 0x04
+            self.status = 0x30 if code == 'EMR' else 0x04
             return 'A' + line
         if code == 'ISR':
             self.status = 0x00
             return 'A' + line
-        if line == 'REM,R':
-            self.status = 0x11
-            return 'A' + line
-        if line == 'REM,P':
-            self.status = 0x12
+        if line in ('REM,R', 'REM,P'):
+            self.mode, self.status = 1, (0x11 if line == 'REM,R' else 0x12)
             return 'A' + line
         if code in ('IDW', 'EMD', 'IBC', 'IFD', 'IFC', 'ICA', 'RESET'):
             if code == 'IBC':

@@ -53,7 +53,7 @@ namespace EV700.Tests
         public void DetectionFindsTheDeviceReadsItsVersionAndPortsAndReturnsIt()
         {
             DeviceStandIn device = DeviceStandIn.Instance;
-            SelectLocalIPDlg.SetLocalIPAddress("127.0.0.2");
+            SelectLocalIPDlg.SetLocalIPAddress(DeviceStandIn.Card.ToString());
             IPSettingCtrl dlg = new IPSettingCtrl(new TCPIPSettingCollection(), new TCPIPSettingCollection());
             DialogResult result = Show(dlg, d =>
             {
@@ -69,7 +69,7 @@ namespace EV700.Tests
                 }
             });
             Assert.Equal(DialogResult.OK, result);
-            Assert.Equal(IPAddress.Loopback, dlg.TargetResult.HostAddress);
+            Assert.Equal(DeviceStandIn.Address, dlg.TargetResult.HostAddress);
             Assert.Equal(device.CmdPort, dlg.TargetResult.ControlPortNo);
             Assert.Equal(device.FtpPort, dlg.TargetResult.FTPControlPortNo);
             Assert.Equal(0x01040000u, dlg.TargetResult.VersionNo);
@@ -81,7 +81,7 @@ namespace EV700.Tests
         {
             using (DeviceStandIn device = DeviceStandIn.Another("--version 1.03.00 --update-version 1.04.00"))
             {
-                IPSettingCtrl dlg = new IPSettingCtrl(IPAddress.Loopback, (ushort)device.CmdPort);
+                IPSettingCtrl dlg = new IPSettingCtrl(DeviceStandIn.Address, (ushort)device.CmdPort);
                 uint before = 0;
                 DialogResult result = Show(dlg, d =>
                 {
@@ -104,7 +104,7 @@ namespace EV700.Tests
         {
             using (DeviceStandIn device = DeviceStandIn.Another("--mute-command 4"))
             {
-                IPSettingCtrl dlg = new IPSettingCtrl(IPAddress.Loopback, (ushort)device.CmdPort);
+                IPSettingCtrl dlg = new IPSettingCtrl(DeviceStandIn.Address, (ushort)device.CmdPort);
                 bool started = false;
                 Show(dlg, d =>
                 {

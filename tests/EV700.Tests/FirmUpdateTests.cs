@@ -11,7 +11,7 @@ namespace EV700.Tests
     {
         private static FirmUpdateManager Run(int nCmdPort, int nFtpPort, out bool bConnected)
         {
-            FirmUpdateManager manager = new FirmUpdateManager(IPAddress.Loopback, nCmdPort, nFtpPort);
+            FirmUpdateManager manager = new FirmUpdateManager(DeviceStandIn.Address, nCmdPort, nFtpPort);
             bool bConnectedEvent = false, bEnded = false;
             manager.NotifyConnectedEvent += (s, e) => bConnectedEvent = true;
             manager.NotifyCompletedEvent += (s, e) => bEnded = true;
@@ -36,7 +36,7 @@ namespace EV700.Tests
         [Fact]
         public void NoDeviceOnThePortEndsInConnectError()
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            TcpListener listener = new TcpListener(DeviceStandIn.Address, 0);
             listener.Start();
             int nPort = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();

@@ -6,12 +6,12 @@ using Xunit;
 
 namespace EV700.Tests
 {
-    /// <summary>003: search, write and control over UDP against the device stand-in on 127.0.0.1.</summary>
+    /// <summary>003: search, write and control over UDP against the device stand-in.</summary>
     public class IPConfigTests
     {
         private readonly DeviceStandIn m_device = DeviceStandIn.Instance;
-        /// <summary>The card that setup.sh gives the machine on the loopback range (127.0.0.2/8).</summary>
-        private readonly IPAddress m_nic = IPConfig.EnumLocalAddress().First(a => a.GetAddressBytes()[0] == 127);
+        /// <summary>The card that setup.sh gives the machine.</summary>
+        private readonly IPAddress m_nic = IPConfig.EnumLocalAddress().First(a => a.Equals(DeviceStandIn.Card));
 
         private List<TOAIPCFG> Search()
         {
@@ -31,7 +31,7 @@ namespace EV700.Tests
             Assert.Equal((ushort)m_device.WebPort, cfg.WEBPort);
             Assert.Equal(m_nic, cfg.LocalAddress);
 
-            TOAIPCFG changed = new TOAIPCFG(cfg) { HostAddress = IPAddress.Parse("127.0.0.2"), SubnetMask = IPAddress.Parse("255.255.0.0") };
+            TOAIPCFG changed = new TOAIPCFG(cfg) { HostAddress = IPAddress.Parse("192.168.170.120"), SubnetMask = IPAddress.Parse("255.255.0.0") };
             TOAIPWRIACK ack = null;
             IPConfig.Write(m_nic, changed, a => ack = a);
             Assert.True(Pump.Until(() => ack != null, 10000));
@@ -39,10 +39,10 @@ namespace EV700.Tests
             Assert.Equal(cfg.MACAddress, ack.nMACAddress);
 
             TOAIPCFG after = Assert.Single(Search());
-            Assert.Equal(IPAddress.Parse("127.0.0.2"), after.HostAddress);
+            Assert.Equal(IPAddress.Parse("192.168.170.120"), after.HostAddress);
             Assert.Equal(IPAddress.Parse("255.255.0.0"), after.SubnetMask);
 
-            IPConfig.Write(m_nic, new TOAIPCFG(after) { HostAddress = IPAddress.Loopback, SubnetMask = IPAddress.Parse("255.0.0.0") }, a => ack = a);
+            IPConfig.Write(m_nic, new TOAIPCFG(after) { HostAddress = DeviceStandIn.Address, SubnetMask = IPAddress.Parse("255.255.255.0") }, a => ack = a);
             Pump.Until(() => false, 300);
         }
 

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace EV700.Tests
 {
-    /// <summary>001: the device controller against the device stand-in on 127.0.0.1.</summary>
+    /// <summary>001: the device controller against the device stand-in.</summary>
     public class MainControllerTests : IDisposable
     {
         private readonly DeviceStandIn m_device = DeviceStandIn.Instance;
@@ -52,13 +52,13 @@ namespace EV700.Tests
 
         private TargetInfo Target(int nCmdPort)
         {
-            return new TargetInfo { IpAddress = IPAddress.Loopback, ControlPort = nCmdPort, FtpControlPort = m_device.FtpPort };
+            return new TargetInfo { IpAddress = DeviceStandIn.Address, ControlPort = nCmdPort, FtpControlPort = m_device.FtpPort };
         }
 
         /// <summary>Logs in and connects as MainForm.Connect does.</summary>
         private void Connect()
         {
-            Assert.True(UserInfo.instance.SetUserInfo(IPAddress.Loopback, m_device.FtpPort, DeviceStandIn.User, DeviceStandIn.Password));
+            Assert.True(UserInfo.instance.SetUserInfo(DeviceStandIn.Address, m_device.FtpPort, DeviceStandIn.User, DeviceStandIn.Password));
             MainController.SetOfflineState(0);
             m_controller.SocketConnect(Target(m_device.CmdPort));
             m_controller.InitFtp();
@@ -68,7 +68,7 @@ namespace EV700.Tests
         [Fact]
         public void ConnectingChecksTheLoginReadsTheVersionAndGoingOfflineCloses()
         {
-            Assert.False(UserInfo.instance.SetUserInfo(IPAddress.Loopback, m_device.FtpPort, DeviceStandIn.User, "wrong"));
+            Assert.False(UserInfo.instance.SetUserInfo(DeviceStandIn.Address, m_device.FtpPort, DeviceStandIn.User, "wrong"));
             List<SocketEventArgs.State> states = new List<SocketEventArgs.State>();
             Action<SocketEventArgs> onSocket = e => { lock (states) { states.Add(e.Sts); } };
             m_controller.SocketStatusEventHandler += onSocket;
@@ -99,7 +99,9 @@ namespace EV700.Tests
             Connect();
 
             // Without the main window the status is read into TargetStatus but its menu refresh fails,
-            // so the test watches TargetStatus itself.
+            // so the test watches TargetStatus itself. The connect put the device into maintenance,
+            // which the operation screen leaves first.
+            Assert.Equal(1, m_controller.SendMainteQuit());
             Assert.Equal(1, m_controller.SendProgramStart(1));
             m_controller.GetState();
             Assert.True(WaitFor(() => TargetStatus.Instance.Status == 0x01));
@@ -111,7 +113,7 @@ namespace EV700.Tests
             Assert.Equal(1, m_controller.SendEmergencyPlay());
             m_controller.GetState();
             Assert.True(WaitFor(() => TargetStatus.Instance.Status == 0x10));
-            Assert.Equal(3, TargetStatus.Instance.OperateMode);
+            Assert.Equal(1, TargetStatus.Instance.OperateMode);
             Assert.Equal(1, m_controller.SendEmergencyStop());
 
             m_controller.SendWordRecStart(5);
@@ -174,9 +176,10 @@ namespace EV700.Tests
             File.AppendAllText(Path.Combine(m_device.Root, "EV700T"), "<!-- kept -->");
             ProjectConfig.Instance.EvPrg[3].ProgamName = "Second";
             Assert.True(EV700Manager.FileManagementUnit.ProgramTableManager.WritePrg(project + "EVPRG/EVPRG003.xml", ProjectConfig.Instance.EvPrg[3], 3));
+            // Not marked as this project on the device (clear false): every file goes up again.
             m_controller.DifferenceUploadProject(false, r => done = true);
             Assert.Contains("Second", File.ReadAllText(remoteProgram));
-            Assert.EndsWith("<!-- kept -->", File.ReadAllText(Path.Combine(m_device.Root, "EV700T")));
+            Assert.DoesNotContain("<!-- kept -->", File.ReadAllText(Path.Combine(m_device.Root, "EV700T")));
 
             string copy = ProgramFiles.NewFolder();
             m_controller.DownloadProject(copy, r => done = true);
@@ -203,7 +206,7 @@ namespace EV700.Tests
         [Fact]
         public void ADeviceThatDoesNotAnswerEndsInTheTimeout()
         {
-            TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+            TcpListener silent = new TcpListener(DeviceStandIn.Address, 0);
             silent.Start();
             bool timedOut = false;
             Action onTimeout = () => { timedOut = true; m_controller.DatEventSet(); };

@@ -90,7 +90,7 @@ namespace EV700.Tests
         {
             EV700Manager.DataManagementUnit.TargetList.instance.TargetInfo = new EV700Manager.DataManagementUnit.TargetInfo
             {
-                IpAddress = System.Net.IPAddress.Loopback,
+                IpAddress = DeviceStandIn.Address,
                 ControlPort = device.CmdPort,
                 FtpControlPort = device.FtpPort,
                 HttpPort = device.WebPort,
@@ -509,10 +509,20 @@ namespace EV700.Tests
                 ((Button)Find(form, "btnOperationMonitoring")).PerformClick();
                 Control operation = Find(form, "OperationMonitoringForm");
                 EV700Manager.UI.ButtonEx broadcast = (EV700Manager.UI.ButtonEx)Find(operation, "btnPgBroadcast");
+                // The device has left the maintenance of the setting screen (IMQ), and the screen shows it.
+                Assert.True(WaitFor(() => EV700Manager.DataManagementUnit.TargetStatus.Instance.OperateMode == 0 && broadcast.Enabled));
                 broadcast.PerformClick();
                 Assert.True(WaitFor(() => broadcast.IsPlaying));
                 broadcast.PerformClick();
                 Assert.True(WaitFor(() => !broadcast.IsPlaying));
+
+                // The emergency broadcast starts and stops from its button; the device is idle again.
+                EV700Manager.UI.ButtonEx emergency = (EV700Manager.UI.ButtonEx)Find(operation, "btnEmgBroadcast");
+                emergency.PerformClick();
+                Assert.True(WaitFor(() => emergency.IsPlaying && emergency.Enabled && EV700Manager.DataManagementUnit.TargetStatus.Instance.OperateMode == 1));
+                emergency.PerformClick();
+                Assert.True(WaitFor(() => !emergency.IsPlaying && EV700Manager.DataManagementUnit.TargetStatus.Instance.OperateMode == 0
+                    && EV700Manager.DataManagementUnit.TargetStatus.Instance.Status == 0));
 
                 WhenShown<EV700Manager.UI.TimeSettingForm>(clock =>
                 {
@@ -545,15 +555,161 @@ namespace EV700.Tests
         public void DetectFindsTheDeviceAndConnects()
         {
             DeviceStandIn device = DeviceStandIn.Instance;
-            EV700Manager.NetworkConfig.SelectLocalIPDlg.SetLocalIPAddress("127.0.0.2");
+            EV700Manager.NetworkConfig.SelectLocalIPDlg.SetLocalIPAddress(DeviceStandIn.Card.ToString());
             Run(new string[0], form =>
             {
-                AnswerAsUser();
+                var answered = AnswerAsUser();
+                AnswerFileDialog(Path.Combine(ProgramFiles.NewFolder(), "EV700.cfg"));
+                ((ToolStripMenuItem)((ToolStripMenuItem)form.MainMenuStrip.Items[0]).DropDownItems[0]).DropDownItems[0].PerformClick();
                 ToolStripMenuItem connection = (ToolStripMenuItem)form.MainMenuStrip.Items[2];
                 connection.DropDownItems[3].PerformClick();
                 Assert.True(WaitFor(() => EV700Manager.Main.MainController.Instance.Connected));
                 Assert.Equal(device.CmdPort, EV700Manager.DataManagementUnit.TargetList.instance.TargetInfo.ControlPort);
                 Assert.Equal(device.FtpPort, EV700Manager.DataManagementUnit.TargetList.instance.TargetInfo.FtpControlPort);
+                // Yes to taking the unit's network values puts its address on the network screen.
+                Choose((ListBox)Find(form, "listEquipMenu"), 1);
+                Assert.Equal(DeviceStandIn.Address.ToString(), Find(Find(form, "NetworkSetting"), "txtIPAddress").Text);
+                Assert.DoesNotContain(EV700Manager.Language.Resource.MSG_00112, answered);
+                connection.DropDownItems[1].PerformClick();
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void TheIPSettingOfAFoundDeviceChangesItsAddress()
+        {
+            DeviceStandIn device = DeviceStandIn.Instance;
+            EV700Manager.NetworkConfig.SelectLocalIPDlg.SetLocalIPAddress(DeviceStandIn.Card.ToString());
+            Run(new string[0], form =>
+            {
+                // In the detection dialog: the device selected, IP setting, the last field 120, OK,
+                // then the new search lists the device at that address.
+                string listed = null;
+                bool changed = false;
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    Form setting = Application.OpenForms.OfType<MELDARIA.NetworkConfig.IPSettingDlg>().FirstOrDefault(f => f.Visible);
+                    Form detect = Application.OpenForms.OfType<EV700Manager.NetworkConfig.IPSettingCtrl>().FirstOrDefault(f => f.Visible);
+                    if (setting != null && !changed)
+                    {
+                        changed = true;
+                        Find(setting, "m_tbHost4").Text = "120";
+                        setting.BeginInvoke(new Action(((Button)Find(setting, "m_btnOK")).PerformClick));
+                    }
+                    else if (detect != null && setting == null)
+                    {
+                        ListBox connectable = (ListBox)Find(detect, "lstConnectable");
+                        Button ipSetting = (Button)Find(detect, "btnIPSetting");
+                        if (!changed && connectable.Items.Count > 0)
+                        {
+                            connectable.SelectedIndex = 0;
+                            if (ipSetting.Enabled)
+                            {
+                                detect.BeginInvoke(new Action(ipSetting.PerformClick));
+                            }
+                        }
+                        listed = changed ? connectable.Items.Cast<object>().Select(i => i.ToString()).FirstOrDefault(i => i.StartsWith("192.168.170.120 ")) : null;
+                        if (listed != null)
+                        {
+                            timer.Stop();
+                            detect.Close();
+                        }
+                    }
+                };
+                timer.Start();
+                ((ToolStripMenuItem)form.MainMenuStrip.Items[2]).DropDownItems[3].PerformClick();
+                Assert.NotNull(listed);
+                Assert.Contains("00:11:22:33:44:55", listed);
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void NormalModeUploadsTheEditedSettingsAndDownloadsTheDevicesIntoAFolder()
+        {
+            DeviceStandIn device = DeviceStandIn.Instance;
+            EV700Manager.NetworkConfig.SelectLocalIPDlg.SetLocalIPAddress(DeviceStandIn.Card.ToString());
+            Run(new string[0], form =>
+            {
+                var answered = AnswerAsUser();
+                ToolStripMenuItem file = (ToolStripMenuItem)form.MainMenuStrip.Items[0];
+                string folder = ProgramFiles.NewFolder(), local = Path.Combine(folder, MainForm.settingFileName);
+                AnswerFileDialog(local);
+                ((ToolStripMenuItem)file.DropDownItems[0]).DropDownItems[0].PerformClick();
+                // Connected from the setting screen, the device goes into maintenance and the transfers open.
+                ToolStripMenuItem connection = (ToolStripMenuItem)form.MainMenuStrip.Items[2];
+                connection.DropDownItems[3].PerformClick();
+                Assert.True(WaitFor(() => file.DropDownItems[8].Enabled && file.DropDownItems[7].Enabled));
+                string connected = File.ReadAllText(local);
+
+                Choose((ListBox)Find(form, "listEquipMenu"), 0);
+                ClickCell((DataGridView)Find(form, "dgvPriority"), 2, 3);
+                ((Button)Find(form, "btnTop")).PerformClick();
+                file.DropDownItems[8].PerformClick();
+                string uploaded = Path.Combine(device.Root, MainForm.settingFileName);
+                Assert.True(WaitFor(() => answered.Contains(EV700Manager.Language.Resource.MSG_00021)));
+                Assert.NotEqual(connected, File.ReadAllText(uploaded));
+                Assert.Equal(File.ReadAllText(local), File.ReadAllText(uploaded));
+
+                string downloaded = ProgramFiles.NewFolder();
+                AnswerFileDialog(Path.Combine(downloaded, MainForm.settingFileName));
+                ((ToolStripMenuItem)file.DropDownItems[7]).DropDownItems[0].PerformClick();
+                Assert.Equal(EV700Manager.Language.Resource.MSG_00027, answered.Last());
+                Assert.Equal(File.ReadAllText(uploaded), File.ReadAllText(Path.Combine(downloaded, MainForm.settingFileName)));
+                Assert.Equal(downloaded, EV700Manager.DataManagementUnit.ToolSetting.instance.CurrentFolder);
+                connection.DropDownItems[1].PerformClick();
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void NormalModeUploadsDownloadsAndDifferenceUploadsTheProject()
+        {
+            DeviceStandIn device = DeviceStandIn.Instance;
+            EV700Manager.NetworkConfig.SelectLocalIPDlg.SetLocalIPAddress(DeviceStandIn.Card.ToString());
+            // The device holds settings: its busy outputs are read before a project goes up.
+            ProgramFiles.InstallData();
+            EV700Manager.DataManagementUnit.TargetConfig.Instance.Initialize();
+            Assert.True(EV700Manager.FileManagementUnit.SettingControlManager.WriteSetting(Path.Combine(device.Root, MainForm.settingFileName)));
+            Run(new string[0], form =>
+            {
+                var answered = AnswerAsUser();
+                ToolStripMenuItem file = (ToolStripMenuItem)form.MainMenuStrip.Items[0];
+                string folder = ProgramFiles.NewFolder();
+                AnswerFileDialog(Path.Combine(folder, "EV700T"));
+                ((ToolStripMenuItem)file.DropDownItems[0]).DropDownItems[2].PerformClick();
+                ToolStripMenuItem connection = (ToolStripMenuItem)form.MainMenuStrip.Items[2];
+                connection.DropDownItems[3].PerformClick();
+                Assert.True(WaitFor(() => file.DropDownItems[8].Enabled && file.DropDownItems[9].Enabled));
+                file.DropDownItems[8].PerformClick();
+                Assert.Equal(EV700Manager.Language.Resource.MSG_00021, answered.Last());
+                Assert.True(File.Exists(Path.Combine(device.Root, "EV700T")));
+
+                // A program renamed: the difference upload sends only the files that differ from the device's.
+                Func<string, string[]> files = root => Directory.GetFiles(root, "*", SearchOption.AllDirectories).Select(f => f.Substring(root.Length)).OrderBy(f => f).ToArray();
+                var onDevice = files(device.Root).ToDictionary(f => f, f => File.ReadAllText(device.Root + f));
+                var before = files(device.Root).ToDictionary(f => f, f => File.GetLastWriteTimeUtc(device.Root + f));
+                Choose((ListBox)Find(form, "listProjectMenu"), 2);
+                Control programs = Find(form, "ProgramForm");
+                Control editor = Find(programs, "EditProgramForm");
+                ((DataGridView)Find(programs, "dgvProgram")).Rows[0].Selected = true;
+                Find(editor, "txtPgName").Text = "Arrival";
+                ((Button)Find(editor, "btnSave")).PerformClick();
+                answered.Clear();
+                file.DropDownItems[9].PerformClick();
+                Assert.Equal(EV700Manager.Language.Resource.MSG_00021, answered.Last());
+                string[] changed = files(folder).Where(f => !onDevice.ContainsKey(f) || onDevice[f] != File.ReadAllText(folder + f)).ToArray();
+                string[] sent = files(device.Root).Where(f => !before.ContainsKey(f) || before[f] != File.GetLastWriteTimeUtc(device.Root + f)).ToArray();
+                Assert.Contains("/EVPRG/EVPRG000.xml", sent);
+                Assert.Equal(changed, sent);
+                Assert.True(sent.Length < files(folder).Length);
+
+                string copy = ProgramFiles.NewFolder();
+                AnswerFileDialog(Path.Combine(copy, "EV700T"));
+                ((ToolStripMenuItem)file.DropDownItems[7]).DropDownItems[2].PerformClick();
+                Assert.Equal(EV700Manager.Language.Resource.MSG_00027, answered.Last());
+                Assert.Contains("Arrival", File.ReadAllText(Path.Combine(copy, "EVPRG", "EVPRG000.xml")));
                 connection.DropDownItems[1].PerformClick();
                 form.Close();
             });

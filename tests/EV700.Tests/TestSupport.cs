@@ -79,8 +79,9 @@ namespace EV700.Tests
     }
 
     /// <summary>
-    /// The device stand-in of stubs/device on 127.0.0.1, one for all tests (its UDP port is fixed).
-    /// Also points the IP-configuration requests at 127.0.0.1, so that nothing is broadcast.
+    /// The device stand-in of stubs/device on 192.168.170.101, in the network that setup.sh makes,
+    /// one for all tests (its UDP port is fixed). Also points the IP-configuration requests at it,
+    /// so that nothing is broadcast.
     /// </summary>
     public sealed class DeviceStandIn : IDisposable
     {
@@ -92,6 +93,8 @@ namespace EV700.Tests
         public int WebPort { get; } = FreePort();
         public string Root { get; } = Path.Combine(Path.GetTempPath(), "ev700-device-" + Guid.NewGuid().ToString("N"));
         public const string User = "admin", Password = "secret";
+        /// <summary>The stand-in's address and the search card's (setup.sh).</summary>
+        public static readonly IPAddress Address = IPAddress.Parse("192.168.170.101"), Card = IPAddress.Parse("192.168.170.102");
 
         public static DeviceStandIn Instance
         {
@@ -106,12 +109,12 @@ namespace EV700.Tests
 
         private DeviceStandIn(string sArgs = "")
         {
-            Environment.SetEnvironmentVariable("MELDARIA_IPCONFIG_TARGET", "127.0.0.1");
+            Environment.SetEnvironmentVariable("MELDARIA_IPCONFIG_TARGET", Address.ToString());
             Directory.CreateDirectory(Root);
             string sScript = Path.Combine(RepoRoot(), "stubs", "device", "ev700_device.py");
             ProcessStartInfo psi = new ProcessStartInfo("/usr/bin/python3",
-                string.Format("\"{0}\" --root \"{1}\" --cmd-port {2} --ftp-port {3} --ftp-data-port {4} --web-port {5} --user {6} --password {7} --reboot-seconds 1 {8}",
-                    sScript, Root, CmdPort, FtpPort, FreePort(), WebPort, User, Password, sArgs))
+                string.Format("\"{0}\" --root \"{1}\" --cmd-port {2} --ftp-port {3} --ftp-data-port {4} --web-port {5} --user {6} --password {7} --reboot-seconds 1 --host {8} --ip {8} --mask 255.255.255.0 --gateway 192.168.170.1 {9}",
+                    sScript, Root, CmdPort, FtpPort, FreePort(), WebPort, User, Password, Address, sArgs))
             { UseShellExecute = false, RedirectStandardOutput = true };
             m_process = Process.Start(psi);
             string sLine = m_process.StandardOutput.ReadLine();
@@ -138,7 +141,7 @@ namespace EV700.Tests
                 int nPort = g_random.Next(20000, 32768);
                 try
                 {
-                    TcpListener listener = new TcpListener(IPAddress.Loopback, nPort);
+                    TcpListener listener = new TcpListener(Address, nPort);
                     listener.Start();
                     listener.Stop();
                 }

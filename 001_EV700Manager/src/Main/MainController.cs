@@ -119,6 +119,12 @@ namespace EV700Manager.Main
             if (Connected && ready.WaitOne(ReplyTimeout))
             {
                 SendSync(CommunicationManager.CONTROL_START);
+                // Connected from a setting or the maintenance screen of the normal mode, the device
+                // goes into the maintenance mode that MainForm.ConfirmChangeMode announced.
+                if (dispMode == DispMode.Setting || dispMode == DispMode.Maintenance)
+                {
+                    SendSync(CommunicationManager.MAINTE_START);
+                }
                 SendCommand(CommunicationManager.CONFIRM_FIRM_VER);
             }
         }
@@ -288,6 +294,8 @@ namespace EV700Manager.Main
         /// <summary>Asks for the device's status and error codes (RUS, RES).</summary>
         public void GetState()
         {
+            // The periodic status monitoring runs: its replies move TargetStatus.ModeDetails.
+            TargetStatus.Instance.StateWatchs = true;
             SendCommand(CommunicationManager.CONFIRM_UNIT_STA);
             SendCommand(CommunicationManager.CONFIRM_ERR_STA);
         }
@@ -480,9 +488,10 @@ namespace EV700Manager.Main
             RunTransfer(false, () => TransferProject(true, ToolSetting.instance.ProjectFolder, false), callback);
         }
 
+        /// <summary>clear: the device holds this project (MainForm compared its EV700T), so only changed files go up.</summary>
         public void DifferenceUploadProject(bool clear, AsyncCallback callback)
         {
-            RunTransfer(false, () => TransferProject(true, ToolSetting.instance.ProjectFolder, !clear), callback);
+            RunTransfer(false, () => TransferProject(true, ToolSetting.instance.ProjectFolder, clear), callback);
         }
 
         public void DownloadProject(string dir, AsyncCallback callback)
@@ -531,7 +540,7 @@ namespace EV700Manager.Main
         /// <summary>
         /// Copies the project's files (EV700T and the files of EVWRD, EVCMT, EVPRG, EVEMG and the
         /// WORDnnnn folders) between the project folder and the device's login folder.
-        /// Only changed files are uploaded when onlyChanged is set.
+        /// Only the files that differ from the device's copies are uploaded when onlyChanged is set.
         /// </summary>
         private bool TransferProject(bool upload, string folder, bool onlyChanged)
         {
@@ -540,17 +549,17 @@ namespace EV700Manager.Main
             {
                 transferProgress.ProgressRangeSet(Math.Max(1, files.Count));
             }
-            string cache = Path.Combine(Identification.USER_APPDATA, "uploaded");
+            string deviceCopies = onlyChanged ? Program.CreateTempDirectory() : null;
             for (int i = 0; i < files.Count; i++)
             {
                 string local = Path.Combine(folder, files[i]);
                 if (upload)
                 {
-                    string copy = Path.Combine(cache, files[i]);
-                    bool same = onlyChanged && File.Exists(copy) && FilesEqual(local, copy);
-                    if (!same)
+                    bool exists = Exists(files[i]);
+                    string copy = onlyChanged && exists ? Path.Combine(deviceCopies, files[i]) : null;
+                    if (copy == null || !Download(files[i], copy) || !FilesEqual(local, copy))
                     {
-                        if (!Exists(files[i]) && Path.GetDirectoryName(files[i]) != string.Empty)
+                        if (!exists && Path.GetDirectoryName(files[i]) != string.Empty)
                         {
                             ftp.MakeDirectory(target.IpAddress, FtpUri(Path.GetDirectoryName(files[i])));
                         }
@@ -558,8 +567,6 @@ namespace EV700Manager.Main
                         {
                             return false;
                         }
-                        Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                        File.Copy(local, copy, true);
                     }
                 }
                 else if (!Download(files[i], local))
