@@ -558,18 +558,12 @@ namespace EV700.Tests
             EV700Manager.NetworkConfig.SelectLocalIPDlg.SetLocalIPAddress(DeviceStandIn.Card.ToString());
             Run(new string[0], form =>
             {
-                var answered = AnswerAsUser();
-                AnswerFileDialog(Path.Combine(ProgramFiles.NewFolder(), "EV700.cfg"));
-                ((ToolStripMenuItem)((ToolStripMenuItem)form.MainMenuStrip.Items[0]).DropDownItems[0]).DropDownItems[0].PerformClick();
+                AnswerAsUser();
                 ToolStripMenuItem connection = (ToolStripMenuItem)form.MainMenuStrip.Items[2];
                 connection.DropDownItems[3].PerformClick();
                 Assert.True(WaitFor(() => EV700Manager.Main.MainController.Instance.Connected));
                 Assert.Equal(device.CmdPort, EV700Manager.DataManagementUnit.TargetList.instance.TargetInfo.ControlPort);
                 Assert.Equal(device.FtpPort, EV700Manager.DataManagementUnit.TargetList.instance.TargetInfo.FtpControlPort);
-                // Yes to taking the unit's network values puts its address on the network screen.
-                Choose((ListBox)Find(form, "listEquipMenu"), 1);
-                Assert.Equal(DeviceStandIn.Address.ToString(), Find(Find(form, "NetworkSetting"), "txtIPAddress").Text);
-                Assert.DoesNotContain(EV700Manager.Language.Resource.MSG_00112, answered);
                 connection.DropDownItems[1].PerformClick();
                 form.Close();
             });
@@ -637,13 +631,19 @@ namespace EV700.Tests
                 string folder = ProgramFiles.NewFolder(), local = Path.Combine(folder, MainForm.settingFileName);
                 AnswerFileDialog(local);
                 ((ToolStripMenuItem)file.DropDownItems[0]).DropDownItems[0].PerformClick();
-                // Connected from the setting screen, the device goes into maintenance and the transfers open.
+                // Connected through Detect from the setting screen, the device goes into maintenance and
+                // the transfers open; Yes to taking the unit's network values puts its address on the
+                // network screen.
                 ToolStripMenuItem connection = (ToolStripMenuItem)form.MainMenuStrip.Items[2];
                 connection.DropDownItems[3].PerformClick();
                 Assert.True(WaitFor(() => file.DropDownItems[8].Enabled && file.DropDownItems[7].Enabled));
                 string connected = File.ReadAllText(local);
+                ListBox equip = (ListBox)Find(form, "listEquipMenu");
+                Choose(equip, 1);
+                Assert.Equal(DeviceStandIn.Address.ToString(), Find(Find(form, "NetworkSetting"), "txtIPAddress").Text);
+                Assert.DoesNotContain(EV700Manager.Language.Resource.MSG_00112, answered);
 
-                Choose((ListBox)Find(form, "listEquipMenu"), 0);
+                Choose(equip, 0);
                 ClickCell((DataGridView)Find(form, "dgvPriority"), 2, 3);
                 ((Button)Find(form, "btnTop")).PerformClick();
                 file.DropDownItems[8].PerformClick();
