@@ -26,7 +26,7 @@ if ! ip -4 addr show dev ev700peer 2>/dev/null | grep -q 192.168.170.101/24; the
   $sudo ip link add ev700nic type veth peer name ev700peer
   $sudo ip addr add 192.168.170.102/24 dev ev700nic
   $sudo ip addr add 192.168.170.101/24 dev ev700peer
-  $sudo ip route add local 192.168.170.0/24 dev lo
+  $sudo ip route replace local 192.168.170.0/24 dev lo
   $sudo ip link set ev700peer up
   $sudo ip link set ev700nic up
 fi
