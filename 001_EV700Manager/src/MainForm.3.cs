@@ -269,9 +269,10 @@ namespace EV700Manager
 			// TargetStatus changes can be reported from a non-UI thread. Marshalling to the UI
 			// thread first keeps every Enabled write on the thread that owns the controls.
 			if (this.InvokeRequired) {
-				// Invoke blocks until the UI thread has run the call. The return stops the same
-				// body running a second time on the calling thread.
-				this.Invoke(new Action(DispIconControl));
+				// BeginInvoke does not wait, so the status timer's thread goes on polling while the
+				// UI thread waits for a device status. The return stops the same body running a
+				// second time on the calling thread.
+				this.BeginInvoke(new Action(DispIconControl));
 				return;
 			}
 

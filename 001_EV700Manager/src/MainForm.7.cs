@@ -1012,7 +1012,7 @@ namespace EV700Manager
             {
                 // Status may arrive from the timer thread, so the update is sent to the UI thread
                 // and this call returns.
-                Invoke(new Action(SetStatus));
+                BeginInvoke(new Action(SetStatus));
                 return;
             }
 

@@ -9,7 +9,9 @@ A plain replacement that lets the program's own code run end to end on this mach
 - FTP: handed on to pyftpdlib (Debian's python3-pyftpdlib) with the user and password given,
   over the folder that holds the device's files; anonymous users may write to data/ only
   (the firmware upload);
-- web port: RightItemFrame_DevSet.html, which names the control port.
+- web port: RightItemFrame_DevSet.html, which names the control port;
+- its settings: a folder without EV700.cfg gets the program's default settings with the
+  stand-in's own address, mask, gateway and ports.
 It binds 127.0.0.1 by default and never sends to any other address than a requester's.
 Run: /usr/bin/python3 stubs/device/ev700_device.py --root DIR [--cmd-port 60007 ...]; --help lists all.
 """
@@ -208,6 +210,68 @@ class Device:
         return reply, False
 
 
+# The settings file as the program writes its defaults (SettingControlManager.WriteSetting), with
+# the stand-in's own network values, so that settings read from it point back at it.
+SETTINGS = """<?xml version="1.0" encoding="UTF-8"?>
+<EV700SETTING>
+	<BASE_VOL>0</BASE_VOL>
+	<DELAY_TIME>0</DELAY_TIME>
+	<PRIORITY>
+		<PROGRAM_PLAY>1</PROGRAM_PLAY>
+		<MIC_BROADCAST>3</MIC_BROADCAST>
+		<LINE_BROADCAST>2</LINE_BROADCAST>
+	</PRIORITY>
+	<BACKUP>OFF</BACKUP>
+	<HEALTH_CHECK>15</HEALTH_CHECK>
+	<KEEP_ALIVE>
+		<START_UP>30000</START_UP>
+		<NOTIFICATION>10000</NOTIFICATION>
+		<COUNT>3</COUNT>
+	</KEEP_ALIVE>
+	<QSTOP>OFF</QSTOP>
+	<IP_ADDRESS>{ip}</IP_ADDRESS>
+	<SUBNETMASK>{mask}</SUBNETMASK>
+	<DEFAULT_GATEWAY>{gateway}</DEFAULT_GATEWAY>
+	<WEB_PORT>{web_port}</WEB_PORT>
+	<FTPC_PORT>{ftp_port}</FTPC_PORT>
+	<FTPD_PORT>{ftp_data_port}</FTPD_PORT>
+	<CMD_PORT>{cmd_port}</CMD_PORT>
+	<EV_NAME>{model}</EV_NAME>
+	<ACTIVATION>
+		<PLAY>0</PLAY>
+		<REC>0</REC>
+		<STOP>0</STOP>
+		<DEL>0</DEL>
+		<EMG_PLAY>0</EMG_PLAY>
+		<EMG_STOP>0</EMG_STOP>
+	</ACTIVATION>
+	<CONTROLOUT>
+		<LINE_OUT>00</LINE_OUT>
+		<STREAM_OUT>00</STREAM_OUT>
+		<PROGRAM_PLAY>FF</PROGRAM_PLAY>
+		<MIC_BROADCAST>03</MIC_BROADCAST>
+		<LINE_BROADCAST>00</LINE_BROADCAST>
+		<WORD_REC>00</WORD_REC>
+		<WORD_DEL>00</WORD_DEL>
+		<EMG_PLAY>03</EMG_PLAY>
+		<REM>00</REM>
+		<MAINTENANCE>00</MAINTENANCE>
+	</CONTROLOUT>
+</EV700SETTING>"""
+
+
+def hold_settings(args):
+    """A device holds its settings: a folder without EV700.cfg gets them."""
+    path = os.path.join(args.root, 'EV700.cfg')
+    if os.path.exists(path):
+        return
+    values = {name: socket.inet_aton(getattr(args, name)).hex().upper() for name in ('ip', 'mask', 'gateway')}
+    text = SETTINGS.format(model=args.model, web_port=args.web_port, ftp_port=args.ftp_port,
+                           ftp_data_port=args.ftp_data_port, cmd_port=args.cmd_port, **values)
+    with open(path, 'w', encoding='utf-8-sig', newline='\r\n') as f:
+        f.write(text)
+
+
 def serve_udp(device, host):
     if device.args.udp_port == 0:
         return lambda: None
@@ -345,6 +409,8 @@ def main(argv=None):
     parser.add_argument('--name', default='EV700')
     parser.add_argument('--system-name', default='SYSTEM')
     args = parser.parse_args(argv)
+    os.makedirs(args.root, exist_ok=True)
+    hold_settings(args)
     device = Device(args)
     for loop in [serve(device, args.host) for serve in (serve_udp, serve_control, serve_ftp, serve_web)]:
         threading.Thread(target=loop, daemon=True).start()

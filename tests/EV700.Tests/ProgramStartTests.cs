@@ -45,6 +45,8 @@ namespace EV700.Tests
                 timer.Start();
                 typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args });
             });
+            // A window that hangs fails the test below and does not keep the runner's process alive.
+            gui.IsBackground = true;
             gui.SetApartmentState(ApartmentState.STA);
             gui.Start();
             Assert.True(gui.Join(90000), "the program did not end");
@@ -101,7 +103,8 @@ namespace EV700.Tests
         /// Answers the program's windows as a user would, every 200 ms until the program ends: a
         /// confirmation with OK, a Yes/No message box with Yes, an OK message box with OK, the login
         /// with the stand-in's user; the detection dialog connects to the first connectable device,
-        /// the version-up dialog starts the update. The list gets the text of each confirmation answered.
+        /// the version-up dialog starts the update; a recording goes on until the test stops it. The
+        /// list gets the text of each confirmation answered.
         /// </summary>
         private static System.Collections.Generic.List<string> AnswerAsUser()
         {
@@ -119,7 +122,7 @@ namespace EV700.Tests
                         Find(form, "txtPassword").Text = DeviceStandIn.Password;
                         form.BeginInvoke(new Action(ok.PerformClick));
                     }
-                    else if (form is EV700Manager.UI.ConfirmDialog && ok.Visible && form.Tag == null)
+                    else if (form is EV700Manager.UI.ConfirmDialog && !(form is EV700Manager.UI.WordRecDialog) && ok.Visible && form.Tag == null)
                     {
                         form.Tag = seen;
                         seen.Add(Find(form, "lblMessage").Text);
@@ -620,6 +623,41 @@ namespace EV700.Tests
         }
 
         [Fact]
+        public void StoppingARecordingEndsTheWaitForTheDeviceStatusWhenThePollWasAnsweredFirst()
+        {
+            DeviceStandIn device = DeviceStandIn.Instance;
+            Run(new string[0], form =>
+            {
+                ConnectTo(device);
+                AnswerAsUser();
+                ((ToolStripMenuItem)form.MainMenuStrip.Items[2]).DropDownItems[0].PerformClick();
+                Assert.True(WaitFor(() => EV700Manager.Main.MainController.Instance.Connected));
+                ((Button)Find(form, "btnOperationMonitoring")).PerformClick();
+                Control operation = Find(form, "OperationMonitoringForm");
+                Button record = (Button)Find(operation, "btnEmgRecording");
+                Assert.True(WaitFor(() => EV700Manager.DataManagementUnit.TargetStatus.Instance.OperateMode == 0 && record.Enabled));
+                // The window's thread is held from the stop until the device has answered it and then
+                // a status poll: the screen starts to wait for a status only after that answer came.
+                var stopped = new ManualResetEvent(false);
+                var polled = new ManualResetEvent(false);
+                EV700Manager.Main.MainController.Instance.ReceiveNormalMessageEventHandler += command => { if (command == "ISR") { stopped.Set(); } };
+                EV700Manager.Main.MainController.Instance.ReceiveUnitStatusBackupDTEventHandler += () => polled.Set();
+                WhenShown<EV700Manager.UI.WordRecDialog>(dialog =>
+                {
+                    ((Button)Find(dialog, "btnOK")).PerformClick();
+                    Assert.True(stopped.WaitOne(10000));
+                    polled.Reset();
+                    Assert.True(polled.WaitOne(10000));
+                });
+                record.PerformClick();
+                Assert.True(WaitFor(() => stopped.WaitOne(0) && !Application.OpenForms.OfType<EV700Manager.UI.WordRecDialog>().Any()
+                    && EV700Manager.DataManagementUnit.TargetStatus.Instance.Status == 0 && record.Enabled));
+                ((ToolStripMenuItem)form.MainMenuStrip.Items[2]).DropDownItems[1].PerformClick();
+                form.Close();
+            });
+        }
+
+        [Fact]
         public void NormalModeUploadsTheEditedSettingsAndDownloadsTheDevicesIntoAFolder()
         {
             DeviceStandIn device = DeviceStandIn.Instance;
@@ -668,10 +706,6 @@ namespace EV700.Tests
         {
             DeviceStandIn device = DeviceStandIn.Instance;
             EV700Manager.NetworkConfig.SelectLocalIPDlg.SetLocalIPAddress(DeviceStandIn.Card.ToString());
-            // The device holds settings: its busy outputs are read before a project goes up.
-            ProgramFiles.InstallData();
-            EV700Manager.DataManagementUnit.TargetConfig.Instance.Initialize();
-            Assert.True(EV700Manager.FileManagementUnit.SettingControlManager.WriteSetting(Path.Combine(device.Root, MainForm.settingFileName)));
             Run(new string[0], form =>
             {
                 var answered = AnswerAsUser();
