@@ -550,6 +550,7 @@ namespace EV700.Tests
                 ((Button)Find(operation, "btnHistoryOutputCSV")).PerformClick();
                 Assert.Contains("A17", File.ReadAllText(Path.Combine(folder, "EV700log.csv")));
                 connection.DropDownItems[1].PerformClick();
+                Assert.True(WaitFor(() => Find(operation, "lblStatusDisplay").BackColor == EV700Manager.Common.Identification.COLOR_MODE_NOT_CONNECTED));
                 form.Close();
             });
         }
@@ -653,6 +654,7 @@ namespace EV700.Tests
                 Assert.True(WaitFor(() => stopped.WaitOne(0) && !Application.OpenForms.OfType<EV700Manager.UI.WordRecDialog>().Any()
                     && EV700Manager.DataManagementUnit.TargetStatus.Instance.Status == 0 && record.Enabled));
                 ((ToolStripMenuItem)form.MainMenuStrip.Items[2]).DropDownItems[1].PerformClick();
+                Assert.True(WaitFor(() => Find(operation, "lblStatusDisplay").BackColor == EV700Manager.Common.Identification.COLOR_MODE_NOT_CONNECTED));
                 form.Close();
             });
         }
