@@ -185,6 +185,16 @@ namespace EV700.Tests
             return done();
         }
 
+        /// <summary>
+        /// Offline from the connection menu, then waits until the operation screen shows the disconnect:
+        /// the socket's reader reports the close to the screen with Invoke, which fails on a closed window.
+        /// </summary>
+        private static void GoOffline(ToolStripMenuItem connection, Control operation)
+        {
+            connection.DropDownItems[1].PerformClick();
+            Assert.True(WaitFor(() => Find(operation, "lblStatusDisplay").BackColor == EV700Manager.Common.Identification.COLOR_MODE_NOT_CONNECTED));
+        }
+
         /// <summary>Selects the item of a menu list and clicks it.</summary>
         private static void Choose(ListBox list, int index)
         {
@@ -549,8 +559,7 @@ namespace EV700.Tests
                 Assert.True(WaitFor(() => Find(operation, "btnHistoryOutputCSV").Enabled));
                 ((Button)Find(operation, "btnHistoryOutputCSV")).PerformClick();
                 Assert.Contains("A17", File.ReadAllText(Path.Combine(folder, "EV700log.csv")));
-                connection.DropDownItems[1].PerformClick();
-                Assert.True(WaitFor(() => Find(operation, "lblStatusDisplay").BackColor == EV700Manager.Common.Identification.COLOR_MODE_NOT_CONNECTED));
+                GoOffline(connection, operation);
                 form.Close();
             });
         }
@@ -631,7 +640,8 @@ namespace EV700.Tests
             {
                 ConnectTo(device);
                 AnswerAsUser();
-                ((ToolStripMenuItem)form.MainMenuStrip.Items[2]).DropDownItems[0].PerformClick();
+                ToolStripMenuItem connection = (ToolStripMenuItem)form.MainMenuStrip.Items[2];
+                connection.DropDownItems[0].PerformClick();
                 Assert.True(WaitFor(() => EV700Manager.Main.MainController.Instance.Connected));
                 ((Button)Find(form, "btnOperationMonitoring")).PerformClick();
                 Control operation = Find(form, "OperationMonitoringForm");
@@ -653,8 +663,7 @@ namespace EV700.Tests
                 record.PerformClick();
                 Assert.True(WaitFor(() => stopped.WaitOne(0) && !Application.OpenForms.OfType<EV700Manager.UI.WordRecDialog>().Any()
                     && EV700Manager.DataManagementUnit.TargetStatus.Instance.Status == 0 && record.Enabled));
-                ((ToolStripMenuItem)form.MainMenuStrip.Items[2]).DropDownItems[1].PerformClick();
-                Assert.True(WaitFor(() => Find(operation, "lblStatusDisplay").BackColor == EV700Manager.Common.Identification.COLOR_MODE_NOT_CONNECTED));
+                GoOffline(connection, operation);
                 form.Close();
             });
         }
@@ -808,8 +817,7 @@ namespace EV700.Tests
                 Assert.True(WaitFor(() => play.IsPlaying));
                 play.PerformClick();
                 Assert.True(WaitFor(() => !play.IsPlaying));
-                connection.DropDownItems[1].PerformClick();
-                Assert.True(WaitFor(() => Find(operation, "lblStatusDisplay").BackColor == EV700Manager.Common.Identification.COLOR_MODE_NOT_CONNECTED));
+                GoOffline(connection, operation);
                 form.Close();
             });
         }
