@@ -282,10 +282,9 @@ namespace EV700Manager.Common
             }
             else
             {
-                // Unlike the progress bar, the minimum is not subtracted from the current value,
-                // so a nonzero minimum shifts the result. Example: Min 100, Max 200, Current 150
-                // gives 150%, which is then capped at 100.
-                progPercent = ((long)this.currentValue) * 100 / (this.maximumValue - this.minimumValue);
+                // As with the progress bar, the minimum is subtracted from the current value.
+                // Example: Min 100, Max 200, Current 150 gives 50%.
+                progPercent = ((long)this.currentValue - this.minimumValue) * 100 / (this.maximumValue - this.minimumValue);
             }
 
             // 正常値超え処理
