@@ -33,11 +33,15 @@ namespace EV700Manager.Common
         {
             // The key is compared with the TabPage.Name; if no page carries that name, the stored
             // page is inserted again on every call.
-            if (!_tabControl.TabPages.ContainsKey(key))
+            if (v && !_tabControl.TabPages.ContainsKey(key))
             {
                 // The index is used both for the stored page and as the insert position, so it
                 // must lie within the original page count and the control's current page count.
                 _tabControl.TabPages.Insert(index, _tabPageInfos[index].TabPage);
+            }
+            else if (!v && _tabControl.TabPages.ContainsKey(key))
+            {
+                _tabControl.TabPages.RemoveByKey(key);
             }
 
             // No SuspendLayout is paired with this call in this method, so it only forces a layout
