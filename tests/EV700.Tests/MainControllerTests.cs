@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using EV700Manager.CommunicationUnit;
 using EV700Manager.DataManagementUnit;
@@ -222,6 +223,31 @@ namespace EV700.Tests
             {
                 m_controller.MainControlSendCmdTimeOutEventHandler -= onTimeout;
                 silent.Stop();
+            }
+        }
+
+        [Fact]
+        public void LinesThatArriveTogetherAreReceivedOneByOne()
+        {
+            TcpListener device = new TcpListener(DeviceStandIn.Address, 0);
+            device.Start();
+            List<string> lines = new List<string>();
+            TcpCommunication tcp = new TcpCommunication { IpAddress = DeviceStandIn.Address.ToString(), PortNo = ((IPEndPoint)device.LocalEndpoint).Port };
+            tcp.ReceiveEventHandler += (s, e) => { lock (lines) { lines.Add(e.RecvData); } };
+            try
+            {
+                tcp.StartSock();
+                using (Socket peer = device.AcceptSocket())
+                {
+                    peer.Send(Encoding.ASCII.GetBytes("ACCS\r\nRUS,0,00\r\n"));
+                    Assert.True(WaitFor(() => { lock (lines) { return lines.Count >= 2; } }, 3000));
+                }
+                Assert.Equal(new[] { "ACCS", "RUS,0,00" }, lines);
+            }
+            finally
+            {
+                tcp.StopSock();
+                device.Stop();
             }
         }
     }

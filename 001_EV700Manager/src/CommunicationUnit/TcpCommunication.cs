@@ -334,7 +334,7 @@ namespace EV700Manager.CommunicationUnit
             //最低3バイト(データ[1バイト] + CR(0x0D) + LF(0x0A))読み込み
             while (acc < 3)
             {
-                len = recvData(sock, data, acc + offset, data.Length - acc - offset, SocketFlags.None);
+                len = recvData(sock, data, acc + offset, 3 - acc, SocketFlags.None);
                 if (len < 0)
                 {
                     return 0;
