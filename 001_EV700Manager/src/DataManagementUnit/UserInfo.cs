@@ -147,6 +147,7 @@ namespace EV700Manager.DataManagementUnit
 
                 this.userName = userName;
                 this.userPassword = userPassword;
+                this.enable = true;
                 ret = true;
             }
             catch
