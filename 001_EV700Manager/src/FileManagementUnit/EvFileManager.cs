@@ -378,6 +378,12 @@ namespace EV700Manager.FileManagementUnit
                                 {
                                     fsIn.Seek(chunkSize, SeekOrigin.Current);
                                 }
+
+                                // 奇数サイズのチャンクはパディングバイトを読み飛ばす
+                                if ((chunkSize & 1) == 1)
+                                {
+                                    fsIn.Seek(1, SeekOrigin.Current);
+                                }
                             }
 
                             if (fmtData == null || fmtData.Length < 16)
