@@ -40,6 +40,13 @@ namespace EV700.Tests
             Assert.True(HistoryControlManager.Read(csv));
             Assert.Equal(3, LogInformation.Instance.LogNumber);
             Assert.Equal("A17 007", LogInformation.Instance.LogList[1].Comment);
+
+            // A comment that holds a comma comes back whole.
+            LogInformation.Instance.LogList[1].Comment = "A17, 007";
+            Assert.True(HistoryFileManager.WriteCSV(LogInformation.Instance.LogList, csv));
+            LogInformation.Instance.ClearLogList();
+            Assert.True(HistoryControlManager.Read(csv));
+            Assert.Equal("A17, 007", LogInformation.Instance.LogList[1].Comment);
         }
 
         [Fact]

@@ -155,9 +155,9 @@ namespace EV700Manager.FileManagementUnit
                         string line = sr.ReadLine();
                         char[] split = { ',' };
 
-                        // The split is a plain comma split, so a comma inside the quoted comment
-                        // cuts it short.
-                        string[] str = line.Split(split);
+                        // The split stops at five fields, so the quoted comment keeps any commas
+                        // it contains.
+                        string[] str = line.Split(split, 5);
                         LogItem info = new LogItem();
 
                         if (10 == str[0].Length)//10桁
