@@ -67,7 +67,7 @@ namespace EV700Manager.FileManagementUnit{
                     {
                         return false;
                     }
-                    if (programTable != null || fileNo >= 0)
+                    if (programTable != null && fileNo >= 0)
                     {
                         projectConfig.EvPrg[fileNo] = programTable;
 
