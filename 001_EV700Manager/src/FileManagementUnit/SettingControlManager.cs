@@ -32,7 +32,7 @@ namespace EV700Manager.FileManagementUnit{
 					if (configData1 == null)
 					{
 						// Bit 8 replaces any earlier value. If the first config is still null, the
-						// section comparisons below will throw.
+						// section comparisons below are skipped.
 						retValue = 1 << 8;
 					}
 				}
@@ -48,6 +48,10 @@ namespace EV700Manager.FileManagementUnit{
 			if( configData2 == null){
 				// Returns at once with only bit 9 set, dropping bit 8 even if it was set.
 				retValue = 1 << 9;
+				return retValue;
+			}
+
+			if( configData1 == null){
 				return retValue;
 			}
 
