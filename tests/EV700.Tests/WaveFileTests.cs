@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Linq;
 using EV700Manager.DataManagementUnit;
 using EV700Manager.FileManagementUnit;
 using Xunit;
@@ -28,6 +30,17 @@ namespace EV700.Tests
             Assert.Equal(0, EvFileManager.mciSendString("stop good.wav", null, 0, System.IntPtr.Zero));
             EvFileManager.Stop();
             Assert.NotEqual(0, EvFileManager.mciSendString("play good.wav", null, 0, System.IntPtr.Zero));
+
+            // A chunk of odd size before the data is followed by its pad byte.
+            byte[] plain = File.ReadAllBytes(good);
+            byte[] extra = { (byte)'L', (byte)'I', (byte)'S', (byte)'T', 3, 0, 0, 0, 1, 2, 3, 0 };
+            byte[] withList = plain.Take(36).Concat(extra).Concat(plain.Skip(36)).ToArray();
+            BitConverter.GetBytes(BitConverter.ToInt32(plain, 4) + extra.Length).CopyTo(withList, 4);
+            string odd = Path.Combine(m_dir, "odd.wav");
+            File.WriteAllBytes(odd, withList);
+            EVWaveFileManager padded = new EVWaveFileManager();
+            padded.Read(odd);
+            Assert.Equal(1500, padded.GetTotalPlayTimeMs());
 
             string cd = ProgramFiles.Wave(Path.Combine(m_dir, "cd.wav"), 44100);
             Assert.False(EvFileManager.ValidateFormat(cd));

@@ -103,6 +103,10 @@ namespace EV700Manager.FileManagementUnit
                     uint otherChunkSize = br.ReadUInt32();
                     // 未知の定義の読み飛ばし
                     br.ReadBytes((int)otherChunkSize);
+                    if ((otherChunkSize & 1) != 0)
+                    {
+                        br.ReadBytes(1);
+                    }
 
                     m_isNormalWave = false;
                 }
@@ -196,6 +200,10 @@ namespace EV700Manager.FileManagementUnit
                     uint otherChunkSize = br.ReadUInt32();
                     // 未知の定義の読み飛ばし
                     br.ReadBytes((int)otherChunkSize);
+                    if ((otherChunkSize & 1) != 0)
+                    {
+                        br.ReadBytes(1);
+                    }
 
                     m_isNormalWave = false;
                 }
