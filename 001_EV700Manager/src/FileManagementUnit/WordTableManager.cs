@@ -136,6 +136,7 @@ namespace EV700Manager.FileManagementUnit
                 if (!isConvert)
                 {
                     ReplaceTempWordTable(UNESCAPED_AMPERSAND, ESCAPED_AMPERSAND);   // & -> &amp; に変換する
+                    ReplaceTempWordTable(ESCAPED_AMPERSAND + "amp;", ESCAPED_AMPERSAND);   // &amp;amp; -> &amp; に戻す
                     lines = File.ReadAllLines(CONVERSION_FILE);
                     File.WriteAllLines(CONVERSION_FILE, lines);
                 }
