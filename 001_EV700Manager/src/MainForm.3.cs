@@ -27,14 +27,15 @@ namespace EV700Manager
 			// null means "enable". false disables only while the latch is unset. Example: after
 			// Save_overwrite(true), Save_overwrite(false) still leaves the item and button
 			// enabled.
+			int saveIndex = ( string ) this.context [ "MODE" ] == "NORMAL" ? 3 : 2;
 			if ((enable?.Equals(null) ?? true) || PermanentSaveEnabled) {
-				((ToolStripMenuItem)this.MainMenuStrip.Items[0]).DropDownItems[3].Enabled = true;
+				((ToolStripMenuItem)this.MainMenuStrip.Items[0]).DropDownItems[saveIndex].Enabled = true;
 				// The toolbar button is kept in step with the menu item so both always show the
 				// same save state.
 				this.btnDynamic005.Enabled = true;
 			}
 			else {
-				((ToolStripMenuItem)this.MainMenuStrip.Items[0]).DropDownItems[3].Enabled = false;
+				((ToolStripMenuItem)this.MainMenuStrip.Items[0]).DropDownItems[saveIndex].Enabled = false;
 				this.btnDynamic005.Enabled = false;
 			}
 		}
