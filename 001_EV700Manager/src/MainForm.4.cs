@@ -450,8 +450,7 @@ namespace EV700Manager
             {
                 if (WindowsManager.Instance.GetActiveTab() == (int)TABINDEX.SETTING)
                 {
-                    // This branch, and the one for the project tab, call GetShowWindow() without a
-                    // null check.
+                    // This branch calls GetShowWindow() without a null check.
                     if (!WindowsManager.Instance.GetShowWindow().SaveCheck())
                     {
                         return;
@@ -464,7 +463,7 @@ namespace EV700Manager
                     {
                         WindowsManager.Instance.GetShowWindow().StopWordPlaying();
                     }
-                    if (!WindowsManager.Instance.GetShowWindow().SaveCheck())
+                    if (WindowsManager.Instance.GetShowWindow() != null && !WindowsManager.Instance.GetShowWindow().SaveCheck())
                     {
                         return;
                     }
