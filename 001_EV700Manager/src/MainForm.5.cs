@@ -204,7 +204,7 @@ namespace EV700Manager
             //「ネットワーク設定のパスワード表示中です。」の表示がされない。
             //3508:ネットワーク設定を表示している状態でツールバーの指定する押下をすると
             //ネットワーク設定に入力したパスワードで指定できてしまう為対策
-            if (!WindowsManager.Instance.GetShowWindow().DispDataSave(false,false))
+            if (WindowsManager.Instance.GetShowWindow() != null && !WindowsManager.Instance.GetShowWindow().DispDataSave(false,false))
             {
                 return;
             }
