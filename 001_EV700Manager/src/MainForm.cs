@@ -326,6 +326,11 @@ namespace EV700Manager
         //ADD-Sta 2015/12/9
         public void ErrorMessageShow(string sendCmd, string receiveMsg)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new System.Action<string, string>(this.ErrorMessageShow), sendCmd, receiveMsg);
+                return;
+            }
             //送信コマンド取得
             string strcommand = sendCmd.Substring(0, 3);
 
