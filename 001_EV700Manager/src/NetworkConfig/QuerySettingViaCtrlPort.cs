@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Globalization;
 using System.Net;
 using System.Windows;
 using System.Windows.Threading;
@@ -333,6 +334,8 @@ namespace EV700Manager.NetworkConfig
 
 				this.m_client.BeginConnect(new IPEndPoint(hostAddress, controlPort), this.ProcessConnect);
 				this.m_tmout = new TimerHelper();
+				this.m_tmout.RegisterTimer(TIMERKEY.CONNECT, OnConnectTimeout);
+				this.m_tmout.RegisterTimer(TIMERKEY.RECEIVE, OnReceiveTimeout);
 				this.m_tmout.Start(TIMERKEY.CONNECT, 5000);
 			}
 			else
@@ -474,7 +477,10 @@ namespace EV700Manager.NetworkConfig
 									this.VersionNo <<= 8;
 									this.VersionNo += Convert.ToUInt32(ver);
 								}
-								this.VersionNo <<= 8;
+								if (vers.Length < 4)
+								{
+									this.VersionNo <<= 8;
+								}
 								if (this.m_dlgResultVersion != null)
 								{
 									this.m_phase = CtrlPhase.Idle;
@@ -515,8 +521,16 @@ namespace EV700Manager.NetworkConfig
 								porttbl = portdata.Split(',');
 								if (porttbl.Length >= 3)//ポートがFTPでないといけないけど・・・
 								{
-									this.m_meldariaIPCFG.FTPControlPort = Convert.ToUInt16(porttbl[1], 16);
-									this.m_meldariaIPCFG.FTPDataPort = Convert.ToUInt16(porttbl[2], 16);
+									ushort ftpCtrlPort;
+									ushort ftpDataPort;
+									if (ushort.TryParse(porttbl[1], NumberStyles.HexNumber, CultureInfo.InvariantCulture, out ftpCtrlPort))
+									{
+										this.m_meldariaIPCFG.FTPControlPort = ftpCtrlPort;
+									}
+									if (ushort.TryParse(porttbl[2], NumberStyles.HexNumber, CultureInfo.InvariantCulture, out ftpDataPort))
+									{
+										this.m_meldariaIPCFG.FTPDataPort = ftpDataPort;
+									}
 								}
 								this.m_phase = CtrlPhase.Idle;
 								bHandled = true;
