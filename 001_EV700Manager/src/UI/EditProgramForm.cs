@@ -2392,7 +2392,7 @@ namespace EV700Manager.UI
             for (int i = 0; i < dgvPlaylist.RowCount; i++)
             {
                 int number;
-                if (!string.IsNullOrEmpty(dgvPlaylist[1, i].Value.ToString()) && int.TryParse(dgvPlaylist[1, i].Value.ToString(), out number) && dgvPlaylist[8, i].Value.ToString() == null)
+                if (!string.IsNullOrEmpty(dgvPlaylist[1, i].Value.ToString()) && int.TryParse(dgvPlaylist[1, i].Value.ToString(), out number) && string.IsNullOrEmpty(Convert.ToString(dgvPlaylist[8, i].Value)))
                     return false;
             }
             return true;
