@@ -596,6 +596,10 @@ namespace EV700Manager.UI
 
             if (result && this.chkOutput1.Checked != evPrgEmg.Line1) result = false;
             if (result && this.chkOutput2.Checked != evPrgEmg.Line2) result = false;
+            for (int i = 0; result && i < evPrgEmg.StreamPattern.Length; i++)
+            {
+                if (evPrgEmg.StreamPattern[i] != this.StreamingOutputPat[i]) result = false;
+            }
 
             return result;
         }
