@@ -770,6 +770,15 @@ namespace EV700Manager.UI
                 isCandidate = false;
             }
 
+            //ストリーム出力設定
+            for (int i = 0; i < StreamingOutputPat.Length; i++)
+            {
+                if (isCandidate && evPrgRem.StreamPattern[i] != this.StreamingOutputPat[i])
+                {
+                    isCandidate = false;
+                }
+            }
+
             return isCandidate;
         }
         #endregion [CheckData データチェック処理]
