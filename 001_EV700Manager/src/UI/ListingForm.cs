@@ -503,7 +503,9 @@ namespace EV700Manager.UI
                 // removed. The catch below turns that into the save-error message and sets
                 // flgFileNG.
                 article.CreateDate = TimeTrim(txtCreationTime.Text);
-                article.UpdateDate = TimeTrim(lblDateModifiedView.Text);
+                article.UpdateDate = String.IsNullOrEmpty(lblDateModifiedView.Text)
+                    ? ProjectConfig.Instance.ArticleInfo.UpdateDate
+                    : TimeTrim(lblDateModifiedView.Text);
                 // サンプリング周波数がチェックボタン.
                 if (rdoThirtyTwo.Checked)
                 {
