@@ -678,8 +678,8 @@ namespace EV700Manager.UI
         public override void DispDataSet(bool option = false)
         {
             ProgramGridDetail();
-            // Steps of the first program are shown by default; this assumes pc.EvPrg[0] is not
-            // null.
+            // Steps of the first program are shown by default; an empty first program lists no
+            // steps.
             ShowStepInfo(0);
             PhraseGridDetail();
         }
@@ -903,46 +903,45 @@ namespace EV700Manager.UI
             try
             {
                 dgvStep.Rows.Clear();
-                // A row with no stored program gives null here, and reading its steps then throws.
+                // A row with no stored program gives null here, and then no steps are listed.
                 EvPrg evPrg = pc.EvPrg[RowIndex];
 
-                for (int i = 0; i < evPrg.EvPrgStep.Length; i++)
+                for (int i = 0; evPrg != null && i < evPrg.EvPrgStep.Length; i++)
                 {
                     EvPrgStep evPrgStep = evPrg.EvPrgStep[i];
                     if (evPrgStep != null)
                     {
                         if (evPrgStep.Type == 1)
                         {
-                            dgvStep.Rows.Add();
+                            int rowIdx = dgvStep.Rows.Add();
                             // CNum is a zero-based index into WordObject; it is shown one-based,
                             // e.g. 0 gives "00001".
                             int num = evPrgStep.CNum + 1;
-                            // Rows are addressed by step index i, which matches the added row only
-                            // while no earlier step is null or of an unknown type.
-                            dgvStep.Rows[i].Cells[0].Value = num.ToString("00000");
-                            dgvStep.Rows[i].Cells[1].Value = pc.WordObject[evPrgStep.CNum].EvCmt;
-                            dgvStep.Rows[i].Cells[1].ToolTipText = pc.WordObject[evPrgStep.CNum].EvCmt;
+                            // Rows are addressed by the index of the row just added.
+                            dgvStep.Rows[rowIdx].Cells[0].Value = num.ToString("00000");
+                            dgvStep.Rows[rowIdx].Cells[1].Value = pc.WordObject[evPrgStep.CNum].EvCmt;
+                            dgvStep.Rows[rowIdx].Cells[1].ToolTipText = pc.WordObject[evPrgStep.CNum].EvCmt;
                         }
                         else if (evPrgStep.Type == 0)
                         {
-                            dgvStep.Rows.Add();
+                            int rowIdx = dgvStep.Rows.Add();
                             // SilentTime is stored in tenths of a second, e.g. 25 gives 2500 ms
                             // and is shown as "2.5".
                             TimeSpan ts = TimeSpan.FromMilliseconds((evPrgStep.SilentTime) * 100);
-                            dgvStep.Rows[i].Cells[0].Value = Language.Resource.INF_00094;
+                            dgvStep.Rows[rowIdx].Cells[0].Value = Language.Resource.INF_00094;
 
                             // Over 10 seconds the whole-second value is shown, e.g. 150 gives
                             // "15"; otherwise one decimal place is kept.
                             if (ts.TotalSeconds > 10)
                             {
-                                dgvStep.Rows[i].Cells[1].Value = ts.TotalSeconds.ToString() + Language.Resource.INF_00245;
+                                dgvStep.Rows[rowIdx].Cells[1].Value = ts.TotalSeconds.ToString() + Language.Resource.INF_00245;
                             }
                             else
                             {
                                 double dtime = (double)ts.TotalMilliseconds;
                                 dtime = dtime / 1000;
 
-                                dgvStep.Rows[i].Cells[1].Value = dtime.ToString("0.0") + Language.Resource.INF_00245;
+                                dgvStep.Rows[rowIdx].Cells[1].Value = dtime.ToString("0.0") + Language.Resource.INF_00245;
                             }
                         }
                     }
