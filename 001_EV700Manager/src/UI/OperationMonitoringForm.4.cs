@@ -1232,12 +1232,15 @@ namespace EV700Manager.UI
 					case Keys.Tab:
 						e.Handled = true;
 
-						// Tab from column 1 wraps to column 0 of the next row; from any other
-						// column it moves right within the row.
+						// Tab from column 1 wraps to column 0 of the next row, if there is one;
+						// from any other column it moves right within the row.
 						if (colIndex == 1)
 						{
-							newRow++;
-							colIndex = 0;
+							if (newRow < dgvProgram.RowCount - 1)
+							{
+								newRow++;
+								colIndex = 0;
+							}
 						}
 						else
 						{							
