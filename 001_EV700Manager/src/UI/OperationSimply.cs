@@ -373,31 +373,30 @@ namespace EV700Manager.UI
                     // a silence label and duration. Steps of any other type add no row.
                     if (pc.EvPrg[pNumber].EvPrgStep[i].Type == 1)
                     {
-                        dgvStep.Rows.Add();
-                        // Rows are addressed by step index i, which holds only while every earlier
-                        // step added exactly one row. The number is shown one-based with five
-                        // digits, e.g. CNum 41 shows as 00042.
-                        dgvStep.Rows[i].Cells[0].Value = string.Format("{0:D5}", pc.EvPrg[pNumber].EvPrgStep[i].CNum + 1);
+                        int rowIdx = dgvStep.Rows.Add();
+                        // Rows are addressed by the index of the row just added. The number is
+                        // shown one-based with five digits, e.g. CNum 41 shows as 00042.
+                        dgvStep.Rows[rowIdx].Cells[0].Value = string.Format("{0:D5}", pc.EvPrg[pNumber].EvPrgStep[i].CNum + 1);
 
                         int workCNum = pc.EvPrg[pNumber].EvPrgStep[i].CNum;
 
                         // CNum indexes WordObject directly, so it must be a valid index there.
-                        dgvStep.Rows[i].Cells[1].Value = this.pc.WordObject[workCNum].EvCmt;
+                        dgvStep.Rows[rowIdx].Cells[1].Value = this.pc.WordObject[workCNum].EvCmt;
                     }
                     else if (pc.EvPrg[pNumber].EvPrgStep[i].Type == 0)
                     {
-                        dgvStep.Rows.Add();
-                        dgvStep.Rows[i].Cells[0].Value = Resource.INF_00094;
+                        int rowIdx = dgvStep.Rows.Add();
+                        dgvStep.Rows[rowIdx].Cells[0].Value = Resource.INF_00094;
                         int silentTime = pc.EvPrg[pNumber].EvPrgStep[i].SilentTime;
                         // SilentTime is in tenths. Below 100 one decimal is shown, e.g. 25 shows
                         // as 2.5; from 100 the tenth is dropped, e.g. 155 shows as 15.
                         if (silentTime < 100)
                         {
-                            dgvStep.Rows[i].Cells[1].Value = silentTime / 10 + "." + silentTime % 10 + Resource.INF_00245;
+                            dgvStep.Rows[rowIdx].Cells[1].Value = silentTime / 10 + "." + silentTime % 10 + Resource.INF_00245;
                         }
                         else
                         {
-                            dgvStep.Rows[i].Cells[1].Value = silentTime / 10 + Resource.INF_00245;
+                            dgvStep.Rows[rowIdx].Cells[1].Value = silentTime / 10 + Resource.INF_00245;
                         }
                     }
                     //スクロールバーが出るかどうかでdgvの大きさを変える
@@ -1170,9 +1169,12 @@ namespace EV700Manager.UI
                     this.BeginInvoke(new Action<string>(ReceiveMsg), SendCmd);
                     if (SendCmd.Substring(0, 3) == "ISP")
                     {
-                        this.btnPlay.Enabled = true;
-                        this.btnPlay.Image = Properties.Resources.icon_38;
-                        this.btnPlay.Text = " " + Resource.INF_00375;
+                        this.BeginInvoke(new MethodInvoker(() =>
+                        {
+                            this.btnPlay.Enabled = true;
+                            this.btnPlay.Image = Properties.Resources.icon_38;
+                            this.btnPlay.Text = " " + Resource.INF_00375;
+                        }));
                     }
                 }
                 else
@@ -1236,7 +1238,7 @@ namespace EV700Manager.UI
 
                 if (dgvProgram.CurrentCell == null)
                 {
-                    dgvProgram.CurrentCell = dgvProgram[0, 0];
+                    return;
                 }
 
                 if (dgvProgram.CurrentCell.RowIndex > -1)
@@ -1260,24 +1262,24 @@ namespace EV700Manager.UI
                 {
                     if (pc.EvPrg[pNumber].EvPrgStep[i].Type == 1)
                     {
-                        dgvStep.Rows.Add();
-                        dgvStep.Rows[i].Cells[0].Value = string.Format("{0:D5}", pc.EvPrg[pNumber].EvPrgStep[i].CNum + 1);
+                        int rowIdx = dgvStep.Rows.Add();
+                        dgvStep.Rows[rowIdx].Cells[0].Value = string.Format("{0:D5}", pc.EvPrg[pNumber].EvPrgStep[i].CNum + 1);
                         int workCNum = pc.EvPrg[pNumber].EvPrgStep[i].CNum;
-                        dgvStep.Rows[i].Cells[1].Value = this.pc.WordObject[workCNum].EvCmt;
+                        dgvStep.Rows[rowIdx].Cells[1].Value = this.pc.WordObject[workCNum].EvCmt;
                     }
                     else if (pc.EvPrg[pNumber].EvPrgStep[i].Type == 0)
                     {
-                        dgvStep.Rows.Add();
-                        dgvStep.Rows[i].Cells[0].Value = Resource.INF_00094; //ステップの番号
+                        int rowIdx = dgvStep.Rows.Add();
+                        dgvStep.Rows[rowIdx].Cells[0].Value = Resource.INF_00094; //ステップの番号
 
                         int silentTime = pc.EvPrg[pNumber].EvPrgStep[i].SilentTime;
                         if (silentTime < 100)
                         {
-                            dgvStep.Rows[i].Cells[1].Value = silentTime / 10 + "." + silentTime % 10 + Resource.INF_00245;
+                            dgvStep.Rows[rowIdx].Cells[1].Value = silentTime / 10 + "." + silentTime % 10 + Resource.INF_00245;
                         }
                         else
                         {
-                            dgvStep.Rows[i].Cells[1].Value = silentTime / 10 + Resource.INF_00245;
+                            dgvStep.Rows[rowIdx].Cells[1].Value = silentTime / 10 + Resource.INF_00245;
                         }
                     }
                 }
@@ -1315,13 +1317,15 @@ namespace EV700Manager.UI
                     e.Handled = true;
                     break;
                 case Keys.Tab:
-                    int rowIndex2 = dgvProgram.CurrentCell.RowIndex;
-                    int colIndex = dgvProgram.CurrentCell.ColumnIndex;
                     //※  コントロールの処理をしなくははじかれるので
                     if (dgvProgram.CurrentCell == null)
                     {
-                        dgvProgram.CurrentCell = dgvProgram[0, 0];
+                        if (dgvProgram.RowCount == 0)
+                            break;
+                        dgvProgram.CurrentCell = dgvProgram[1, 0];
                     }
+                    int rowIndex2 = dgvProgram.CurrentCell.RowIndex;
+                    int colIndex = dgvProgram.CurrentCell.ColumnIndex;
                     if (e.Shift)    //shiftが押された
                     {
                         // Shift+Tab from the number column moves to the previous row's name
