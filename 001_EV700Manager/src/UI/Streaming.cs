@@ -1400,7 +1400,7 @@ namespace EV700Manager.UI
                     }
                     for (int i = 0; i < ss.OutputUnicast.Length; i++)
                     {
-                        if (!ssTemp.OutputUnicast[i].IpAddress.Equals(ss.OutputUnicast[i].IpAddress))
+                        if (!object.Equals(ssTemp.OutputUnicast[i].IpAddress, ss.OutputUnicast[i].IpAddress))
                         {
                             return true;
                         }
@@ -1414,7 +1414,7 @@ namespace EV700Manager.UI
                 {
                     for (int i = 0; i < ss.OutputUnicast.Length; i++)
                     {
-                        if (!ssTemp.OutputUnicast[i].IpAddress.Equals(ss.OutputUnicast[i].IpAddress))
+                        if (!object.Equals(ssTemp.OutputUnicast[i].IpAddress, ss.OutputUnicast[i].IpAddress))
                         {
                             return true;
                         }
