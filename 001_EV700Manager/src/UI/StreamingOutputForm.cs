@@ -326,13 +326,6 @@ namespace EV700Manager.UI
                             return;
                         }
 
-                        // ipList is replaced below, so clearing it affects only this form's list.
-                        // In Load it was taken as a copy of the shared list.
-                        if (this.ipList != null && this.ipList.Count > 0)
-                        {
-                            this.ipList.Clear();
-                        }
-
                         var deviceName = TargetList.instance.TargetInfo;
 
                         // The downloaded file is always named EV700.cfg in the temp folder. It is
@@ -349,11 +342,18 @@ namespace EV700Manager.UI
                             return;
                         }
 
+                        // ipList is replaced below, so clearing it affects only this form's list.
+                        // In Load it was taken as a copy of the shared list.
+                        if (this.ipList != null && this.ipList.Count > 0)
+                        {
+                            this.ipList.Clear();
+                        }
+
                         #region リストボックス上に記載されているIPを取得する場合
                         // Save the current ticks by row position before the list is replaced, so
                         // they can be put back on the new rows. Rows with empty text keep whatever
                         // value that slot already held.
-                        for (int i = 0; i < dgvStreaming.Rows.Count; i++)
+                        for (int i = 0; i < dgvStreaming.Rows.Count && i < this.editStreamingOutputPat.Length; i++)
                         {
                             if (!string.IsNullOrEmpty(dgvStreaming.Rows[i].Cells[1].Value.ToString()))
                             {
@@ -453,7 +453,7 @@ namespace EV700Manager.UI
                 }
 
                 #region リストボックス上に記載されているIPを取得する場合
-                for (int i = 0; i < this.dgvStreaming.Rows.Count; i++)
+                for (int i = 0; i < this.dgvStreaming.Rows.Count && i < this.editStreamingOutputPat.Length; i++)
                 {
                     if (!string.IsNullOrEmpty(this.dgvStreaming.Rows[i].Cells[1].Value.ToString()))
                     {
@@ -545,10 +545,13 @@ namespace EV700Manager.UI
         {
             try
             {
-                DisplayInfo.instance.IpList.Clear();
-                // The shared list gets its own copy, so a later reload in this form does not
-                // change it.
-                DisplayInfo.instance.IpList = new List<OutputUnicast>(this.ipList);
+                if (this.ipList != null)
+                {
+                    DisplayInfo.instance.IpList.Clear();
+                    // The shared list gets its own copy, so a later reload in this form does not
+                    // change it.
+                    DisplayInfo.instance.IpList = new List<OutputUnicast>(this.ipList);
+                }
 
                 // 1 means the list came from the device and 2 means it came from a file. A path is
                 // stored only for 2, and otherwise it is cleared.
@@ -565,7 +568,7 @@ namespace EV700Manager.UI
                 #region 変更前リストボックスのIPアドレスを取得する場合
                 // The public pattern is written by row index. It is filled before RefreshEvent is
                 // raised, so handlers see the new ticks.
-                for (int i = 0; i < this.dgvStreaming.Rows.Count; i++)
+                for (int i = 0; i < this.dgvStreaming.Rows.Count && i < this.StreamingOutputPat.Length; i++)
                 {
                     if (dgvStreaming[0, i].Value.ToString() == "True")
                     {
@@ -580,7 +583,10 @@ namespace EV700Manager.UI
 
                 // Any exception in this block is discarded, and finally closes the form in every
                 // case.
-                RefreshEvent.Invoke(this, new EventArgs());
+                if (RefreshEvent != null)
+                {
+                    RefreshEvent.Invoke(this, new EventArgs());
+                }
             }
             catch
             { }
