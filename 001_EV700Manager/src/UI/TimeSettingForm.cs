@@ -57,6 +57,7 @@ namespace EV700Manager.UI
                 var timer = new System.Windows.Forms.Timer();
                 timer.Interval = 1000;
                 timer.Tick += new EventHandler(timer_Tick);
+                this.FormClosed += (s, ev) => { timer.Stop(); timer.Dispose(); };
                 timer.Start();
             }
             catch
