@@ -14,7 +14,7 @@ namespace EV700Manager.UI
         /// </summary>
         private int left;
         /// <summary>
-        /// Last even position above 100, used to tell which way the thumb is moving.
+        /// Last settled position, used to tell which way the thumb is moving.
         /// </summary>
         private int beforevalue;
 
@@ -168,6 +168,7 @@ namespace EV700Manager.UI
                 int t1 = (this.trackBar1.Value);
                 // Position 55 shows 5.5.
                 value = t1 / 10.0;
+                beforevalue = this.trackBar1.Value;
             }
             this.label1.Text = value.ToString();       
 
