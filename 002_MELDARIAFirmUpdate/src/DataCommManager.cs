@@ -143,6 +143,10 @@ namespace MELDARIA.FirmUpdate
                     // DeleteResource clears it.
                     m_ctrl = new TCPAsyncClient(OnClose);
                 }
+                if (m_thTimeoutDisconnect == null)
+                {
+                    m_thTimeoutDisconnect = new TimerHelper();
+                }
                 m_ctrl.BeginConnect(new IPEndPoint(TargetIPAddress, PortNo), OnConnect);
             }
         }
