@@ -506,7 +506,12 @@ namespace MELDARIA.IPConfigHelper
                 // Reached for any datagram whose identifier, reply code or length does not match.
                 throw new Exception(WPFHelper.Properties.Resources.MES_RECEIVEDDATA_INCORRECT + "\n");
             }
-            catch (Exception x) { DeleteResource(); LoggingHelper.ErrorLog(x); }
+            catch (Exception x)
+            {
+                LoggingHelper.ErrorLog(x);
+                // Ends the request with the same null callback as a timeout, then releases resources.
+                if (m_thTimeout != null) { OnTimeout(this, EventArgs.Empty); }
+            }
         }
 
         /// <summary>
