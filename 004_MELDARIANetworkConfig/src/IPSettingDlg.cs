@@ -184,17 +184,17 @@ namespace MELDARIA.NetworkConfig
         {
             try {
                 string sHost, sSubnet, sDG;
-                sHost = string.Format("{0}.{1}.{2}.{3}", m_tbHost1.Text, m_tbHost2.Text, m_tbHost3.Text, m_tbHost4.Text);
+                sHost = string.Format("{0}.{1}.{2}.{3}", int.Parse(m_tbHost1.Text), int.Parse(m_tbHost2.Text), int.Parse(m_tbHost3.Text), int.Parse(m_tbHost4.Text));
                 HostAddress = IPAddress.Parse(sHost);
                 // Subnet and gateway are read only while their labels are visible. With the
                 // one-argument constructor, SubnetMask and DefaultGW keep whatever value the
                 // caller set.
                 if (m_lblSubnet.Visible) {
-                    sSubnet = string.Format("{0}.{1}.{2}.{3}", m_tbSubnet1.Text, m_tbSubnet2.Text, m_tbSubnet3.Text, m_tbSubnet4.Text);
+                    sSubnet = string.Format("{0}.{1}.{2}.{3}", int.Parse(m_tbSubnet1.Text), int.Parse(m_tbSubnet2.Text), int.Parse(m_tbSubnet3.Text), int.Parse(m_tbSubnet4.Text));
                     SubnetMask = IPAddress.Parse(sSubnet);
                 }
                 if (m_lblDG.Visible) {
-                    sDG = string.Format("{0}.{1}.{2}.{3}", m_tbDG1.Text, m_tbDG2.Text, m_tbDG3.Text, m_tbDG4.Text);
+                    sDG = string.Format("{0}.{1}.{2}.{3}", int.Parse(m_tbDG1.Text), int.Parse(m_tbDG2.Text), int.Parse(m_tbDG3.Text), int.Parse(m_tbDG4.Text));
                     DefaultGW = IPAddress.Parse(sDG);
                 }
                 DialogResult = DialogResult.OK;
@@ -243,6 +243,9 @@ namespace MELDARIA.NetworkConfig
                 }
                 else if (m_aryDG.Contains(mtb)) {
                     CheckEntries(m_aryDG);
+                    if (m_btnOK.Enabled) {
+                        CheckValidHost();
+                    }
                 }
             }
             catch (Exception ex) {
@@ -378,7 +381,7 @@ namespace MELDARIA.NetworkConfig
         //  ホストアドレス他のホストアドレスと重複してないか
         private void CheckValidHost()
         {
-            string sHost = string.Format("{0}.{1}.{2}.{3}", m_tbHost1.Text, m_tbHost2.Text, m_tbHost3.Text, m_tbHost4.Text);
+            string sHost = string.Format("{0}.{1}.{2}.{3}", int.Parse(m_tbHost1.Text), int.Parse(m_tbHost2.Text), int.Parse(m_tbHost3.Text), int.Parse(m_tbHost4.Text));
             IPAddress ipaHost = IPAddress.Parse(sHost);
             bool bIsDuplicated = false;
             // Any configured entry with an equal address counts as a duplicate. The caller decides
