@@ -140,7 +140,7 @@ namespace MELDARIA.NetworkConfig {
 				string sFormat = "{0}.{1}.{2}.{3}";
 				string sHost = string.Format(
 					sFormat,
-					this.m_tbHost1.Text, this.m_tbHost2.Text, this.m_tbHost3.Text, this.m_tbHost4.Text);
+					int.Parse(this.m_tbHost1.Text), int.Parse(this.m_tbHost2.Text), int.Parse(this.m_tbHost3.Text), int.Parse(this.m_tbHost4.Text));
 				this.HostAddress = IPAddress.Parse(sHost);
 
 				// ポート番号の変換
@@ -306,7 +306,7 @@ namespace MELDARIA.NetworkConfig {
 			string sFormat = "{0}.{1}.{2}.{3}";
 			string sHost = string.Format(
 				sFormat,
-				this.m_tbHost1.Text, this.m_tbHost2.Text, this.m_tbHost3.Text, this.m_tbHost4.Text);
+				int.Parse(this.m_tbHost1.Text), int.Parse(this.m_tbHost2.Text), int.Parse(this.m_tbHost3.Text), int.Parse(this.m_tbHost4.Text));
 			// Called only while OK is enabled, so all four parts are in range and Parse does not
 			// throw.
 			IPAddress ip = IPAddress.Parse(sHost);

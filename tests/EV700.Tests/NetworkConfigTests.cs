@@ -125,6 +125,18 @@ namespace EV700.Tests
         }
 
         [Fact]
+        public void AnOctetWithALeadingZeroIsTakenAsDecimal()
+        {
+            TCPIPSettingInfo device = Found("192.168.1.20", sGW: "192.168.1.1");
+            IPSettingDlg dlg = new IPSettingDlg(device, new TCPIPSettingCollection()) { HostAddress = device.HostAddress, SubnetMask = device.SubnetMask, DefaultGW = device.DefaultGW };
+            ShowAndDo(dlg, () => { Type(dlg, "m_tbHost", "192.168.001.021"); Control<Button>(dlg, "m_btnOK").PerformClick(); });
+            Assert.Equal(IPAddress.Parse("192.168.1.21"), dlg.HostAddress);
+            IPWithPortSettingDlg withPort = new IPWithPortSettingDlg(new TCPIPSettingCollection(), g_nic) { PortNo = 60007 };
+            ShowAndDo(withPort, () => { Type(withPort, "m_tbHost", "192.168.100.010"); Control<Button>(withPort, "m_btnOK").PerformClick(); });
+            Assert.Equal(IPAddress.Parse("192.168.100.10"), withPort.HostAddress);
+        }
+
+        [Fact]
         public void PortSettingDlgRefusesPortZeroAndReturnsTheEnteredPort()
         {
             PortSettingDlg dlg = new PortSettingDlg { PortNo = 60007 };
