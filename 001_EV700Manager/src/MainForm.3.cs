@@ -48,7 +48,6 @@ namespace EV700Manager
 			// ScreenId is cast and then used with Equals, so it must be present in context as a
 			// string before this runs.
 			string ScreenId = ( string ) context [ "ScreenId" ];
-			// 2016/10/29 #7144 改修 Start ->
 			if ( ( string ) context [ "MODE" ] == "EASY" ) {
 				// Only one base panel is visible at a time. The visible one is docked to fill the
 				// form so it takes the whole client area.
@@ -61,7 +60,6 @@ namespace EV700Manager
 				this.pnlBaseSimple.Visible	= false;
 				this.pnlBase.Dock			= DockStyle.Fill;
 			}
-			// 2016/10/29 MOD #7144 改修 End <-
 			//2015/06/09 追加 Start ->
 			if ( ScreenId.Equals( "C-001" ) || ScreenId.Equals( "H-001" ) )
 			{
@@ -104,7 +102,6 @@ namespace EV700Manager
 			this.btnOperationMonitoring.Visible = true;
 			this.btnMaintenance.Visible = true;
 		}
-		// 2016/10/29 #7144 改修 Start ->
 		/// <summary>
 		/// アイコン
 		/// </summary>
@@ -144,7 +141,7 @@ namespace EV700Manager
 				}.SetToolTip( this.btn4, Resource.INF_00006 );
 				this.btn5.Image = Properties.Resources.icon_09;
 				this.btn5.Click += DifferenceUpload_Click;
-				//2016/08/09 #5969 MOD 個別で開く対応 Start ->
+				//個別で開く対応
 				// 個別で開く
 				this.btnDynamic003.Image = Properties.Resources.icon_05;
 				new ToolTip() {
@@ -154,7 +151,6 @@ namespace EV700Manager
 				// In EASY mode btnDynamic003 is also wired to open a project, so the same action
 				// is reachable from the normal toolbar set.
 				this.btnDynamic003.Click += OpenProject_Click;
-				//2016/08/09 #5969 MOD 個別で開く対応 End <-
 
 				//機器設定画面遷移ボタン
 				this.btnSimpleSet.Text = Resource.INF_00053;
@@ -261,7 +257,6 @@ namespace EV700Manager
 				//2016/08/02 Add ----------------<
 			}
 		}
-		// 2016/10/29 MOD #7144 改修 End <-
 		/// <summary>
 		/// アイコンの有効・無効制御
 		/// </summary>
@@ -294,9 +289,7 @@ namespace EV700Manager
 					}
 				}
 				else {
-					// 2016/11/26 #7168 Start ->
 					switch ( WindowsManager.Instance.ShowWindowID ) {
-						// 2016/11/26 ADD #7168 Start ->
 						case WINDOW_ID.BROADCASTINGSYSTEM:
 						case WINDOW_ID.NETWORKSETTING:
 						case WINDOW_ID.STREAMING:
@@ -316,7 +309,6 @@ namespace EV700Manager
 								btnDynamic009.Enabled = false;
 							}
 							break;
-						// 2016/11/26 ADD #7168 End <-
 						case WINDOW_ID.LISTINGFORM:
 						case WINDOW_ID.SETSOUND:
 						case WINDOW_ID.EDITPROGRAMFORM:
@@ -367,7 +359,6 @@ namespace EV700Manager
 							}
 							break;
 					}
-					// 2016/11/26 #7168 End <-
 				}
 			}
 			else {
@@ -417,7 +408,7 @@ namespace EV700Manager
 			// have only one owner, so it stays with the strip it was added to last.
 			ToolStripMenuItem fileItem = new ToolStripMenuItem( Resource.INF_00010 );
 			this.ms.Items.Add( fileItem );
-			// 2016/11/26 #6089仕様変更 & simple-mode 追加対応 Start -->
+			// simple-mode 追加対応
             if ( mode.Equals( "NORMAL" ) ) {
                 //新規作成メニュー
                 ToolStripMenuItem newCreationEquipMenu = new ToolStripMenuItem(Resource.INF_00009);
@@ -514,7 +505,6 @@ namespace EV700Manager
                 fileItem.DropDownItems.Add(ExitMenu);
             }
 
-            // 2016/11/26 #6089仕様変更 & simple-mode 追加対応 End <--
 
             //編集
             itemCopy = new ToolStripMenuItem( Resource.INF_00004 );
@@ -554,7 +544,6 @@ namespace EV700Manager
 
 			menuStrip = new MenuStrip();
 
-			// 2016/11/26 #6089仕様変更対応 Start ->
 			if( mode.Equals( "NORMAL" ) ) {
 				menuStrip.Items.AddRange( new ToolStripItem[]{ fileItem, editMenu, constructionItem, versionItem } );
 			}
@@ -574,7 +563,6 @@ namespace EV700Manager
 				this.MainMenuStrip.Items.Clear();
 				this.MainMenuStrip.Items.AddRange( new ToolStripItem[]{ fileItem, editMenu, constructionItem, versionItem } );
 			}
-			// 2016/11/26 #6089仕様変更対応 End <--
 		}
 
 		/// <summary>
@@ -592,14 +580,13 @@ namespace EV700Manager
 				}
 				CreateNewSettingData();
 			}
-			// 2016/09/12 #7241 OfflineSet-------------------------------------------
+			// OfflineSet
 			catch ( Exception exception )
 			{
 				using ( Confirm1Dialog dlg = new Confirm1Dialog( exception.Message, Resource.INF_00332 ) ) {
 					dlg.ShowDialog();
 				}
 			}
-			// -----------------------------------------2016/09/12 #7241 <-
 		}
 
 		/// <summary>
@@ -614,11 +601,10 @@ namespace EV700Manager
 				CreateNewProjectData();
 			}
 			catch ( Exception exception ) {
-				// 2016/09/12 #7241 OfflineSet-------------------------------------------
+				// OfflineSet
 				using ( Confirm1Dialog dlg = new Confirm1Dialog( exception.Message, Resource.INF_00332 ) ) {
 					dlg.ShowDialog();
 				}
-				// -----------------------------------------2016/09/12 #7241 <-
 			}
 		}
 

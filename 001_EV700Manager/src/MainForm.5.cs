@@ -200,9 +200,9 @@ namespace EV700Manager
                 WindowsManager.Instance.GetShowWindow().StopWordPlaying();
             }
 
-            //3408:パスワード画面表示中、他の画面（開発ツール画面等）から遷移した際に
+            //パスワード画面表示中、他の画面（開発ツール画面等）から遷移した際に
             //「ネットワーク設定のパスワード表示中です。」の表示がされない。
-            //3508:ネットワーク設定を表示している状態でツールバーの指定する押下をすると
+            //ネットワーク設定を表示している状態でツールバーの指定する押下をすると
             //ネットワーク設定に入力したパスワードで指定できてしまう為対策
             if (WindowsManager.Instance.GetShowWindow() != null && !WindowsManager.Instance.GetShowWindow().DispDataSave(false,false))
             {

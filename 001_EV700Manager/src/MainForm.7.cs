@@ -311,7 +311,7 @@ namespace EV700Manager
                 }//↑通常モード↑
 
 
-                // Add Start 2014/02/20: ユーザーファイルのプロジェクトファイルとの差異を知らせ、プロジェクトファイルで上書きしても良いか確認する #982780
+                // ユーザーファイルのプロジェクトファイルとの差異を知らせ、プロジェクトファイルで上書きしても良いか確認する
                 if (Main.MainController.Instance.RamArticleFileCheck())
                 {
                     string TempPath = Program.CreateTempDirectory();
@@ -342,7 +342,6 @@ namespace EV700Manager
                         }
                     }
                 }
-                // Add End 2014/02/20: ユーザーファイルのプロジェクトファイルとの差異を知らせ、プロジェクトファイルで上書きしても良いか確認する #982780
 
                 if (context["MODE"].Equals("EASY"))
                 {
@@ -503,7 +502,7 @@ namespace EV700Manager
                                 //設定データ画面へ切り替えて表示する
                                 Common.WindowsManager.Instance.ShowWindow(Common.WINDOW_ID.BROADCASTINGSYSTEM);
 
-								//No.10 ツール管理データバンカー設定に保存
+								//ツール管理データバンカー設定に保存
 								DataManagementUnit.ToolSetting.instance.CurrentFolder = Path.GetDirectoryName(fileName);
                                 ProfileHelper.WriteProfileString(m_sAppNameForSettings, m_sKeyNameForSettings, "LastAccessFolder", DataManagementUnit.ToolSetting.instance.CurrentFolder);
 
@@ -558,7 +557,7 @@ namespace EV700Manager
                     }
 
                     //DowonLoadの成功・失敗に従って成功・失敗を表示する
-                    //Add Start Programのビジー状態判定のため、戻り値がFalseでも成功ダイアログを表示している連絡の対応 #1188384
+                    //Programのビジー状態判定のため、戻り値がFalseでも成功ダイアログを表示している連絡の対応
                     if (ret == true)
                     {
                         ShowFtpTransferCompleteMsg(true);
@@ -567,7 +566,6 @@ namespace EV700Manager
                     {
                         ShowFtpTransferCompleteMsg(false);
                     }
-                    //Add End Programのビジー状態判定のため、戻り値がFalseでも成功ダイアログを表示している連絡の対応 #1188384
                 }
             }
         }
@@ -868,7 +866,7 @@ namespace EV700Manager
                     }
                 } //↑通常モード↑
 
-                // Add Start 2014/02/20: ユーザーファイルの差分チェックしてアップロードするか否かを選択出来るように #982780
+                // ユーザーファイルの差分チェックしてアップロードするか否かを選択出来るように
                 bool ClearFlag = false;
 
                 if (Main.MainController.Instance.RamArticleFileCheck())
@@ -905,7 +903,6 @@ namespace EV700Manager
                 {
                     ClearFlag = false;
                 }
-                // Add End 2014/02/20: ユーザーファイルの差分チェックしてアップロードするか否かを選択出来るように #982780
 
                 if (context["MODE"].Equals("EASY"))
                 {
@@ -1077,7 +1074,7 @@ namespace EV700Manager
 				{
 					this.lblOffLineDisp(false);
 				}
-				//No.09-21-006 記憶回路
+				//記憶回路
 
 				if ("0" == DataManagementUnit.TargetStatus.Instance.Backup)
 				{

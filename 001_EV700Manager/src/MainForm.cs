@@ -42,7 +42,6 @@ namespace EV700Manager
         public const string settingFileName = "EV700.cfg";
         public const string logFileName = "EV700.log";
         public const string articleFileName = "EV700T";
-        //Updt-Sta 2018/03/22 データ管理案件No872対応
         public const string commentFileName = "EVCMT{0}.xml";
         public const string wrdTableFileName = "EVWRD{0}.xml";
         /// <summary>
@@ -52,7 +51,6 @@ namespace EV700Manager
         public const string programFileName = "EVPRG%d.xml";
         public const string programEmgFileName = "EVPRG_EMG.xml";
         public const string programRemFileName = "EVPRG_REM.xml";
-        //Updt-End
 
         public const string wrdTableFolderName = "EVWRD";
         public const string programFolderName = "EVPRG";
@@ -60,9 +58,7 @@ namespace EV700Manager
         public const string commentFolderName = "EVCMT";
         public const string wrdFolderName = "WORD{0}";
         public const string logCSVDefaultFileName = "EV700log.csv";
-        //Add-Sta 2018/02/01 不具合報告26_033対応
         public const string settingFileCSVDefaultFileName = "EV700cfg.csv";
-        //Add-End
 
         private DataBanker context = DataBanker.GetInstance();
         private SettingFileTab settingfiletab = new SettingFileTab();
@@ -344,7 +340,7 @@ namespace EV700Manager
             StringBuilder stbuilder = new StringBuilder(); //エラー内容を格納するStringBuilderクラスを生成
 
             //リストに表示する項目を生成
-            if (receiveMsg == "E01")//Add 2018-04-05 不具合報告29_032 
+            if (receiveMsg == "E01")
             {
                 stbuilder.AppendLine(Resource.MSG_00132);
             }
@@ -379,7 +375,6 @@ namespace EV700Manager
 
         #endregion
 
-        //ADD-Sta 2016/07/11 4.2.1.4
         private void TimeOutMessageShow()
         {
             if (this.InvokeRequired)
@@ -407,7 +402,6 @@ namespace EV700Manager
             // Runs last, after the menus reflect the timed-out state.
             MainController.Instance.DatEventSet();
         }
-        //ADD-End 2016/07/11
 
         private void operationMonitorDispChanged(object obj, string str)
         {
@@ -498,13 +492,11 @@ namespace EV700Manager
             MaximizeBox = true;
             MinimizeBox = true;
             StartPosition = FormStartPosition.CenterScreen;
-            //Updt-Sta 2017/01/26 4.2.2.3
             context["ScreenId"] = "O-002";
             if ("EASY".Equals(context["MODE"]))
             {
                 context["ScreenId"] = "K-001";
             }
-            //Updt-End 2017/01/26 4.2.2.3
             if (!context["MODE"].Equals("EASY"))
             {
                 _tabPageManager = new TabPageManager(settingfiletab.tabSettingFile);
@@ -673,7 +665,7 @@ namespace EV700Manager
                             // display of the other setting windows.
                             WindowsManager.Instance.GetWindow(WINDOW_ID.NETWORKSETTING).DispDataSet(false);
                             WindowsManager.Instance.GetWindow(WINDOW_ID.STREAMING).DispDataSet(false);
-                            WindowsManager.Instance.GetWindow(WINDOW_ID.CONTROLSETTINGFORM).DispDataSet(false); //Add 2018/04/05 不具合報告29_035
+                            WindowsManager.Instance.GetWindow(WINDOW_ID.CONTROLSETTINGFORM).DispDataSet(false);
                             settingfiletab.Visible = true;
                             maintenanceForm.Visible = false;
                             OperationMonitoringForm.Visible = false;
@@ -690,7 +682,7 @@ namespace EV700Manager
                             WindowsManager.Instance.ShowWindowLoadData();
                             WindowsManager.Instance.GetWindow(WINDOW_ID.BROADCASTINGSYSTEM).DispDataSet(false);
                             WindowsManager.Instance.GetWindow(WINDOW_ID.STREAMING).DispDataSet(false);
-                            WindowsManager.Instance.GetWindow(WINDOW_ID.CONTROLSETTINGFORM).DispDataSet(false); //Add 2018/04/05 不具合報告29_035
+                            WindowsManager.Instance.GetWindow(WINDOW_ID.CONTROLSETTINGFORM).DispDataSet(false);
                             settingfiletab.Visible = true;
                             maintenanceForm.Visible = false;
                             OperationMonitoringForm.Visible = false;
