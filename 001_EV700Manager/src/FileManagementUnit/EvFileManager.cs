@@ -281,7 +281,7 @@ namespace EV700Manager.FileManagementUnit
             }
 
             //サンプリングレートを調べる
-            if (0 == info.SamplingFrequency)//32kHz
+            if (CAN_PERIOD.MSEC32 == info.SamplingFrequency)//32kHz
             {
                 if (32000 != sanplingFrequency)
                 {

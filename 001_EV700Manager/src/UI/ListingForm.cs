@@ -510,12 +510,12 @@ namespace EV700Manager.UI
                 if (rdoThirtyTwo.Checked)
                 {
                     // サンプリング周波数が0（32kHz）
-                    article.SamplingFrequency = 0;
+                    article.SamplingFrequency = CAN_PERIOD.MSEC32;
                 }
                 else
                 {
                     // サンプリング周波数が1（44.1kHz）
-                    article.SamplingFrequency = 1;
+                    article.SamplingFrequency = CAN_PERIOD.MSEC441;
                 }
                 // ダウンロード情報を更新
                 article.DownloadDate = ProjectConfig.Instance.ArticleInfo.DownloadDate;
@@ -559,7 +559,7 @@ namespace EV700Manager.UI
                     ProjectConfig.Instance.EvPrgRem = new EvPrgRem();
 
                     // 聞き返しと緊急のストリーミング出力を初期化する（44.1k→32k）
-                    if (article.SamplingFrequency == 1)
+                    if (article.SamplingFrequency == CAN_PERIOD.MSEC441)
                     {
                         // 緊急のストリーミング出力
                         ProjectConfig.Instance.EvPrgEmg.StreamOutput = false;
@@ -1114,7 +1114,7 @@ namespace EV700Manager.UI
                 // value.
                 context["SamplingFrequency"] = article.SamplingFrequency;
                 // Any value other than 1 shows 32 kHz, the same default InitialDisplay sets.
-                if (!article.SamplingFrequency.Equals(1))
+                if (!article.SamplingFrequency.Equals(CAN_PERIOD.MSEC441))
                 {
                     // 32kHzを選択
                     rdoThirtyTwo.Checked = true;

@@ -990,7 +990,7 @@ namespace EV700Manager.UI
                     wave.Read(txtWavFileName.Text);
                     // Project rate setting 0 requires 32000 Hz files; any other value requires
                     // 44100 Hz. Any other rate raises UnmatchSamplingRate and is handled below.
-                    if (ProjectConfig.Instance.ArticleInfo.SamplingFrequency == 0)
+                    if (ProjectConfig.Instance.ArticleInfo.SamplingFrequency == CAN_PERIOD.MSEC32)
                     {
                         if (wave.GetSamplingRate() != 32000)
                         {
