@@ -256,9 +256,8 @@ namespace MELDARIA.NetworkConfig
         private void OnPreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
             try {
-                // 190 is Keys.OemPeriod. Typing a dot moves on to the next octet field instead of
-                // entering the character.
-                if (e.KeyValue == 190) {
+                // Typing a dot moves on to the next octet field instead of entering the character.
+                if (e.KeyValue == (int)Keys.OemPeriod) {
                     SendKeys.Send("{TAB}");
                 }
             }
