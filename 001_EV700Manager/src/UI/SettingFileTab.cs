@@ -409,9 +409,9 @@ namespace EV700Manager.UI
             try
             {
                 string screenId;
-                // foo is false only for the program info entry. It chooses the argument passed to
-                // Save_overwrite below.
-                bool foo = true;
+                // saveEnabled is false only for the program info entry. It chooses the argument passed
+                // to Save_overwrite below.
+                bool saveEnabled = true;
 
                 switch (this.listProjectMenu.SelectedIndex)
                 {
@@ -435,7 +435,7 @@ namespace EV700Manager.UI
                                 {
                                     return;
                                 }
-                                foo = false;
+                                saveEnabled = false;
                                 screenId = "E-009";
                                 break;
                         }
@@ -447,7 +447,7 @@ namespace EV700Manager.UI
                 }
                 // Save_overwrite runs before the switch is attempted, so it runs even if
                 // DispSubMenu later refuses.
-                if (foo)
+                if (saveEnabled)
                 {
                     ((MainForm)(Program.MainForm)).Save_overwrite(null);
                 }
