@@ -624,7 +624,7 @@ namespace EV700Manager.FileManagementUnit
                             // NO must be a decimal integer from 1 to 32. A missing attribute gives
                             // an empty string, which fails to parse. Any failure is rethrown to
                             // the outer catch.
-                            index = (int)int.Parse(temp_Ele.GetAttribute("NO"));
+                            index = int.Parse(temp_Ele.GetAttribute("NO"));
                             if ((index < 1) || (index > 32))
                             {
                                 throw new Exception();

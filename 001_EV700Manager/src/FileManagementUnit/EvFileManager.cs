@@ -244,8 +244,7 @@ namespace EV700Manager.FileManagementUnit
 
            //ファイルの情報を取得
           //  WAVEファイルの情報を得る
-            WaveHeaderObj WaveHeader = new WaveHeaderObj();
-            WaveHeader = ReadWaveHeader(path);
+            WaveHeaderObj WaveHeader = ReadWaveHeader(path);
             int sanplingFrequency = WaveHeader.sampleRate;
             short bit = WaveHeader.bitPerSample;
             short channel = WaveHeader.channel;
@@ -254,8 +253,7 @@ namespace EV700Manager.FileManagementUnit
             Regex reg = new Regex(@"[\uFF61-\uFF9F]");
 
             //プロジェクト情報
-            ArticleInfo info = new ArticleInfo();
-            info = ProjectConfig.Instance.ArticleInfo;
+            ArticleInfo info = ProjectConfig.Instance.ArticleInfo;
 
             //ファイル名がShift_JISのマルチバイト文字または半角カナを含んでいないか調べる
             if (fileName.Length != Encoding.GetEncoding("Shift_JIS").GetByteCount(fileName))
@@ -304,8 +302,7 @@ namespace EV700Manager.FileManagementUnit
         /// </summary>
         public static TimeSpan GetEVFIleInfo(string filePath)
         {
-            WaveHeaderObj WaveHeader = new WaveHeaderObj();
-            WaveHeader = ReadWaveHeader(filePath);
+            WaveHeaderObj WaveHeader = ReadWaveHeader(filePath);
             return new TimeSpan(0, 0, 0, 0, WaveHeader.PlayTimeMs);
         }
 

@@ -103,9 +103,7 @@ namespace EV700Manager.FileManagementUnit
         public static bool Write(IHistroryControlManager opeHistory, string filePath)
         {
             bool ret = false;
-            List<LogItem> logList = new List<LogItem>();
-
-            logList = opeHistory.getLogItem();
+            List<LogItem> logList = opeHistory.getLogItem();
 
             ret = HistoryFileManager.WriteCSV(logList, filePath);
 

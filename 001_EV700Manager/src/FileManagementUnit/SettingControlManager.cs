@@ -19,8 +19,7 @@ namespace EV700Manager.FileManagementUnit{
 		public static int CompareSetting(string filePath1, string filepath2){
 			int retValue = 0;
 
-			TargetConfig configData1 = new TargetConfig();
-			configData1 = ConfigFileManager.ReadSetting( filePath1);
+			TargetConfig configData1 = ConfigFileManager.ReadSetting( filePath1);
 
 			//First, the configuration file is confirmed whether in the target
 			if( configData1 == null){
@@ -43,8 +42,7 @@ namespace EV700Manager.FileManagementUnit{
 			}
 
 			// Configuration file to check whether it is to create the USB directory
-			TargetConfig configData2 = new TargetConfig();
-			configData2 = ConfigFileManager.ReadSetting( filepath2);
+			TargetConfig configData2 = ConfigFileManager.ReadSetting( filepath2);
 			if( configData2 == null){
 				// Returns at once with only bit 9 set, dropping bit 8 even if it was set.
 				retValue = 1 << 9;
@@ -451,8 +449,7 @@ namespace EV700Manager.FileManagementUnit{
 		public static List<OutputUnicast> ReadProgramBusyPattern( string filePath){
 			List<OutputUnicast> resultData = new List<OutputUnicast>();
 			try{
-				TargetConfig settingFile = new TargetConfig();
-				settingFile = ConfigFileManager. ReadSetting( filePath);
+				TargetConfig settingFile = ConfigFileManager. ReadSetting( filePath);
 				for( int i = 0; i < settingFile. StreamingSetting. OutputUnicast. Length; i++){
 					resultData. Add( settingFile. StreamingSetting. OutputUnicast[i]);
 				}

@@ -1256,7 +1256,7 @@ namespace EV700Manager.UI
 
                 // The hidden cell holds an int; ToString then Parse turns it back into the slot
                 // index.
-                int pNumber = int.Parse((string)dgvProgram[0, rowIndex].Value.ToString());
+                int pNumber = int.Parse(dgvProgram[0, rowIndex].Value.ToString());
 
                 for (int i = 0; i < pc.EvPrg[pNumber].EvPrgStep.Length; i++)
                 {
@@ -1332,7 +1332,7 @@ namespace EV700Manager.UI
                         // column, except on the first row, where default handling moves focus.
                         if (colIndex == 1 && rowIndex2 != 0)
                         {
-                            dgvProgram.CurrentCell = dgvProgram.Rows[(int)(rowIndex2 - 1)].Cells[2];
+                            dgvProgram.CurrentCell = dgvProgram.Rows[rowIndex2 - 1].Cells[2];
                             dataGridView_CellClickProcess();
                             e.Handled = true;
                         }
@@ -1344,7 +1344,7 @@ namespace EV700Manager.UI
                         // the grid.
                         if (dgvProgram.CurrentCell.ColumnIndex > 1 && dgvProgram.CurrentCell.RowIndex + 1 < dgvProgram.RowCount)
                         {
-                            dgvProgram.CurrentCell = dgvProgram.Rows[(int)dgvProgram.CurrentCell.RowIndex + 1].Cells[1];
+                            dgvProgram.CurrentCell = dgvProgram.Rows[dgvProgram.CurrentCell.RowIndex + 1].Cells[1];
                             dataGridView_CellClickProcess();
                             e.Handled = true;
                         }

@@ -421,7 +421,7 @@ public partial class ProgramForm : SubCtrlBase
             }
 
             // カレントデータが変更されている場合ユーザーに確認を事前に行う
-            ((MainForm)((object)Program.MainForm)).Save_overwrite(true);
+            ((MainForm)Program.MainForm).Save_overwrite(true);
 
             // 選択行を記憶
             int selectRowIndex = ((DataGridView)sender).SelectedRows[0].Index;
@@ -572,7 +572,7 @@ public partial class ProgramForm : SubCtrlBase
             this.context["OLDSCREEN"] = (string)this.context["ScreenId"];
 
             // カレントデータが変更されている場合ユーザーに確認を事前に行う
-            ((MainForm)((object)Program.MainForm)).Save_overwrite(true);
+            ((MainForm)Program.MainForm).Save_overwrite(true);
 
             // E-009 appears to be the parent screen's own id. When it is current, ScreenSubId
             // names the sub screen that was last shown.
@@ -667,7 +667,7 @@ public partial class ProgramForm : SubCtrlBase
             this.context["OLDSCREEN"] = (string)this.context["ScreenId"];
 
             // カレントデータが変更されている場合ユーザーに確認を事前に行う
-            ((MainForm)((object)Program.MainForm)).Save_overwrite(true);
+            ((MainForm)Program.MainForm).Save_overwrite(true);
 
             if ("E-009".Equals(this.context["OLDSCREEN"]))
             {
