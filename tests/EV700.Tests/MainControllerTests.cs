@@ -250,5 +250,21 @@ namespace EV700.Tests
                 device.Stop();
             }
         }
+
+        [Fact]
+        public void ListingsWithPaddedColumnsOrSpacedNamesGiveEachFilesNameAndSize()
+        {
+            List<FtpFileInfoManager.FtpFileInfo> unix = FtpFileInfoManager.GetFtpFileInfo(
+                "drwxr-xr-x    2 ftp      ftp          4096 Dec 17 19:47 EVPRG\r\n" +
+                "-rw-r--r--    1 ftp      ftp        120245 Jan 01  2024 EV700T\r\n" +
+                "-rw-r--r--    1 ftp      ftp           512 Dec 17 19:47 my phrase.wav\r\n");
+            Assert.Equal(new[] { "EVPRG", "EV700T", "my phrase.wav" }, unix.ConvertAll(f => f.Name));
+            Assert.Equal(new[] { 4096, 120245, 512 }, unix.ConvertAll(f => f.Size));
+            Assert.True(unix[0].IsDirectory);
+            List<FtpFileInfoManager.FtpFileInfo> windows = FtpFileInfoManager.GetFtpFileInfo(
+                "12-17-26  07:47PM       <DIR>          EVPRG\r\n" +
+                "12-17-26  07:47PM                  512 my phrase.wav\r\n");
+            Assert.Equal(new[] { "EVPRG", "my phrase.wav" }, windows.ConvertAll(f => f.Name));
+        }
     }
 }

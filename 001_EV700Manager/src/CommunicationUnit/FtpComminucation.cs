@@ -844,9 +844,8 @@ namespace EV700Manager.CommunicationUnit
             }
             else
             {
-                // Splitting on a single space assumes exactly one space between the size and the
-                // name, and a name that contains a space is cut at its first word.
-                string[] strremovesize = processstr.Split(' ');//数値分割
+                // Only the first space splits, so the name after the size is kept whole.
+                string[] strremovesize = processstr.Split(new char[] { ' ' }, 2);//数値分割
                 processstr = strremovesize[1].Trim();
                 f.IsDirectory = false;
             }
@@ -862,14 +861,14 @@ namespace EV700Manager.CommunicationUnit
             var processstr = Record.Trim();
             var dirperm = processstr.Substring(0, 9);
             f.IsDirectory = (dirperm[0] == 'd');
-            var strresult = processstr.Split(' ');
-            // Field 4 is the size; int.Parse throws on sizes above int.MaxValue, and runs of
-            // spaces in the listing produce empty fields that shift the indexes.
+            var strresult = processstr.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            // Field 4 is the size; int.Parse throws on sizes above int.MaxValue. Runs of spaces
+            // that pad the columns give no empty fields.
             f.Size = int.Parse(strresult[4]);
-            fileNameIdx = processstr.IndexOf(strresult[7]);
+            fileNameIdx = Regex.Match(processstr, "^([^ ]+ +){7}").Length;
             // The name is everything after field 7, the time or year, so names that contain spaces
-            // are kept whole. IndexOf finds that field's first occurrence, which may lie earlier
-            // in the line.
+            // are kept whole. The field is found by its place, not by its text, which may also
+            // stand earlier in the line.
             f.Name = processstr.Substring(fileNameIdx + strresult[7].Length + 1);
             return f;
         }
