@@ -70,7 +70,7 @@ namespace EV700Manager.NetworkConfig
 		{
 			try
 			{
-				this.Create(hostAddress, webPortNo, "EV700", "<password>", dlgResult, 5000);
+				this.Create(hostAddress, webPortNo, Properties.Settings.Default.WebUserName, Properties.Settings.Default.WebPassword, dlgResult, 5000);
 			}
 			catch (Exception ex)
 			{

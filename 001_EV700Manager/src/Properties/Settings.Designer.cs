@@ -52,5 +52,25 @@ namespace EV700Manager.Properties {
                 return ((int)(this["StreamCheckInterval"]));
             }
         }
+        
+        /// <summary>User name of the device's web page (the control-port query over the web port).</summary>
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("EV700")]
+        public string WebUserName {
+            get {
+                return ((string)(this["WebUserName"]));
+            }
+        }
+        
+        /// <summary>Password of the device's web page.</summary>
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("<password>")]
+        public string WebPassword {
+            get {
+                return ((string)(this["WebPassword"]));
+            }
+        }
     }
 }
